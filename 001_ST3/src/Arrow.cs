@@ -13,7 +13,7 @@ namespace ST3
 		/// Starts at the threshold so the first player to line up triggers a shot with no wait.
 		/// </summary>
 		private float stallDelay = 1.5f;
-		public Arrow(System.Drawing.PointF location, TextureValue textureValue, SpriteValue spriteValue)
+		public Arrow(PointF location, TextureValue textureValue, SpriteValue spriteValue)
 			: base(location, textureValue, spriteValue)
 		{
 			Health = 8.0f;
@@ -144,7 +144,7 @@ namespace ST3
 				this.Location.Set(this.startingLocation.X, this.startingLocation.Y);
 			}
 		}
-		protected override void setupTextureCoordinates(Constants.TextureValue textureValue)
+		protected override void setupTextureCoordinates(TextureValue textureValue)
 		{
 			for (int i = 0; i < 4; i++)
 			{

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 using System.IO;
-using Controller;
+using static ST3.Controller;
 
 namespace ST3
 {

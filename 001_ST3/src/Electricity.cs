@@ -14,7 +14,7 @@ namespace ST3
 		private int electrictyBossIndex = -1; //A value for knowing the element of the element (heh) in the EnemyManager that is of the Boss.
 		private bool offsetStall = true;
 
-		public Electricity(System.Drawing.PointF location, TextureValue textureValue, SpriteValue spriteValue)
+		public Electricity(PointF location, TextureValue textureValue, SpriteValue spriteValue)
 			: base(location, textureValue, spriteValue)
 		{
 			Health = 1.00f;
@@ -163,7 +163,7 @@ namespace ST3
 			boundingBox.min.Y = (int)(this.Location.Y + 0.10f);
 			boundingBox.max.Y = (int)((this.Location.Y + 63) + 0.10f);
 		}
-		protected override void setupTextureCoordinates(Constants.TextureValue textureValue)
+		protected override void setupTextureCoordinates(TextureValue textureValue)
 		{
 			textureOffset = 0;
 			movingDirection = Direction.Up;

@@ -43,6 +43,10 @@ namespace ST3
         }
         private float health = 1f;
         protected const float MAX_STALL_TIME = 0.33f;
+        /// <summary>
+        /// One cell of the enemy texture in pixels.
+        /// </summary>
+        protected const int tileSize = 16;
         protected float giveHeart = 0.02f;
         protected float giveStar = 0.1f;
         protected bool flash;

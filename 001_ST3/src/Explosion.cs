@@ -10,10 +10,10 @@ namespace ST3 {
             setupTextureCoordinates(textureValue);
         }
         /// <summary>
-        /// Any value other than explosion_big falls through to the small frames, including none.
+        /// Any value other than explosion_enemy falls through to the small frames, including none.
         /// </summary>
         protected override void setupTextureCoordinates(TextureValue textureValue) {
-            if (textureValue == TextureValue.explosion_big) {
+            if (textureValue == TextureValue.explosion_enemy) {
                 //bottom left
                 texels[0].s[0] = 48f / Constants.objectTextureSize.Width;
                 texels[0].t[0] = 32f / Constants.objectTextureSize.Height;

@@ -7,7 +7,7 @@ namespace ST3
     /// </summary>
     public class FireStickItem : Item
     {
-        public FireStickItem(PointF location, Item.TextureValue textureValue, Item.SpriteValue spriteValue) : base(location, textureValue, spriteValue)
+        public FireStickItem(PointF location, TextureValue textureValue, SpriteValue spriteValue) : base(location, textureValue, spriteValue)
         {
             // Pickup amount for this weapon.
             this.pickUpAmount = 25;

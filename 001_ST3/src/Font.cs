@@ -95,12 +95,15 @@ namespace ST3
                 Gl.glTexParameteri(Gl.GL_TEXTURE_2D, Gl.GL_GENERATE_MIPMAP_SGIS, 1);
                 Gl.glTexEnvf(Gl.GL_TEXTURE_ENV, Gl.GL_TEXTURE_ENV_MODE, Gl.GL_REPLACE);
 
+                System.Runtime.InteropServices.GCHandle pinned = System.Runtime.InteropServices.GCHandle.Alloc(tga, System.Runtime.InteropServices.GCHandleType.Pinned);
+                IntPtr pixels = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(tga, 18);
                 if (imageResolution == 32)
-                    Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_RGBA8, size.Width, size.Height, 0, Gl.GL_BGRA_EXT, Gl.GL_UNSIGNED_BYTE, ref tga[18]);
+                    Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_RGBA8, size.Width, size.Height, 0, Gl.GL_BGRA_EXT, Gl.GL_UNSIGNED_BYTE, pixels);
                 else if (imageResolution == 24)
-                    Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_RGB8, size.Width, size.Height, 0, Gl.GL_BGR_EXT, Gl.GL_UNSIGNED_BYTE, ref tga[18]);
+                    Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_RGB8, size.Width, size.Height, 0, Gl.GL_BGR_EXT, Gl.GL_UNSIGNED_BYTE, pixels);
                 else
-                    Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_LUMINANCE8, size.Width, size.Height, 0, Gl.GL_LUMINANCE, Gl.GL_UNSIGNED_BYTE, ref tga[18]);
+                    Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_LUMINANCE8, size.Width, size.Height, 0, Gl.GL_LUMINANCE, Gl.GL_UNSIGNED_BYTE, pixels);
+                pinned.Free();
                 
                 // buildFont binds the texture field, which is still unset at this point because
                 // the constructor assigns it only after this method returns.

@@ -17,7 +17,7 @@ namespace ST3
 		//How many squares to go until setting state to Attacking.
 		private int squaresMoved;
 
-		public Fuzz(System.Drawing.PointF location, TextureValue textureValue, SpriteValue spriteValue)
+		public Fuzz(PointF location, TextureValue textureValue, SpriteValue spriteValue)
 			: base(location, textureValue, spriteValue)
 		{
 			Health = 1.00f;
@@ -166,7 +166,7 @@ namespace ST3
 				}
 			}
 		}
-		protected override void setupTextureCoordinates(Constants.TextureValue textureValue)
+		protected override void setupTextureCoordinates(TextureValue textureValue)
 		{
 			// Random straight starting direction; reset() chooses it again.
 			Direction newDirection = (Direction)Game.Random(4);

@@ -7,7 +7,7 @@ namespace ST3
         /// <summary>
         /// The heart grants a fixed single point of health on pickup rather than a pickup amount.
         /// </summary>
-        public HeartSingleItem(PointF location, Item.TextureValue textureValue)
+        public HeartSingleItem(PointF location, TextureValue textureValue)
         {
             this.Location = new PointF(location.X, location.Y);
             this.setupTextureCoordinates(textureValue);

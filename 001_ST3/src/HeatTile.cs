@@ -11,7 +11,7 @@ namespace ST3
 		private bool inited = false;
 		private float xEnd, xStart;
 
-		public HeatTile(System.Drawing.PointF location, TextureValue textureValue, SpriteValue spriteValue)
+		public HeatTile(PointF location, TextureValue textureValue, SpriteValue spriteValue)
 			: base(location, textureValue, spriteValue)
 		{
 			Health = 1.00f;
@@ -73,7 +73,7 @@ namespace ST3
 			{
 				Ground ground = Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList[j];
 				//The pipe must be on the same Y level as me (minus 8 to account for the offset), and it must be a Pipe texture.
-				if (this.Location.Y - 8 == ground.Location.Y && ground.spriteValue == Constants.SpriteValue.ground_blue_pipes_horiztonal)
+				if (this.Location.Y - 8 == ground.Location.Y && ground.spriteValue == SpriteValue.ground_blue_pipes_horiztonal)
 				{
 					if (ground.Location.X < xEnd || xEnd == -1)
 						xEnd = ground.Location.X;
@@ -86,7 +86,7 @@ namespace ST3
 		protected override void collisionAction()
 		{
 		}
-		protected override void setupTextureCoordinates(Constants.TextureValue textureValue)
+		protected override void setupTextureCoordinates(TextureValue textureValue)
 		{
 			this.movingDirection = Direction.Left;
 			textureOffset = 4;

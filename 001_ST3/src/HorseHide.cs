@@ -54,7 +54,7 @@ namespace ST3
             if (!jumpAttack || (jumpAttack && allowCollisions))
             {
                 checkAllEnemyCollisions();
-                if (collision != ST3.Weapon.Collision.None)
+                if (collision != Collision.None)
                 {
                     return true;
                 }

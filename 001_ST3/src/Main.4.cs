@@ -619,53 +619,53 @@ namespace ST3
                     wNTL.waterIndex = i;
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList[j]);
+                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList[j]);
                     }
                     // invisibles
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.invisibleTileList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.invisibleTileList[j]);
+                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.invisibleTileList[j]);
                     }
                     // light switches
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList[j]);
+                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList[j]);
                     }
                     // stairs
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.stairsList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.stairsList[j]);
+                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.stairsList[j]);
                     }
                     // tiles
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList[j]);
+                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList[j]);
                     }
                     // triggered tiles
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList[j]);
+                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList[j]);
                     }
                     // trigger steps
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList[j]);
+                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList[j]);
                     }
                     // trigger switches
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList[j]);
+                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList[j]);
                     }
                     // treasure chests
                     Room.WaterNextToLand wNTL2 = new Room.WaterNextToLand();
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.treasureChestList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL2, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.treasureChestList[j]);
+                        checkForValidLocations(ref wNTL2, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.treasureChestList[j]);
                     }
                     // doors
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL2, i, (IGameTile)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList[j]);
+                        checkForValidLocations(ref wNTL2, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList[j]);
                     }
                     // Clearing runs after all land lists are scanned, so a blocked side stays
                     // blocked whatever order the lists were checked in.

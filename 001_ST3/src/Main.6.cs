@@ -24,7 +24,7 @@ namespace ST3
 				{
 					// The stencil pass writes only the stencil buffer; colour writes stay off so
 					// the stencil shapes never show on screen.
-					Gl.glColorMask(Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+					Gl.glColorMask(false, false, false, false);
 					Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 1);
 					Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_KEEP, Gl.GL_REPLACE);
 					// Stencil shapes are skipped during a room transition, so the stencil buffer
@@ -35,7 +35,7 @@ namespace ST3
 					}
 				}
 
-				Gl.glColorMask(Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE, Gl.GL_TRUE);
+				Gl.glColorMask(true, true, true, true);
 				// Players are drawn only where the stencil value is 1, so they are clipped to the
 				// shapes drawn above.
 				Gl.glStencilFunc(Gl.GL_EQUAL, 1, 1);
@@ -111,19 +111,19 @@ namespace ST3
 			//draw current room first
 			if (Game.currentTexture < Game.textures.objectTextureDark1)
 			{
-				// A tile set value is used directly as a texture id, so the TileSets enum and the
+				// A tile set value is used directly as a texture id, so the TileSet_ enum and the
 				// texture ids have to stay in step.
 				Game.currentTexture = (uint)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet;
 			}
-			else if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet <= Room.DungeonProperties.TileSets.DarkCave1)
+			else if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet <= Room.DungeonProperties.TileSet_.Tunnel_GreenAndYellow)
 			{
 				Game.currentTexture = Game.textures.objectTextureDark1;
 			}
-			else if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet <= Room.DungeonProperties.TileSets.DarkCave2)
+			else if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet <= Room.DungeonProperties.TileSet_.Cave_Gray)
 			{
 				Game.currentTexture = Game.textures.objectTextureDark2;
 			}
-			else if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet <= Room.DungeonProperties.TileSets.Cavern)
+			else if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet <= Room.DungeonProperties.TileSet_.Ruins_RedLava)
 			{
 				Game.currentTexture = Game.textures.objectTextureDark3;
 			}
@@ -144,15 +144,15 @@ namespace ST3
 			{
 				Game.currentTexture = (uint)Game.areas[Game.currentArea].rooms[roomNumber].dungeonProperties.TileSet;
 			}
-			else if (Game.areas[Game.currentArea].rooms[roomNumber].dungeonProperties.TileSet <= Room.DungeonProperties.TileSets.DarkCave1)
+			else if (Game.areas[Game.currentArea].rooms[roomNumber].dungeonProperties.TileSet <= Room.DungeonProperties.TileSet_.Tunnel_GreenAndYellow)
 			{
 				Game.currentTexture = Game.textures.objectTextureDark1;
 			}
-			else if (Game.areas[Game.currentArea].rooms[roomNumber].dungeonProperties.TileSet <= Room.DungeonProperties.TileSets.DarkCave2)
+			else if (Game.areas[Game.currentArea].rooms[roomNumber].dungeonProperties.TileSet <= Room.DungeonProperties.TileSet_.Cave_Gray)
 			{
 				Game.currentTexture = Game.textures.objectTextureDark2;
 			}
-			else if (Game.areas[Game.currentArea].rooms[roomNumber].dungeonProperties.TileSet <= Room.DungeonProperties.TileSets.Cavern)
+			else if (Game.areas[Game.currentArea].rooms[roomNumber].dungeonProperties.TileSet <= Room.DungeonProperties.TileSet_.Ruins_RedLava)
 			{
 				Game.currentTexture = Game.textures.objectTextureDark3;
 			}
@@ -177,7 +177,7 @@ namespace ST3
 			if (Game.stencilMode)
 			{
 				Gl.glEnable(Gl.GL_STENCIL_TEST);
-				Gl.glColorMask(Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE, Gl.GL_FALSE);
+				Gl.glColorMask(false, false, false, false);
 				Gl.glStencilFunc(Gl.GL_ALWAYS, 1, 1);
 				Gl.glStencilOp(Gl.GL_KEEP, Gl.GL_KEEP, Gl.GL_REPLACE);
 				for (int e = 0; e < Game.areas[Game.currentArea].rooms[roomNumber].dungeonObjects.stencilList.Count; e++)
@@ -226,7 +226,7 @@ namespace ST3
 				{
 					Game.fadeLength = 6f;
 					Game.fadeTime = 6f;
-					if (Game.gameState == GameState.Title)
+					if (Game.gameState == GameState.TitleScreen)
 					{
 						// Loading the project replaces Game.areas, so the empty-area check has to
 						// come after the load.
@@ -301,7 +301,7 @@ namespace ST3
 								if (areaIndex > -1)
 								{
 									Game.currentArea = areaIndex;
-									if (Game.areas[areaIndex].areaProperties.AreaType == Area.AreaProperties.AreaTypes.Dungeon)
+									if (Game.areas[areaIndex].areaProperties.AreaType == Area.AreaType.Dungeon)
 									{
 										int roomIndex = Game.FindRoomIndexByName(areaIndex, Game.areas[areaIndex].areaProperties.StartingRoom);
 										// If the starting room name is not found, this falls back

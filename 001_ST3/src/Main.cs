@@ -177,13 +177,13 @@ namespace ST3
                 // The player moves a shorter distance than the screen (384 - 96 = 288 pixels), so
                 // the player ends just inside the new room rather than on its far edge.
                 Game.ActivePlayer.Location.Y -= (float) (transitionLength - 96) * Game.elapsedTime / 5f;
-                ST3.Main.RenderTransition(0.0f, -Game.roomTransitionDistance, 0.0f, (float) transitionLength - Game.roomTransitionDistance, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.up);
+                RenderTransition(0.0f, -Game.roomTransitionDistance, 0.0f, (float) transitionLength - Game.roomTransitionDistance, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.up);
                 break;
               case Direction.Down:
                 Game.roomTransitionDistance += (float) transitionLength * Game.elapsedTime / 5f;
                 Game.ActivePlayer.textureOffset = 25;
                 Game.ActivePlayer.Location.Y += (float) (transitionLength - 128) * Game.elapsedTime / 5f;
-                ST3.Main.RenderTransition(0.0f, Game.roomTransitionDistance, 0.0f, Game.roomTransitionDistance - (float) transitionLength, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.down);
+                RenderTransition(0.0f, Game.roomTransitionDistance, 0.0f, Game.roomTransitionDistance - (float) transitionLength, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.down);
                 break;
               case Direction.Left:
                 Game.roomTransitionDistance += (float) transitionLength * Game.elapsedTime / 5f;
@@ -195,10 +195,10 @@ namespace ST3
                 // pixels left so its right half shows as it scrolls in.
                 if (Game.areas[Game.currentArea].rooms[Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.left].dungeonProperties.Width == Room.DungeonProperties.RoomWidth_.Normal)
                 {
-                  ST3.Main.RenderTransition(Game.roomTransitionDistance, 0.0f, Game.roomTransitionDistance - (float) transitionLength, 0.0f, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.left);
+                  RenderTransition(Game.roomTransitionDistance, 0.0f, Game.roomTransitionDistance - (float) transitionLength, 0.0f, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.left);
                   break;
                 }
-                ST3.Main.RenderTransition(Game.roomTransitionDistance, 0.0f, Game.roomTransitionDistance - (float) transitionLength - 512f, 0.0f, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.left);
+                RenderTransition(Game.roomTransitionDistance, 0.0f, Game.roomTransitionDistance - (float) transitionLength - 512f, 0.0f, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.left);
                 break;
               case Direction.Right:
                 // Leaving a wide room to the right, the player is shifted back 512 pixels once, on
@@ -212,10 +212,10 @@ namespace ST3
                 Game.roomTransitionDistanceMoved += Math.Abs((float) (transitionLength - 96) * Game.elapsedTime / 5f);
                 if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width == Room.DungeonProperties.RoomWidth_.Normal)
                 {
-                  ST3.Main.RenderTransition(-Game.roomTransitionDistance, 0.0f, (float) transitionLength - Game.roomTransitionDistance, 0.0f, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.right);
+                  RenderTransition(-Game.roomTransitionDistance, 0.0f, (float) transitionLength - Game.roomTransitionDistance, 0.0f, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.right);
                   break;
                 }
-                ST3.Main.RenderTransition(-Game.roomTransitionDistance - 512f, 0.0f, (float) transitionLength - Game.roomTransitionDistance, 0.0f, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.right);
+                RenderTransition(-Game.roomTransitionDistance - 512f, 0.0f, (float) transitionLength - Game.roomTransitionDistance, 0.0f, Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.right);
                 break;
             }
             // In stencil mode the walk frame is taken from the distance moved, cycling through the

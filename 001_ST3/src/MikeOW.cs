@@ -612,7 +612,7 @@ namespace ST3
 					// row offset.
 					if (Location.Equals(Game.areas[Game.currentArea].rooms[Game.currentRoom].areaTriggers[(int)i].Location, 0.0f, -8.0f))
 					{
-						if (Game.areas[Game.currentArea].rooms[Game.currentRoom].areaTriggers[(int)i].areaTriggerType == AreaTrigger.AreaTriggerType.Connector)
+						if (Game.areas[Game.currentArea].rooms[Game.currentRoom].areaTriggers[(int)i].areaTriggerType == AreaTrigger.AreaTriggerType.Area)
 						{
 							string areaName = Game.areas[Game.currentArea].rooms[Game.currentRoom].areaTriggers[(int)i].destinationAreaName;
 							if (areaName != "")

@@ -4,7 +4,7 @@ using Tao.OpenGl;
 
 namespace ST3 {
     /// <summary>
-    /// A passage has no texture in game; with the ground_passage sprite it is not drawn at all.
+    /// A passage has no texture in game; until the editor gives it a sprite it is not drawn at all.
     /// </summary>
     public class Passage : STObject {
         public Direction directionToPassage;
@@ -14,7 +14,7 @@ namespace ST3 {
             this.directionToPassage = directionToPassage;
         }
         public override void draw() {
-            if (this.spriteValue != SpriteValue.ground_passage)
+            if (this.spriteValue != SpriteValue.nothing)
                 base.draw();
         }
         protected override void setupTextureCoordinates(TextureValue textureValue) {

@@ -1932,7 +1932,7 @@ namespace ST3
                 {
                     this.collision = Collision.Wall;
                 }
-                if ((this.movingDirection == Direction.Right || this.movingDirection == Direction.UpperRight || this.movingDirection == Direction.LowerRight) && this.boundingBox.max.X == (float)(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width * 32 - 1))
+                if ((this.movingDirection == Direction.Right || this.movingDirection == Direction.UpperRight || this.movingDirection == Direction.LowerRight) && this.boundingBox.max.X == (float)((int)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width * 32 - 1))
                 {
                     this.collision = Collision.Wall;
                 }

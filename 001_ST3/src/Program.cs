@@ -129,7 +129,7 @@ namespace ST3
                 {
                     // Only dungeon areas get links. Each collects the first two triggers, across
                     // all areas and rooms, whose destination is this area's name.
-                    if (Game.areas[i].areaProperties.AreaType == AreaProperties.Type.dungeon)
+                    if (Game.areas[i].areaProperties.AreaType == Area.AreaType.Dungeon)
                     {
                         // Loop through all the areas and their rooms and determine their target area
                         int dungeonTriggersSearched = 0;

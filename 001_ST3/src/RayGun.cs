@@ -56,7 +56,7 @@ namespace ST3
             {
                 checkAllEnemyCollisions();
 
-                if (collision != ST3.Weapon.Collision.None)
+                if (collision != Collision.None)
                 {
                     return true;
                 }

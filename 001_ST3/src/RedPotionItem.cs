@@ -12,7 +12,7 @@ namespace ST3
 
         private float heartCounter;
 
-        public RedPotionItem(PointF location, Item.TextureValue textureValue, Item.SpriteValue spriteValue) : base(location, textureValue, spriteValue)
+        public RedPotionItem(PointF location, TextureValue textureValue, SpriteValue spriteValue) : base(location, textureValue, spriteValue)
         {
             this.pickUpAmount = 1;
             this.itemType = ItemType.RedPotion;

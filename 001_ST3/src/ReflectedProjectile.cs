@@ -49,7 +49,7 @@ namespace ST3
             updateBoundingBox();
             
             checkAllEnemyCollisions();
-            if (collision != ST3.Weapon.Collision.None)
+            if (collision != Collision.None)
             {
                 return true;
             }

@@ -11,7 +11,7 @@ namespace ST3
 	/// </summary>
 	public class RockyPurple : Enemy1x2, ITileWalker
 	{
-		public RockyPurple(System.Drawing.PointF location, TextureValue textureValue, SpriteValue spriteValue)
+		public RockyPurple(PointF location, TextureValue textureValue, SpriteValue spriteValue)
 			: base(location, textureValue, spriteValue)
 		{
 			Health = 13.00f;
@@ -45,7 +45,7 @@ namespace ST3
 
 					// Moves only when the chosen direction is clear; a blocked rock stays on its
 					// tile until the next boundary.
-					if (this.collision == Collision.Nothing)
+					if (this.collision == Collision.None)
 						this.changeLocation();
 
 					distanceMoved = 0.00f;
@@ -53,7 +53,7 @@ namespace ST3
 					this.Location.Y = (int)(this.Location.Y + 0.10f);
 					this.snapToGrid();
 				}
-				else if (this.collision == Collision.Nothing)
+				else if (this.collision == Collision.None)
 					this.changeLocation();
 
 				//Start by going in the movingDirection frame, then switch over to the other frame and go back and forth.
@@ -76,7 +76,7 @@ namespace ST3
 		protected override void collisionAction()
 		{
 			//Each call to this sets the next movingDirection.
-			if (this.collision != Collision.Nothing || Target.boundingBox.min.X == boundingBox.min.X || Target.boundingBox.min.Y == boundingBox.min.Y)
+			if (this.collision != Collision.None || Target.boundingBox.min.X == boundingBox.min.X || Target.boundingBox.min.Y == boundingBox.min.Y)
 			{
 				//Which axis of the Target.Location is farther from mine? X or Y?
 				PointF distance = new PointF();
@@ -145,7 +145,7 @@ namespace ST3
 				// set before each call.
 				this.checkAllCollisions();
 
-				if (this.collision != Collision.Nothing)
+				if (this.collision != Collision.None)
 				{
 					//There's a collision in that direction, so go through the other options.
 					for (int i = 1; i < priotiryDirection.Count; i++)
@@ -154,17 +154,17 @@ namespace ST3
 						movingDirection = priotiryDirection[i];
 						this.checkAllCollisions();
 
-						if (this.collision == Collision.Nothing)
+						if (this.collision == Collision.None)
 							break;
 					}
 
 					//Again, if there's still a collision for all of the 4 directions, then set the movingDirction to None so the enemty doesn't move.
-					if (this.collision != Collision.Nothing)
+					if (this.collision != Collision.None)
 						movingDirection = Direction.None;
 				}
 			}
 		}
-		protected override void setupTextureCoordinates(Constants.TextureValue textureValue)
+		protected override void setupTextureCoordinates(TextureValue textureValue)
 		{
 			// Random starting direction; the texture offset is the direction times two.
 			Direction newDirection = (Direction)Game.Random(4);

@@ -62,7 +62,7 @@ namespace ST3 {
             if (jumpType == JumpType.JumpingOverXY) {
                 // Top to bottom: the shadow trails up to a quarter of the jump, then stays a
                 // quarter back, so with 64 it stops 16 above the jumper.
-                if (jumpOrientation == JumpOrientation.jump_top_bottom) {
+                if (jumpOrientation == JumpOrientation.Rising) {
                     if (System.Math.Abs(distanceJumpedY) < System.Math.Abs(jumpDistanceY*.25f)) {
                         this.setLocation(Location.X,Location.Y-System.Math.Abs(distanceJumpedY));
                         return;

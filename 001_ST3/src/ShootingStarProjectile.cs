@@ -110,49 +110,49 @@ namespace ST3
                 case Direction.Up:
                     attackDistance.X = 0.0f;
                     attackDistance.Y = v;
-                    textureOffset = (int)WeaponSpriteValues.up_1;
+                    textureOffset = (int)WeaponSpriteValue.weapon_up_1;
                     break;
 
                 case Direction.Down:
                     attackDistance.X = 0.0f;
                     attackDistance.Y = -v;
-                    textureOffset = (int)WeaponSpriteValues.down_1;
+                    textureOffset = (int)WeaponSpriteValue.weapon_down_1;
                     break;
 
                 case Direction.Left:
                     attackDistance.X = -h;
                     attackDistance.Y = 0.0f;
-                    textureOffset = (int)WeaponSpriteValues.left_1;
+                    textureOffset = (int)WeaponSpriteValue.weapon_left_1;
                     break;
 
                 case Direction.Right:
                     attackDistance.X = h;
                     attackDistance.Y = 0.0f;
-                    textureOffset = (int)WeaponSpriteValues.right_1;
+                    textureOffset = (int)WeaponSpriteValue.weapon_right_1;
                     break;
 
                 case Direction.UpperLeft:
                     attackDistance.X = -h;
                     attackDistance.Y = v;
-                    textureOffset = (int)WeaponSpriteValues.upper_left_1;
+                    textureOffset = (int)WeaponSpriteValue.weapon_upper_left_1;
                     break;
 
                 case Direction.UpperRight:
                     attackDistance.X = h;
                     attackDistance.Y = v;
-                    textureOffset = (int)WeaponSpriteValues.upper_right_1;
+                    textureOffset = (int)WeaponSpriteValue.weapon_upper_right_1;
                     break;
 
                 case Direction.LowerLeft:
                     attackDistance.X = -h;
                     attackDistance.Y = -v;
-                    textureOffset = (int)WeaponSpriteValues.lower_left_1;
+                    textureOffset = (int)WeaponSpriteValue.weapon_lower_left_1;
                     break;
 
                 case Direction.LowerRight:
                     attackDistance.X = h;
                     attackDistance.Y = -v;
-                    textureOffset = (int)WeaponSpriteValues.lower_right_1;
+                    textureOffset = (int)WeaponSpriteValue.weapon_lower_right_1;
                     break;
             }
 

@@ -14,7 +14,7 @@ namespace ST3
 		//Variable to let this enemy use alternating textures per each call to Move. Make it so it can only be changed once per the stall timer state.
 		private bool changedTexture = false;
 
-		public SilverBall(System.Drawing.PointF location, TextureValue textureValue, SpriteValue spriteValue)
+		public SilverBall(PointF location, TextureValue textureValue, SpriteValue spriteValue)
 			: base(location, textureValue, spriteValue)
 		{
 			Health = 1.00f;
@@ -138,7 +138,7 @@ namespace ST3
 			//Update collision.
 			checkAllCollisions();
 
-			if (collision != Collision.Nothing)
+			if (collision != Collision.None)
 			{
 				state = State.WallStall;
 				this.changedTexture = false;
@@ -174,7 +174,7 @@ namespace ST3
 			else
 				state = State.Moving;
 		}
-		protected override void setupTextureCoordinates(Constants.TextureValue textureValue)
+		protected override void setupTextureCoordinates(TextureValue textureValue)
 		{
 			for (int i = 0; i < 4; i++)
 			{

@@ -104,7 +104,7 @@ namespace ST3 {
             this.texels[2].s[1] = 176f / Constants.objectTextureSize.Width;
             this.texels[2].t[1] = 80f / Constants.objectTextureSize.Height;
             //damaged floor tileset points to a different animation frame.
-            if (Game.areas.Count > 0 && Game.currentRoom < 1000 && Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet >= DungeonTileSet.udon__new) {
+            if (Game.areas.Count > 0 && Game.currentRoom < 1000 && Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet >= Room.DungeonProperties.TileSet_.Cave_Brown) {
                 this.texels[3].s[0] = 160f / Constants.objectTextureSize.Width;
                 this.texels[3].t[0] = 64f / Constants.objectTextureSize.Height;
                 this.texels[3].s[1] = 176f / Constants.objectTextureSize.Width;

@@ -40,7 +40,7 @@ namespace ST3
             if (firstMove)
             {
                 state = State.Descending;
-                AcquireTarget();
+                AcquireTarget(null);
                 firstMove = false;
                 Location.Y = 496;
                 float min = 0.0f;

@@ -52,7 +52,7 @@ namespace ST3
         {
             // Must match the value in reset(), because a respawned enemy only gets reset().
             this.Health = 10.0f;
-            this.collisionType = STObject.Collision.Enemy_Five_Hearts;
+            this.collisionType = Collision.Enemy_Five_Hearts;
             this.giveHeart = 0.08f;
             this.giveStar = 0.2f;
         }
@@ -87,7 +87,7 @@ namespace ST3
 
             // Nothing moves until the stall timer has run out, and a trooper with no health stays
             // still.
-            if (this.stallTime >= Entity.MAX_STALL_TIME && this.Health > 0)
+            if (this.stallTime >= MAX_STALL_TIME && this.Health > 0)
             {
                 // distanceMoved is 0 only at a tile boundary, so the neighbouring tiles are
                 // checked once per step instead of every frame.

@@ -8,7 +8,7 @@ namespace ST3
         /// Does not pass through the texture-and-sprite constructor, so no pickup amount is set
         /// here; retrieving always adds exactly one star.
         /// </summary>
-        public StarItem(PointF location, Item.TextureValue textureValue)
+        public StarItem(PointF location, TextureValue textureValue)
         {
             // A fresh PointF copy, so the item keeps its own position.
             this.Location = new PointF(location.X, location.Y);

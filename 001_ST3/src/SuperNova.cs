@@ -97,7 +97,7 @@ namespace ST3
             }
 
             // A hit turns the yo-yo back instead of ending the attack.
-            if (collision != ST3.Weapon.Collision.None)
+            if (collision != Collision.None)
             {
                 yoyoOrientation = YoyoOrientation.Returning;
                 textureOffset = startingTextureOffset+1;

@@ -36,9 +36,12 @@ namespace ST3
                 Gl.glTexEnvf(Gl.GL_TEXTURE_ENV, Gl.GL_TEXTURE_ENV_MODE, Gl.GL_REPLACE);
                 // Pixel data is read from byte 18, assuming an empty image ID field; TGA stores
                 // BGR(A), hence the BGR formats.
-                if (bpp == 32) { Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_RGBA8, width, height, 0, Gl.GL_BGRA_EXT, Gl.GL_UNSIGNED_BYTE, ref tga[18]); }
-                else if (bpp == 24) { Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_RGB8, width, height, 0, Gl.GL_BGR_EXT, Gl.GL_UNSIGNED_BYTE, ref tga[18]); }
-                else { Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_ALPHA8, width, height, 0, Gl.GL_LUMINANCE, Gl.GL_UNSIGNED_BYTE, ref tga[18]); }
+                System.Runtime.InteropServices.GCHandle pinned = System.Runtime.InteropServices.GCHandle.Alloc(tga, System.Runtime.InteropServices.GCHandleType.Pinned);
+                System.IntPtr pixels = System.Runtime.InteropServices.Marshal.UnsafeAddrOfPinnedArrayElement(tga, 18);
+                if (bpp == 32) { Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_RGBA8, width, height, 0, Gl.GL_BGRA_EXT, Gl.GL_UNSIGNED_BYTE, pixels); }
+                else if (bpp == 24) { Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_RGB8, width, height, 0, Gl.GL_BGR_EXT, Gl.GL_UNSIGNED_BYTE, pixels); }
+                else { Gl.glTexImage2D(Gl.GL_TEXTURE_2D, 0, Gl.GL_ALPHA8, width, height, 0, Gl.GL_LUMINANCE, Gl.GL_UNSIGNED_BYTE, pixels); }
+                pinned.Free();
                 return texName;
             }
             catch

@@ -14,9 +14,9 @@ namespace ST3
 
         public static void changeWaterTexture(int index, int textureOffset, int roomNumber)
         {
-            // Index -1 means there is no water, and sprite values at or past Toxic keep their
-            // texture.
-            if (index != -1 && Game.areas[Game.currentArea].rooms[roomNumber].dungeonObjects.waterList[index].spriteValue < Water.SpriteValue.Toxic)
+            // Index -1 means there is no water, and sprite values at or past turretBase (the bases
+            // in the water group) keep their texture.
+            if (index != -1 && Game.areas[Game.currentArea].rooms[roomNumber].dungeonObjects.waterList[index].spriteValue < SpriteValue.turretBase)
             {
                 Game.areas[Game.currentArea].rooms[roomNumber].dungeonObjects.waterList[index].textureOffset = textureOffset;
             }

@@ -256,7 +256,7 @@ namespace ST3
                         if (remove == false && ActiveWeapons[i].weaponType != WeaponType.Mirror)
                         {
                             if (ActiveWeapons[i].Location.X <= -16f ||
-                                ActiveWeapons[i].Location.X >= (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width
+                                ActiveWeapons[i].Location.X >= ((int)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width
                                 * 32f + 16f) ||
                                 ActiveWeapons[i].Location.Y <= 80f ||
                                 ActiveWeapons[i].Location.Y >= 480f)

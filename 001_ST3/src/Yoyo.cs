@@ -121,7 +121,7 @@ namespace ST3
                 if ((Math.Abs(distanceAttacked.X) <= 8.0f && attackDistance.X != 0.0f) ||
                     (Math.Abs(distanceAttacked.Y) <= 8.0f && attackDistance.Y != 0.0f))
                 {
-                    textureOffset = (int)WeaponSpriteValues.yoyo_travel;
+                    textureOffset = (int)WeaponSpriteValue.weapon_gone;
                 }
             }
 

@@ -32,7 +32,7 @@ namespace ST3 {
     /// <summary>
     /// A 48x16 translucent quad over a slot's counter row at y 39; only its X is changed per slot.
     /// </summary>
-    TitleScreen.TitleScreenSolidQuad dimmer = new TitleScreen.TitleScreenSolidQuad(new System.Drawing.PointF(0, 39), 48, 16, TitleScreen.TitleScreenSolidQuad.QuadColor.BlackAlpha);
+    TitleScreen.TitleScreenSolidQuad dimmer = new TitleScreen.TitleScreenSolidQuad(new PointF(0, 39), 48, 16, TitleScreen.TitleScreenSolidQuad.QuadColor.BlackAlpha);
 
     public Display() {
       texels = new Sprite.TextureCoordinates[37];
@@ -110,7 +110,7 @@ namespace ST3 {
         drawWeapons();
         drawIcons();
         drawWeaponCounters();
-      } else if (Game.pauseScreen == InventoryManager.WeaponOrItem.Weapon) {
+      } else if (Game.pauseScreen == Game.PauseScreen.DungeonWeapons) {
         drawWeapons();
         drawIcons();
         drawWeaponCounters();
@@ -183,7 +183,7 @@ namespace ST3 {
     void drawWeapons() {
       // Draw the weapons...
       for (int i = 0; i < 4 /* LENGTH_WEAPON_INVENTORY */; ++i) {
-        if (InventoryManager.Weapons[i] != InventoryManager.Weapon.None) {
+        if (InventoryManager.Weapons[i] != WeaponType.Nothing) {
           Gl.glPushMatrix();
           switch (i) {
           case 0:
@@ -237,7 +237,7 @@ namespace ST3 {
         }
 
         // Only display the dimmer over the currently unselected weapons
-        if (InventoryManager.WeaponSelected != i && InventoryManager.Weapons[i] != InventoryManager.Weapon.None) {
+        if (InventoryManager.WeaponSelected != i && InventoryManager.Weapons[i] != WeaponType.Nothing) {
           dimmer.Location.X = (40 + (i * 64));
           dimmer.draw();
         }
@@ -292,7 +292,7 @@ namespace ST3 {
 
     void drawItems() {
       for (int i = 0; i < 4 /* LENGTH_WEAPON_INVENTORY */; ++i) {
-        if (InventoryManager.Items[i] != InventoryManager.Item.None) {
+        if (InventoryManager.Items[i] != ItemType.Nothing) {
           Gl.glPushMatrix();
           switch (i) {
           case 0:
@@ -345,7 +345,7 @@ namespace ST3 {
         }
 
         // Only display the dimmer over the currently unselected items
-        if (InventoryManager.ItemSelected != i && InventoryManager.Items[i] != InventoryManager.Item.None) {
+        if (InventoryManager.ItemSelected != i && InventoryManager.Items[i] != ItemType.Nothing) {
           dimmer.Location.X = 40 + (i * 64);
           dimmer.draw();
         }

@@ -215,7 +215,7 @@ namespace ST3
 
             // Frame 3 depends on the current room's tileset, which is read at construction time.
             // The currentRoom < 1000 check limits this lookup to room numbers below 1000.
-            if (Game.areas.Count > 0 && Game.currentRoom < 1000 && Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet >= Tile.Tileset.cavern1)
+            if (Game.areas.Count > 0 && Game.currentRoom < 1000 && Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet >= Room.DungeonProperties.TileSet_.Cave_Brown)
             {
                 // Shadow version
                 this.texels[3].s[0] = (((float)160 + 0) / Constants.objectTextureSize.Width);
@@ -452,7 +452,7 @@ namespace ST3
 
         public override void draw()
         {
-            if (this.spriteValue != SpriteValue.none)
+            if (this.spriteValue != SpriteValue.nothing)
             {
                 base.draw();
             }
