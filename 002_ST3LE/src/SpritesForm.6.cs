@@ -24,156 +24,156 @@ namespace ST3LE
             // control afterwards does not move them. With Height = 480, this first row sits at y =
             // 444.
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                4, objectsOpenGL.Height - 36f), TextureValue.Grass,
-                SpriteValue.vgrass, true));
+                4, objectsOpenGL.Height - 36f), TextureValue.wall_empty,
+                SpriteValue.village_ground_normal, true));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                42, objectsOpenGL.Height - 36f), TextureValue.Path,
-                SpriteValue.vpath, true));
+                42, objectsOpenGL.Height - 36f), TextureValue.wall_up,
+                SpriteValue.village_grass, true));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                80, objectsOpenGL.Height - 36f), TextureValue.Table,
-                SpriteValue.vtable, true));
+                80, objectsOpenGL.Height - 36f), TextureValue.wall_left,
+                SpriteValue.village_grass_full, true));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                118, objectsOpenGL.Height - 36f), TextureValue.Wood,
-                SpriteValue.vwood, true));
+                118, objectsOpenGL.Height - 36f), TextureValue.wall_right,
+                SpriteValue.village_ground_dense, true));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                156, objectsOpenGL.Height - 36f), TextureValue.Server,
-                SpriteValue.vserver, true));
+                156, objectsOpenGL.Height - 36f), TextureValue.wall_upper_left,
+                SpriteValue.village_ground_dirt, true));
 
 
             // This row continues the ground row above at x = 194, 232 and 270. These entries still
             // go into wallList, so the list an entry is added to does not follow its row.
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                194, objectsOpenGL.Height - 36f), TextureValue.Mosaics,
-                SpriteValue.vmosaics, true));
+                194, objectsOpenGL.Height - 36f), TextureValue.wall_upper_right,
+                SpriteValue.village_tree, true));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                232, objectsOpenGL.Height - 36f), TextureValue.Road,
-                SpriteValue.vroad, true));
+                232, objectsOpenGL.Height - 36f), TextureValue.wall_lower_right_corner,
+                SpriteValue.village_water, true));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                270, objectsOpenGL.Height - 36f), TextureValue.Fence,
-                SpriteValue.vfence, true));
+                270, objectsOpenGL.Height - 36f), TextureValue.wall_lower_left_corner,
+                SpriteValue.village_water_shadow, true));
 
             // The second row starts at Height - 80, 44 below the first. It mixes walls and stairs.
             // The slot at x = 194 is left empty.
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                4, objectsOpenGL.Height - 80f), TextureValue.Table,
-                SpriteValue.vclosedArea, true));
+                4, objectsOpenGL.Height - 80f), TextureValue.wall_left,
+                SpriteValue.village_wall_light, true));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                42, objectsOpenGL.Height - 80f), TextureValue.Wood,
-                SpriteValue.vwindow, true));
+                42, objectsOpenGL.Height - 80f), TextureValue.wall_right,
+                SpriteValue.village_wall_light_and_dark, true));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                80, objectsOpenGL.Height - 80f), TextureValue.Server,
-                SpriteValue.vbookshelf, true));
+                80, objectsOpenGL.Height - 80f), TextureValue.wall_upper_left,
+                SpriteValue.village_wall_dark, true));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                118, objectsOpenGL.Height - 80f), TextureValue.Mosaics,
-                SpriteValue.vclosedDoor, true));
+                118, objectsOpenGL.Height - 80f), TextureValue.wall_upper_right,
+                SpriteValue.village_wall_shield, true));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                156, objectsOpenGL.Height - 80f), TextureValue.Fence,
-                SpriteValue.voutlet, true));
+                156, objectsOpenGL.Height - 80f), TextureValue.wall_lower_left_corner,
+                SpriteValue.village_tombstone, true));
 
             // Stairs have their own list. They sit in the same row as the walls at x = 232 and
             // 270.
             objectsTabVillageObjects.stairsList.Add(new VStairs(new ST3.PointF(
-                232, objectsOpenGL.Height - 80f), TextureValue.Grass,
-                SpriteValue.vstairsUp, true));
+                232, objectsOpenGL.Height - 80f), TextureValue.wall_empty,
+                SpriteValue.village_stairs_down, true));
             objectsTabVillageObjects.stairsList.Add(new VStairs(new ST3.PointF(
-                270, objectsOpenGL.Height - 80f), TextureValue.Path,
-                SpriteValue.vstairsDown, true));
+                270, objectsOpenGL.Height - 80f), TextureValue.wall_up,
+                SpriteValue.village_stairs_up, true));
 
 
             // From this row on, the last constructor argument is false, while the earlier entries
             // pass true.
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                4, objectsOpenGL.Height - 124f), TextureValue.Grass,
-                SpriteValue.vgrassHideVert, false));
+                4, objectsOpenGL.Height - 124f), TextureValue.wall_empty,
+                SpriteValue.village_hut_wall, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                42, objectsOpenGL.Height - 124f), TextureValue.Path,
-                SpriteValue.vpathHideVert, false));
+                42, objectsOpenGL.Height - 124f), TextureValue.wall_up,
+                SpriteValue.village_hut_wall_bottom, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                80, objectsOpenGL.Height - 124f), TextureValue.Table,
-                SpriteValue.vtableHideVert, false));
+                80, objectsOpenGL.Height - 124f), TextureValue.wall_left,
+                SpriteValue.village_roof_top, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                118, objectsOpenGL.Height - 124f), TextureValue.Wood,
-                SpriteValue.vwoodHideVert, false));
+                118, objectsOpenGL.Height - 124f), TextureValue.wall_right,
+                SpriteValue.village_roof_bottom, false));
 
-            // This Server entry goes into groundList while the rest of its row goes into wallList.
+            // The hut floor goes into groundList while the rest of its row goes into wallList.
             // Its slot at x = 156 follows the same 38-pixel step as the others.
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                156, objectsOpenGL.Height - 124f), TextureValue.Server,
-                SpriteValue.vserverHideVert, false));
+                156, objectsOpenGL.Height - 124f), TextureValue.wall_upper_left,
+                SpriteValue.village_hut_floor, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                270, objectsOpenGL.Height - 124f), TextureValue.Road,
-                SpriteValue.vfenceHideVert, false));
+                270, objectsOpenGL.Height - 124f), TextureValue.wall_lower_right_corner,
+                SpriteValue.village_fish, false));
 
 
             // Fourth row, at Height - 168. x = 80 and 194 are left empty here.
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                4, objectsOpenGL.Height - 168f), TextureValue.Grass,
-                SpriteValue.vgrassHideHorz, false));
+                4, objectsOpenGL.Height - 168f), TextureValue.wall_empty,
+                SpriteValue.village_stump, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                42, objectsOpenGL.Height - 168f), TextureValue.Path,
-                SpriteValue.vpathHideHorz, false));
+                42, objectsOpenGL.Height - 168f), TextureValue.wall_up,
+                SpriteValue.village_stump_tops, false));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                118, objectsOpenGL.Height - 168f), TextureValue.Table,
-                SpriteValue.vtableHideHorz, false));
+                118, objectsOpenGL.Height - 168f), TextureValue.wall_left,
+                SpriteValue.village_chiefs_floor_red, false));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                156, objectsOpenGL.Height - 168f), TextureValue.Wood,
-                SpriteValue.vwoodHideHorz, false));
+                156, objectsOpenGL.Height - 168f), TextureValue.wall_right,
+                SpriteValue.village_chiefs_floor_blue, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                232, objectsOpenGL.Height - 168f), TextureValue.Wood,
-                SpriteValue.vdesk, false));
+                232, objectsOpenGL.Height - 168f), TextureValue.wall_right,
+                SpriteValue.village_pit_dirt, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                270, objectsOpenGL.Height - 168f), TextureValue.Server,
-                SpriteValue.vplant, false));
+                270, objectsOpenGL.Height - 168f), TextureValue.wall_upper_left,
+                SpriteValue.village_pit, false));
 
 
-            // Fifth row, at Height - 212. With Height = 480 it sits at y = 268. The four table
-            // segments take the first four columns in order.
+            // Fifth row, at Height - 212. With Height = 480 it sits at y = 268. The four shecola
+            // ground pieces take the first four columns in order.
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                4, objectsOpenGL.Height - 212f), TextureValue.Grass,
-                SpriteValue.vtableSegment1, false));
-
-            objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                42, objectsOpenGL.Height - 212f), TextureValue.Path,
-                SpriteValue.vtableSegment2, false));
+                4, objectsOpenGL.Height - 212f), TextureValue.wall_empty,
+                SpriteValue.village_shecola_floor_blue, false));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                80, objectsOpenGL.Height - 212f), TextureValue.Table,
-                SpriteValue.vtableSegment3, false));
+                42, objectsOpenGL.Height - 212f), TextureValue.wall_up,
+                SpriteValue.village_shecola_fire_stand, false));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                118, objectsOpenGL.Height - 212f), TextureValue.Wood,
-                SpriteValue.vtableSegment4, false));
+                80, objectsOpenGL.Height - 212f), TextureValue.wall_left,
+                SpriteValue.village_shecola_floor_aqua, false));
+
+            objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
+                118, objectsOpenGL.Height - 212f), TextureValue.wall_right,
+                SpriteValue.village_shecola_floor_squares, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                156, objectsOpenGL.Height - 212f), TextureValue.Server,
-                SpriteValue.vcardboard, false));
+                156, objectsOpenGL.Height - 212f), TextureValue.wall_upper_left,
+                SpriteValue.village_shecola_roof, false));
 
             objectsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                194, objectsOpenGL.Height - 212f), TextureValue.Mosaics,
-                SpriteValue.vrug, false));
+                194, objectsOpenGL.Height - 212f), TextureValue.wall_upper_right,
+                SpriteValue.village_lighthouse_floor, false));
 
             objectsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                232, objectsOpenGL.Height - 212f), TextureValue.Grass,
-                SpriteValue.vbasketHorz, false));
+                232, objectsOpenGL.Height - 212f), TextureValue.wall_empty,
+                SpriteValue.village_mirror, false));
         }
 
         /// <summary>
@@ -184,68 +184,68 @@ namespace ST3LE
         private void CreateVillageItemsPanel()
         {
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                4, objectsOpenGL.Height - 36f), TextureValue.Mosaics,
-                SpriteValue.vbasketVert, false));
+                4, objectsOpenGL.Height - 36f), TextureValue.wall_upper_right,
+                SpriteValue.village_stump_table, false));
 
             itemsTabVillageObjects.groundList.Add(new VGround(new ST3.PointF(
-                42, objectsOpenGL.Height - 36f), TextureValue.Mosaics,
-                SpriteValue.vtableVert, false));
+                42, objectsOpenGL.Height - 36f), TextureValue.wall_upper_right,
+                SpriteValue.village_chair, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                80, objectsOpenGL.Height - 36f), TextureValue.Fence,
-                SpriteValue.vtreeVert, false));
+                80, objectsOpenGL.Height - 36f), TextureValue.wall_lower_left_corner,
+                SpriteValue.village_table, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                118, objectsOpenGL.Height - 36f), TextureValue.Server,
-                SpriteValue.vtvetc, false));
+                118, objectsOpenGL.Height - 36f), TextureValue.wall_upper_left,
+                SpriteValue.village_jug, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                156, objectsOpenGL.Height - 36f), TextureValue.Mosaics,
-                SpriteValue.vbeverage, false));
+                156, objectsOpenGL.Height - 36f), TextureValue.wall_upper_right,
+                SpriteValue.village_fire, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                194, objectsOpenGL.Height - 36f), TextureValue.Fence,
-                SpriteValue.vtelephone, false));
+                194, objectsOpenGL.Height - 36f), TextureValue.wall_lower_left_corner,
+                SpriteValue.village_bones, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                232, objectsOpenGL.Height - 36f), TextureValue.Grass,
-                SpriteValue.vbook, false));
+                232, objectsOpenGL.Height - 36f), TextureValue.wall_empty,
+                SpriteValue.village_tree_top, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                270, objectsOpenGL.Height - 36f), TextureValue.Road,
-                SpriteValue.vtowel, false));
+                270, objectsOpenGL.Height - 36f), TextureValue.wall_lower_right_corner,
+                SpriteValue.village_statue_top, false));
 
             // x = 308 is a ninth column, one step past the eight used in most rows. The preview
             // must be at least that wide for this entry to show.
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                308, objectsOpenGL.Height - 36f), TextureValue.Fence,
-                SpriteValue.vpeopleVert, false));
+                308, objectsOpenGL.Height - 36f), TextureValue.wall_lower_left_corner,
+                SpriteValue.village_pillar_top, false));
 
 
             // The second and third rows use only the right-hand columns. The left side of the
             // third row is taken by the area trigger below.
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                232, objectsOpenGL.Height - 80f), TextureValue.Path,
-                SpriteValue.vbasket, false));
+                232, objectsOpenGL.Height - 80f), TextureValue.wall_up,
+                SpriteValue.village_tree_middle, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                270, objectsOpenGL.Height - 80f), TextureValue.Road,
-                SpriteValue.vbeverageVert, false));
+                270, objectsOpenGL.Height - 80f), TextureValue.wall_lower_right_corner,
+                SpriteValue.village_statue_bottom, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                308, objectsOpenGL.Height - 80f), TextureValue.Road,
-                SpriteValue.vpeopleHorz, false));
+                308, objectsOpenGL.Height - 80f), TextureValue.wall_lower_right_corner,
+                SpriteValue.village_pillar_bottom, false));
 
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                232, objectsOpenGL.Height - 124f), TextureValue.Table,
-                SpriteValue.vbookClosed, false));
+                232, objectsOpenGL.Height - 124f), TextureValue.wall_left,
+                SpriteValue.village_tree_bottom, false));
 
             // The area trigger is held in its own field, not in any list. It takes the slot at x =
             // 4 in the Height - 124 row, so no list entry may use that slot. It passes
-            // TextureValue.None and no trailing flag, unlike the other entries.
-            villageAreaTrigger = new AreaTrigger(new ST3.PointF(4, objectsOpenGL.Height - 124f), TextureValue.None,
-                SpriteValue.vareaTrigger);
+            // TextureValue.none and no trailing flag, unlike the other entries.
+            villageAreaTrigger = new AreaTrigger(new ST3.PointF(4, objectsOpenGL.Height - 124f), TextureValue.none,
+                SpriteValue.area_trigger);
 
 
             // Characters begin at Height - 212, leaving the Height - 168 row empty on this tab.
@@ -253,186 +253,186 @@ namespace ST3LE
             // last row lands at y = 48.
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 4, objectsOpenGL.Height - 212f),
-                TextureValue.Wood, SpriteValue.vnpcBoyOne));
+                TextureValue.wall_right, SpriteValue.boyLightBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 42, objectsOpenGL.Height - 212f),
-                TextureValue.Server, SpriteValue.vnpcBoyTwo));
+                TextureValue.wall_upper_left, SpriteValue.boyRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 80, objectsOpenGL.Height - 212f),
-                TextureValue.Mosaics, SpriteValue.vnpcGirlOne));
+                TextureValue.wall_upper_right, SpriteValue.boyBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 118, objectsOpenGL.Height - 212f),
-                TextureValue.Fence, SpriteValue.vnpcMask));
+                TextureValue.wall_lower_left_corner, SpriteValue.boyGreen));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 156, objectsOpenGL.Height - 212f),
-                TextureValue.GirlTwo, SpriteValue.vnpcGirlTwo));
+                TextureValue.wall_up_and_down, SpriteValue.fishermanLightBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 194, objectsOpenGL.Height - 212f),
-                TextureValue.GirlThree, SpriteValue.vnpcGirlThree));
+                TextureValue.wall_left_and_right, SpriteValue.fishermanRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 232, objectsOpenGL.Height - 212f),
-                TextureValue.BoyThree, SpriteValue.vnpcBoyThree));
+                TextureValue.wall_full, SpriteValue.fishermanBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 270, objectsOpenGL.Height - 212f),
-                TextureValue.Pianist, SpriteValue.vnpcPianist));
+                TextureValue.wall_broken_top_left, SpriteValue.fishermanGreen));
 
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 4, objectsOpenGL.Height - 256f),
-                TextureValue.Road, SpriteValue.vnpcOwlHead));
+                TextureValue.wall_lower_right_corner, SpriteValue.blackBoyLightBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 42, objectsOpenGL.Height - 256f),
-                TextureValue.Vel, SpriteValue.vnpcToadHead));
+                TextureValue.wall_lower_left_full, SpriteValue.blackBoyRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 80, objectsOpenGL.Height - 256f),
-                TextureValue.Barrier1, SpriteValue.vnpcPurpleMan));
+                TextureValue.wall_lower_right_full, SpriteValue.blackBoyBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 118, objectsOpenGL.Height - 256f),
-                TextureValue.Barrier2, SpriteValue.vnpcMrDeity));
+                TextureValue.wall_down_full, SpriteValue.blackBoyGreen));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 156, objectsOpenGL.Height - 256f),
-                TextureValue.Barrier3, SpriteValue.vnpcMrBrokos));
+                TextureValue.wall_broken_top_right, SpriteValue.blackFishermanLightBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 194, objectsOpenGL.Height - 256f),
-                TextureValue.Barrier4, SpriteValue.vnpcCasinoMaster));
+                TextureValue.wall_broken_bottom_left, SpriteValue.blackFishermanRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 232, objectsOpenGL.Height - 256f),
-                TextureValue.Barrier5, SpriteValue.vnpcPittman));
+                TextureValue.wall_broken_bottom_right, SpriteValue.blackFishermanBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 270, objectsOpenGL.Height - 256f),
-                TextureValue.Barrier6, SpriteValue.vnpcFireball));
+                TextureValue.wall_broken_left, SpriteValue.blackFishermanGreen));
 
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 4, objectsOpenGL.Height - 300f),
-                TextureValue.Nave, SpriteValue.vnpcAliensOne));
+                TextureValue.wall_broken_right, SpriteValue.girlPink));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 42, objectsOpenGL.Height - 300f),
-                TextureValue.AliensTwo, SpriteValue.vnpcAliensTwo));
+                TextureValue.wall_broken_down_full_left, SpriteValue.girlRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 80, objectsOpenGL.Height - 300f),
-                TextureValue.AliensThree, SpriteValue.vnpcAliensThree));
+                TextureValue.wall_broken_down_full_right, SpriteValue.girlBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 118, objectsOpenGL.Height - 300f),
-                TextureValue.AliensFour, SpriteValue.vnpcAliensFour));
+                TextureValue.wall_breakable, SpriteValue.girlPurple));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 156, objectsOpenGL.Height - 300f),
-                TextureValue.TellyBoyOne, SpriteValue.vnpcTellyBoyOne));
+                TextureValue.wall_upper_right_corner, SpriteValue.womanPink));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 194, objectsOpenGL.Height - 300f),
-                TextureValue.TellyBoyTwo, SpriteValue.vnpcTellyBoyTwo));
+                TextureValue.wall_panel_lower_left, SpriteValue.womanRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 232, objectsOpenGL.Height - 300f),
-                TextureValue.TellyBoyThree, SpriteValue.vnpcTellyBoyThree));
+                TextureValue.wall_panel_lower_right, SpriteValue.womanBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 270, objectsOpenGL.Height - 300f),
-                TextureValue.Professor, SpriteValue.vnpcProfessor));
+                TextureValue.wall_panel_shadow, SpriteValue.womanPurple));
 
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 4, objectsOpenGL.Height - 344f),
-                TextureValue.Rabbit, SpriteValue.vnpcRabbit));
+                TextureValue.wall_full_different, SpriteValue.blackGirlPink));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 42, objectsOpenGL.Height - 344f),
-                TextureValue.Kangaroo, SpriteValue.vnpcKangaroo));
+                TextureValue.wall_beams_horizontal, SpriteValue.blackGirlRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 80, objectsOpenGL.Height - 344f),
-                TextureValue.Wolf, SpriteValue.vnpcWolf));
+                TextureValue.wall_beams_vertical, SpriteValue.blackGirlBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 118, objectsOpenGL.Height - 344f),
-                TextureValue.Alligator, SpriteValue.vnpcAlligator));
+                TextureValue.wall_upper_left_corner, SpriteValue.blackGirlPurple));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 156, objectsOpenGL.Height - 344f),
-                TextureValue.SoldierMouse, SpriteValue.vnpcSoldierMouse));
+                TextureValue.wall_panel_window, SpriteValue.blackWomanPink));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 194, objectsOpenGL.Height - 344f),
-                TextureValue.Octopus, SpriteValue.vnpcOctopus));
+                TextureValue.blackWomanRed, SpriteValue.blackWomanRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 232, objectsOpenGL.Height - 344f),
-                TextureValue.GreenAlien, SpriteValue.vnpcGreenAlien));
+                TextureValue.blackWomanBlue, SpriteValue.blackWomanBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 270, objectsOpenGL.Height - 344f),
-                TextureValue.Monkey, SpriteValue.vnpcMonkey));
+                TextureValue.blackWomanPurple, SpriteValue.blackWomanPurple));
 
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 4, objectsOpenGL.Height - 388f),
-                TextureValue.TreeKeeper, SpriteValue.vnpcTreeKeeper));
+                TextureValue.manBlue, SpriteValue.manBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 42, objectsOpenGL.Height - 388f),
-                TextureValue.Pithy, SpriteValue.vnpcPithy));
+                TextureValue.manRed, SpriteValue.manRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 80, objectsOpenGL.Height - 388f),
-                TextureValue.OneUpMushroom, SpriteValue.vnpcOneUpMushroom));
+                TextureValue.manRobedBlue, SpriteValue.manRobedBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 118, objectsOpenGL.Height - 388f),
-                TextureValue.MightyMask, SpriteValue.vnpcMightyMask));
+                TextureValue.manRobedRed, SpriteValue.manRobedRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 156, objectsOpenGL.Height - 388f),
-                TextureValue.BinBaggens, SpriteValue.vnpcBinBaggens));
+                TextureValue.oldLady, SpriteValue.oldLady));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 194, objectsOpenGL.Height - 388f),
-                TextureValue.VibraBlade, SpriteValue.vnpcVibraBlade));
+                TextureValue.greeterBlue, SpriteValue.greeterBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 232, objectsOpenGL.Height - 388f),
-                TextureValue.BloodBank, SpriteValue.vnpcBloodBank));
+                TextureValue.greeterRed, SpriteValue.greeterRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 270, objectsOpenGL.Height - 388f),
-                TextureValue.ExerciseGuru, SpriteValue.vnpcExerciseGuru));
+                TextureValue.pig, SpriteValue.pig));
 
             // This row is the only character row that fills the ninth column at x = 308.
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
                 308, objectsOpenGL.Height - 388f),
-                TextureValue.Dynamo, SpriteValue.vnpcDynamo));
+                TextureValue.chief, SpriteValue.chief));
 
 
             // The last row holds four characters, in columns x = 4 through 118.
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
-                4, objectsOpenGL.Height - 432f), TextureValue.BoyFour, SpriteValue.vnpcBoyFour));
+                4, objectsOpenGL.Height - 432f), TextureValue.guardBlue, SpriteValue.guardBlue));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
-                42, objectsOpenGL.Height - 432f), TextureValue.BoyFive, SpriteValue.vnpcBoyFive));
+                42, objectsOpenGL.Height - 432f), TextureValue.guardRed, SpriteValue.guardRed));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
-                80, objectsOpenGL.Height - 432f), TextureValue.Table, SpriteValue.vnpcToad));
+                80, objectsOpenGL.Height - 432f), TextureValue.wall_left, SpriteValue.drJones));
 
             itemsTabVillageObjects.peopleList.Add(new VPeople(new ST3.PointF(
-                118, objectsOpenGL.Height - 432f), TextureValue.Waterfall, SpriteValue.vnpcChick));
+                118, objectsOpenGL.Height - 432f), TextureValue.baboo, SpriteValue.baboo));
         }
 
         #endregion Private Methods
