@@ -8,8 +8,8 @@ namespace ST3LE
 {
     public partial class AreaLayout : Form
     {
-        [DllImport("user32.dll", SetLastError = false)]
-        private static extern bool GetCursorPos(ref Point lpPoint);
+        // user32's GetCursorPos, read through Windows Forms: user32 is not there under Mono.
+        private static bool GetCursorPos(ref Point lpPoint) { lpPoint = Cursor.Position; return true; }
 
         VScrollBar vsb = new VScrollBar();
         HScrollBar hsb = new HScrollBar();
@@ -20,7 +20,7 @@ namespace ST3LE
         public AreaLayout()
         {
             InitializeComponent();
-            if (ST3.Game.gameState == ST3.GameState.DUNGEON)
+            if (ST3.Game.gameState == ST3.GameState.Dungeon)
                 mapGrid.Size = new Size(6400, 4600);
             else
                 mapGrid.Size = new Size(12800, 11600);
@@ -30,9 +30,9 @@ namespace ST3LE
                 // The room's index is stored in Text. The render, context setup and mouse-up
                 // handlers parse it back to find the room, so Text must stay a plain integer.
                 setup.Text = i.ToString();
-                if (ST3.Game.areas[ST3.Game.currentArea].areaProperties.AreaType == ST3.Area.AreaType.DUNGEON)
+                if (ST3.Game.areas[ST3.Game.currentArea].areaProperties.AreaType == ST3.Area.AreaType.Dungeon)
                 {
-                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[i].dungeonProperties.Width == ST3.Room.DungeonProperties.RoomWidth_.MINIMUM)
+                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[i].dungeonProperties.Width == ST3.Room.DungeonProperties.RoomWidth_.Normal)
                         setup.Size = new Size(roomSize.Width, roomSize.Height);
                     else
                         setup.Size = new Size(roomSize.Width * 2, roomSize.Height);
@@ -100,19 +100,19 @@ namespace ST3LE
             Gl.glPushMatrix();
             switch (ST3.Game.gameState)
             {
-                case ST3.GameState.DUNGEON:
+                case ST3.GameState.Dungeon:
                     Gl.glTranslatef(0, -96, 0);
                     ST3.Game.currentTexture = (uint)ST3.Game.areas[ST3.Game.currentArea].rooms[i].dungeonProperties.TileSet;
                     ST3.Game.areas[ST3.Game.currentArea].rooms[i].dungeonObjects.draw(i);
                     ST3.Game.areas[ST3.Game.currentArea].rooms[i].dungeonEnemies.draw();
                     break;
-                case ST3.GameState.OVERWORLD:
+                case ST3.GameState.Overworld:
                     Gl.glTranslatef(0, -16, 0);
                     ST3.Game.areas[ST3.Game.currentArea].rooms[i].overworldObjects.draw();
                     Gl.glTranslatef(0, -16, 0);
                     ST3.Game.areas[ST3.Game.currentArea].rooms[i].drawAreaTriggers();
                     break;
-                case ST3.GameState.VILLAGE:
+                case ST3.GameState.Village:
                     ST3.Game.currentTexture = (uint)ST3.Game.areas[ST3.Game.currentArea].rooms[i].villageProperties.TileSet;
                     Gl.glTranslatef(0, -16, 0);
                     ST3.Game.areas[ST3.Game.currentArea].rooms[i].villageObjects.draw(-1);
@@ -129,12 +129,12 @@ namespace ST3LE
             Gl.glClear(Gl.GL_COLOR_BUFFER_BIT | Gl.GL_DEPTH_BUFFER_BIT);
             Gl.glMatrixMode(Gl.GL_PROJECTION);
             Gl.glLoadIdentity();
-            if (ST3.Game.gameState == ST3.GameState.DUNGEON)
+            if (ST3.Game.gameState == ST3.GameState.Dungeon)
             {
                 // Wide dungeon rooms get twice the horizontal projection extent, which matches
                 // their double-width control.
                 if (ST3.Game.areas[ST3.Game.currentArea].rooms[Convert.ToInt32((sender as Tao.Platform.Windows.Controls.OpenGLWinFormsControl).Text)].dungeonProperties.Width ==
-                    ST3.Room.DungeonProperties.RoomWidth_.MINIMUM)
+                    ST3.Room.DungeonProperties.RoomWidth_.Normal)
                     Glu.gluOrtho2D(0.0, 16 * 32 - 1, 0.0, 16 * 23 - 1);
                 else
                     Glu.gluOrtho2D(0.0, 32 * 32 - 1, 0.0, 16 * 23 - 1);

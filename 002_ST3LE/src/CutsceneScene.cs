@@ -99,7 +99,7 @@ namespace ST3LE
             //
             ST3.Scene.SceneType sceneType = ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].sceneType;
 
-            if (sceneType == ST3.Scene.SceneType.CHAPTER_INTRO)
+            if (sceneType == ST3.Scene.SceneType.Chapter)
             {
                 // Shrink the panel height.
                 this.Height = this.Height - 65;
@@ -132,7 +132,7 @@ namespace ST3LE
         {
             // Only regular cutscene frames show the delete button, length box and file name;
             // chapter intro frames hide all three.
-            bool showDeleteButton = ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].sceneType == ST3.Scene.SceneType.CUTSCENE;
+            bool showDeleteButton = ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].sceneType == ST3.Scene.SceneType.Standard;
 
             // Add the cutscene frame control.
             CutsceneFrame cutsceneFrame = new CutsceneFrame(this, frameIndex, showDeleteButton);

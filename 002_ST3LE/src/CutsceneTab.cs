@@ -17,8 +17,8 @@ namespace ST3LE
 		private const int SB_VERT = 0x1;
 		private System.Windows.Forms.FlowLayoutPanel flowLayoutPanel1;
 
-	    [DllImport("user32.dll", CharSet = CharSet.Auto)]
-		static extern int ShowScrollBar(IntPtr hWnd, int bar, bool show);
+		// user32's ShowScrollBar, done through the control's scroll properties: user32 is not there under Mono.
+		static int ShowScrollBar(IntPtr hWnd, int bar, bool show) { ScrollableControl c = (ScrollableControl)Control.FromHandle(hWnd); (bar == SB_VERT ? (ScrollProperties)c.VerticalScroll : c.HorizontalScroll).Visible = show; return 1; }
 		
 		public int CutsceneIndex;
 		public CutsceneScene LastSelected;
@@ -162,12 +162,12 @@ namespace ST3LE
 
 		private void addSceneButton_Click(object sender, System.EventArgs e)
 		{
-			AddCutsceneScene(Scene.SceneType.Normal);
+			AddCutsceneScene(Scene.SceneType.Standard);
 		}
 
 		private void addChapterInfoButton_Click(object sender, System.EventArgs e)
 		{
-			AddCutsceneScene(Scene.SceneType.ChapterInfo);
+			AddCutsceneScene(Scene.SceneType.Chapter);
 		}
 
 		private void cutscene_DeleteSceneClicked(object sender, System.EventArgs e)

@@ -240,7 +240,7 @@ namespace ST3LE
                     // The width is checked only for dungeon rooms, and only in this branch, where
                     // the room index is valid.
                     if (Game.gameState == GameState.Dungeon && Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width ==
-                        Room.DungeonProperties.RoomWidth_.Two)
+                        Room.DungeonProperties.RoomWidth_.Wide)
                     {
                         // Make the room scroll if Width is 2 (32 blocks wide)
                         newRoomTab.SetRoomPanelAutoScroll(true);
@@ -438,7 +438,7 @@ namespace ST3LE
                             newRoomTab.roomOpenGL.TaoRenderEnabled = true;
 
                             if (Game.gameState == GameState.Dungeon && Game.areas[Game.currentArea].rooms[tempRoomIndex].dungeonProperties.Width ==
-                                Room.DungeonProperties.RoomWidth_.Two)
+                                Room.DungeonProperties.RoomWidth_.Wide)
                             {
                                 // Make the room scroll if Width is 2 (32 blocks wide)
                                 newRoomTab.SetRoomPanelAutoScroll(true);
@@ -702,8 +702,10 @@ namespace ST3LE
             ConfigLE.Save();
             GC.Collect();
             // Exit is called explicitly, because the Exit menu item also comes here directly
-            // rather than through Close.
-            Application.Exit();
+            // rather than through Close. Only then: Exit raises this handler again (under Mono
+            // with no end), and closing the window ends the application by itself.
+            if (sender == null)
+                Application.Exit();
         }
 
         /// <summary>
@@ -879,6 +881,9 @@ namespace ST3LE
             this.addToolStripMenuItem,
             this.viewToolStripMenuItem,
             this.helpToolStripMenuItem2});
+            // The strip keeps its set size: Mono's AutoSize adds the padding to it again, which
+            // puts the menu under the toolbar.
+            this.menuStrip1.AutoSize = false;
             this.menuStrip1.Location = new Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
             this.menuStrip1.Padding = new Padding(6, 2, 0, 29);
@@ -2184,7 +2189,7 @@ namespace ST3LE
 
                     // Make the room scroll if the width is 32
                     if (Game.areas[Game.currentArea].rooms[LevelEditorInfo.currentRoomInTab.roomIndex].dungeonProperties.Width ==
-                        Room.DungeonProperties.RoomWidth_.One)
+                        Room.DungeonProperties.RoomWidth_.Normal)
                     {
                         LevelEditorInfo.currentRoomInTab.SetRoomPanelAutoScroll(false);
                     }
@@ -2285,7 +2290,7 @@ namespace ST3LE
                     }
 
                     if (Game.areas[Game.currentArea].rooms[LevelEditorInfo.currentRoomInTab.roomIndex].dungeonProperties.Width ==
-                        Room.DungeonProperties.RoomWidth_.One)
+                        Room.DungeonProperties.RoomWidth_.Normal)
                     {
                         LevelEditorInfo.currentRoomInTab.SetRoomPanelAutoScroll(false);
                     }

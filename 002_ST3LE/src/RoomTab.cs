@@ -4,7 +4,7 @@ using System.Windows.Forms;
 using Tao.Platform.Windows;
 using Tao.OpenGl;
 using ST3;
-using ST3.ChatWindow;
+using static ST3.ChatWindow;
 
 namespace ST3LE
 {
@@ -21,7 +21,7 @@ namespace ST3LE
             this.roomIndex = roomIndex;
             this.areaIndex = areaIndex;
 
-            if (ST3.Game.gameState == GameState.snes)
+            if (ST3.Game.gameState == GameState.Dungeon)
             {
                 // The snes layout uses a wider, shorter view with the bottom image; other modes
                 // use a 512x447 view and a black bar.
@@ -89,7 +89,7 @@ namespace ST3LE
                 // The snes layout has a 16-pixel bar above the grid, so Y is pushed down by 16
                 // before the row is taken; other modes have no such offset.
                 int topBar = 16;
-                if (ST3.Game.gameState != GameState.snes)
+                if (ST3.Game.gameState != GameState.Dungeon)
                 {
                     topBar = 0;
                 }
@@ -126,7 +126,7 @@ namespace ST3LE
             if (allowChanges == true)
             {
                 int topBar = 16;
-                if (ST3.Game.gameState != GameState.snes)
+                if (ST3.Game.gameState != GameState.Dungeon)
                 {
                     topBar = 0;
                 }
@@ -252,7 +252,7 @@ namespace ST3LE
                                 {
                                     if (LevelEditorInfo.spritesForm.areaTriggerForm.ShowDialog() == DialogResult.OK)
                                     {
-                                        AreaTrigger areaTrigger = new AreaTrigger(new PointF(0, 0), TextureValue.none, SpriteValue.trigger);
+                                        AreaTrigger areaTrigger = new AreaTrigger(new PointF(0, 0), TextureValue.none, SpriteValue.area_trigger);
                                         areaTrigger.tileLocation = index;
                                         areaTrigger.triggerName = LevelEditorInfo.spritesForm.areaTriggerForm.triggerNameTextBox.Text;
 

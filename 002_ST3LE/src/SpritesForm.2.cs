@@ -138,7 +138,7 @@ namespace ST3LE
             {
                 // Dungeon and village palettes draw with the tile set of the room in the current
                 // tab. With no room open, a fixed default texture is used instead.
-                case GameState.Dungeons:
+                case GameState.Dungeon:
                     // set the proper current texture
                     if (LevelEditorInfo.currentRoomInTab != null)
                         Game.currentTexture = (uint)Game.areas[Game.currentArea].rooms[LevelEditorInfo.currentRoomInTab.roomIndex].dungeonProperties.TileSet;
@@ -375,7 +375,7 @@ namespace ST3LE
 
             switch (Game.gameState)
             {
-                case GameState.Dungeons:
+                case GameState.Dungeon:
                     if (LevelEditorInfo.activePanel == Panels.Objects)
                     {
                         // In the dungeon enemies panel only the enemies are selectable. The
@@ -594,7 +594,7 @@ namespace ST3LE
             // values match the field initializers. Overworld and village set no enemy choice.
             switch (Game.gameState)
             {
-                case GameState.Dungeons:
+                case GameState.Dungeon:
                     LevelEditorInfo.objectClickedOn = 20;
                     LevelEditorInfo.itemClickedOn = 0x98;
                     LevelEditorInfo.enemyClickedOn = 0x82;

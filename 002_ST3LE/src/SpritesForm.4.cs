@@ -67,9 +67,9 @@ namespace ST3LE
             itemsTabAllObjects.doorList.Add(new Door(new PointF(118, enemiesOpenGL.Height - 88 - 300), (TextureValue)(6), (SpriteValue)(181)));
             itemsTabAllObjects.triggerSwitchList.Add(new TriggerSwitch(new PointF(156, enemiesOpenGL.Height - 88 - 300), (TextureValue)(2), (SpriteValue)(183)));
             // Passage and Quicksand are built without a texture or sprite. Passage takes only a
-            // Direction, so the horizontal and vertical entries are two separate picks.
-            itemsTabAllObjects.passageList.Add(new Passage(new PointF(194, enemiesOpenGL.Height - 88 - 300), Direction.Horizontal));
-            itemsTabAllObjects.passageList.Add(new Passage(new PointF(232, enemiesOpenGL.Height - 88 - 300), Direction.Vertical));
+            // Direction, so the left and right entries are two separate picks.
+            itemsTabAllObjects.passageList.Add(new Passage(new PointF(194, enemiesOpenGL.Height - 88 - 300), Direction.Left));
+            itemsTabAllObjects.passageList.Add(new Passage(new PointF(232, enemiesOpenGL.Height - 88 - 300), Direction.Right));
             itemsTabAllObjects.quicksandList.Add(new Quicksand(new PointF(270, enemiesOpenGL.Height - 88 - 300)));
         }
 
@@ -174,8 +174,5 @@ namespace ST3LE
         /// both panels, so it must be sized before either Create method runs.
         /// </summary>
         public OpenGLWinFormsControl enemiesOpenGL = new OpenGLWinFormsControl();
-        DungeonObjects itemsTabAllObjects;
-        Items itemsTabAllItems;
-        DungeonEnemies enemiesTabAllEnemies;
     }
 }

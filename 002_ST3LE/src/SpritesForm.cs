@@ -18,7 +18,7 @@ namespace ST3LE
 			{
 				case "Tile":	// triggered by step tile
 				{
-					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.Step;
+					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.Tile;
 					this.messageLabel.Text = "Click on a Step Tile";
 					this.triggerComboBox.Visible = false;
 					LevelEditorInfo.objectSelectionMode = ObjectSelectionMode.StepTile;
@@ -40,7 +40,7 @@ namespace ST3LE
 				
 				case "Triggers A Tile":	// Activates another trigger tile
 				{
-					LevelEditorInfo.tempTrigger.triggerObject = Trigger.TriggerObject.Tile;
+					LevelEditorInfo.tempTrigger.triggerObject = Trigger.TriggerObject.TriggerTile;
 					this.messageLabel.Text = "Click on a Trigger Tile";
 					this.triggerComboBox.Visible = false;
 					LevelEditorInfo.objectSelectionMode = ObjectSelectionMode.TriggerTile;
@@ -107,14 +107,14 @@ namespace ST3LE
 				// causes.
 				case "All Enemies":	// All enemies are killed
 				{
-					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.EnemyDeath;
+					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.AllEnemies;
 					this.messageLabel.Text = "Killing All Enemies...";
 					MakeEnemyTriggerBox();
 				}
 				break;
 				case "Random Enemy":	// Any enemy is killed
 				{
-					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.AnyEnemyDeath;
+					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.RandomEnemy;
 					this.messageLabel.Text = "Killing A Random Enemy...";
 					MakeEnemyTriggerBox();
 				}
@@ -122,7 +122,7 @@ namespace ST3LE
 				case "All Enemies Of Type":	// All enemies of specified type are killed
 				{
 					this.triggerComboBox.Visible = false;
-					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.EnemyDeathByType;
+					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.AllEnemiesOfType;
 					this.messageLabel.Text = "Click on the type of enemy";
 					LevelEditorInfo.objectSelectionMode = ObjectSelectionMode.Enemy;
 				}
@@ -130,7 +130,7 @@ namespace ST3LE
 				case "Random Enemy Of Type":	// Any enemy of specified is killed
 				{
 					this.triggerComboBox.Visible = false;
-					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.RandomEnemyDeath;
+					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.RandomEnemyOfType;
 					this.messageLabel.Text = "Click on the type of enemy";
 					LevelEditorInfo.objectSelectionMode = ObjectSelectionMode.Enemy;
 				}
@@ -138,7 +138,7 @@ namespace ST3LE
 				case "Specific Enemy":	// Specified enemy is killed
 				{
 					this.triggerComboBox.Visible = false;
-					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.SpecificEnemyDeath;
+					LevelEditorInfo.tempTrigger.triggerType = Trigger.TriggerType.SpecificEnemy;
 					this.messageLabel.Text = "Click on the enemy";
 					LevelEditorInfo.objectSelectionMode = ObjectSelectionMode.Enemy;
 				}
@@ -208,15 +208,15 @@ namespace ST3LE
 				{	// prepare combobox if this is the end of asking questions
 					// Only the label differs between these types. Any other type falls through to
 					// the same combo box.
-					if (LevelEditorInfo.tempTrigger.triggerType == Trigger.TriggerType.RandomEnemyDeath)
+					if (LevelEditorInfo.tempTrigger.triggerType == Trigger.TriggerType.RandomEnemyOfType)
 					{	// enemy of specified type will be killed
 						this.messageLabel.Text = "Killing A Random Enemy Of Type...";
 					}
-					else if (LevelEditorInfo.tempTrigger.triggerType == Trigger.TriggerType.EnemyDeathByType)
+					else if (LevelEditorInfo.tempTrigger.triggerType == Trigger.TriggerType.AllEnemiesOfType)
 					{	// all enemies of specified type will be killed
 						this.messageLabel.Text = "Killing All Enemies Of Type...";
 					}
-					else if (LevelEditorInfo.tempTrigger.triggerType == Trigger.TriggerType.SpecificEnemyDeath)
+					else if (LevelEditorInfo.tempTrigger.triggerType == Trigger.TriggerType.SpecificEnemy)
 					{	// specified enemy will be killed
 						this.messageLabel.Text = "Killing A Specific Enemy...";
 					}
@@ -253,7 +253,7 @@ namespace ST3LE
 			{
 				// Cutscene areas are left out, so a combo box index is not a Game.areas index.
 				// Items.Count - 1 is the position of the area just added.
-				if (Game.areas[a].areaProperties.AreaType != Area.AreaType.CUTSCENE)
+				if (Game.areas[a].areaProperties.AreaType.ToString() != GameState.Cutscene.ToString())
 				{
 					this.areaComboBox.Items.Add(Game.areas[a].areaName);
 					if (Game.areas[a].areaName == tempTrigger.destinationAreaName)
@@ -291,19 +291,19 @@ namespace ST3LE
 			this.cutsceneComboBox.SelectedIndex = this.cutsceneComboBox.Items.IndexOf(tempTrigger.cutsceneName);
 			
 			// determine the state of the radio buttons
-			if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.AREA)
+			if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Area)
 			{
 				this.areaRadioButton.Checked = true;
 				// Called directly because setting Checked to a value it already has raises no
 				// event, and the other controls still need showing or hiding.
 				areaTriggerTypeRadioButton_CheckedChanged(this.areaRadioButton, null);
 			}
-			else if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.CUTSCENE)
+			else if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Cutscene)
 			{
 				this.cutsceneRadioButton.Checked = true;
 				areaTriggerTypeRadioButton_CheckedChanged(this.cutsceneRadioButton, null);
 			}				
-			else if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.CONTINUE)
+			else if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Continue)
 			{
 				this.continueRadioButton.Checked = true;
 				areaTriggerTypeRadioButton_CheckedChanged(this.continueRadioButton, null);
@@ -340,8 +340,8 @@ namespace ST3LE
 					this.areaComboBox.SelectedIndex = a;
 					// A cutscene area takes no destination trigger, so those controls are disabled
 					// but still filled.
-					this.destinationLabel.Enabled = (Game.areas[a].areaProperties.AreaType != Area.AreaType.CUTSCENE);
-					this.destinationTriggerComboBox.Enabled = (Game.areas[a].areaProperties.AreaType != Area.AreaType.CUTSCENE);
+					this.destinationLabel.Enabled = (Game.areas[a].areaProperties.AreaType.ToString() != GameState.Cutscene.ToString());
+					this.destinationTriggerComboBox.Enabled = (Game.areas[a].areaProperties.AreaType.ToString() != GameState.Cutscene.ToString());
 					int b = 0;
 					for (int c = 0; c < Game.areas[a].rooms.Count; c++)
 					{	// add the trigger names to the combobox and select the correct one
@@ -367,12 +367,12 @@ namespace ST3LE
 			this.cutsceneComboBox.SelectedIndex = this.cutsceneComboBox.Items.IndexOf(Game.areas[Game.currentArea].rooms[roomIndex].areaTriggers[triggerIndex].cutsceneName);
 			
 			// determine the state of the radio buttons
-			if (Game.areas[Game.currentArea].rooms[roomIndex].areaTriggers[triggerIndex].areaTriggerType == AreaTrigger.AreaTriggerType.AREA)
+			if (Game.areas[Game.currentArea].rooms[roomIndex].areaTriggers[triggerIndex].areaTriggerType == AreaTrigger.AreaTriggerType.Area)
 			{
 				this.areaRadioButton.Checked = true;
 				areaTriggerTypeRadioButton_CheckedChanged(this.areaRadioButton, null);
 			}
-			else if (Game.areas[Game.currentArea].rooms[roomIndex].areaTriggers[triggerIndex].areaTriggerType == AreaTrigger.AreaTriggerType.CUTSCENE)
+			else if (Game.areas[Game.currentArea].rooms[roomIndex].areaTriggers[triggerIndex].areaTriggerType == AreaTrigger.AreaTriggerType.Cutscene)
 			{
 				this.cutsceneRadioButton.Checked = true;
 				areaTriggerTypeRadioButton_CheckedChanged(this.cutsceneRadioButton, null);
@@ -440,7 +440,7 @@ namespace ST3LE
 			bool active = false;
 			switch (Game.gameState)
 			{
-				case GameState.DUNGEON:
+				case GameState.Dungeon:
 				{
 					LevelEditorInfo.objectSelectionMode = ObjectSelectionMode.None;
 					this.messageLabel.Text = "Which type of trigger do you want?";
@@ -459,7 +459,7 @@ namespace ST3LE
 					active = (LevelEditorInfo.currentRoomInTab != null);
 				}
 				break;
-				case GameState.CUTSCENE:
+				case GameState.Cutscene:
 				{
 					this.messageLabel.Text = "What should happen when the scene ends?";
 					this.triggerComboBox.Visible = false;
@@ -532,14 +532,14 @@ namespace ST3LE
 			if (((RadioButton)sender).Checked == true)
 			{
 				// Defaults to AREA when neither of the other two buttons is checked.
-				AreaTrigger.AreaTriggerType	areaTriggerType = AreaTrigger.AreaTriggerType.AREA;
+				AreaTrigger.AreaTriggerType	areaTriggerType = AreaTrigger.AreaTriggerType.Area;
 				if (this.cutsceneRadioButton.Checked == true)
 				{
-					areaTriggerType = AreaTrigger.AreaTriggerType.CUTSCENE;
+					areaTriggerType = AreaTrigger.AreaTriggerType.Cutscene;
 				}
 				else if (this.continueRadioButton.Checked == true)
 				{
-					areaTriggerType = AreaTrigger.AreaTriggerType.CONTINUE;
+					areaTriggerType = AreaTrigger.AreaTriggerType.Continue;
 				}
 
 				AreaTrigger	tempTrigger = GetActiveAreaTrigger();
@@ -589,7 +589,7 @@ namespace ST3LE
 				{
 					tempTrigger.destinationAreaName = this.areaComboBox.Text;
 					this.destinationTriggerComboBox.Items.Clear();
-					bool isCutsceneArea = (Game.areas[a].areaProperties.AreaType == Area.AreaType.CUTSCENE);
+					bool isCutsceneArea = (Game.areas[a].areaProperties.AreaType.ToString() == GameState.Cutscene.ToString());
 					this.destinationLabel.Enabled = !isCutsceneArea;
 					this.destinationTriggerComboBox.Enabled = !isCutsceneArea;
 					if (isCutsceneArea)
@@ -684,7 +684,7 @@ namespace ST3LE
 							LevelEditorInfo.tempTrigger.triggerStepNumber = objectIndex;
 							break;
 						}
-						else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonObjects.triggerStepList[a].Location.X < 32*Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
+						else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonObjects.triggerStepList[a].Location.X < 32*(int)Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
 						{	// increment object index (as opposed to upper level switches)
 							objectIndex++;
 						}
@@ -708,7 +708,7 @@ namespace ST3LE
 							LevelEditorInfo.tempTrigger.triggerSwitchNumber = objectIndex;
 							break;
 						}
-						else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonObjects.triggerSwitchList[a].Location.X < 32*Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
+						else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonObjects.triggerSwitchList[a].Location.X < 32*(int)Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
 						{	// increment object index (as opposed to upper level switches)
 							objectIndex++;
 						}
@@ -774,7 +774,7 @@ namespace ST3LE
 							LevelEditorInfo.tempTrigger.triggerObjectNumber = objectIndex;
 							break;
 						}
-						else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonObjects.treasureChestList[a].Location.X < 32*Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
+						else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonObjects.treasureChestList[a].Location.X < 32*(int)Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
 						{	// increment object index (as opposed to upper level chests)
 							objectIndex++;
 						}
@@ -796,7 +796,7 @@ namespace ST3LE
 							LevelEditorInfo.tempTrigger.triggerObjectNumber = objectIndex;
 							break;
 						}
-						else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonObjects.triggeredTileList[a].Location.X < 32*Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
+						else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonObjects.triggeredTileList[a].Location.X < 32*(int)Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
 						{	// increment object index (as opposed to upper level switches)
 							objectIndex++;
 						}
@@ -820,7 +820,7 @@ namespace ST3LE
 							LevelEditorInfo.tempTrigger.triggerObjectNumber = objectIndex;
 							break;
 						}
-						else if (Game.areas[Game.currentArea].rooms[roomIndex].items.itemList[a].Location.X < 32*Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
+						else if (Game.areas[Game.currentArea].rooms[roomIndex].items.itemList[a].Location.X < 32*(int)Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
 						{	// increment object index (as opposed to upper level switches)
 							objectIndex++;
 						}
@@ -849,7 +849,7 @@ namespace ST3LE
 								LevelEditorInfo.tempTrigger.triggerEnemyNumber = objectIndex;
 								break;
 							}
-							else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonEnemies.enemyList[a].Location.X < 32*Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
+							else if (Game.areas[Game.currentArea].rooms[roomIndex].dungeonEnemies.enemyList[a].Location.X < 32*(int)Game.areas[Game.currentArea].rooms[roomIndex].dungeonProperties.Width)
 							{	// increment object index (as opposed to upper level switches)
 								objectIndex++;
 							}

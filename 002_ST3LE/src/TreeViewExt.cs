@@ -235,6 +235,9 @@ namespace ST3LE
 						return;
 
 					case Win32.WM_PAINT:
+						// The user32 paint calls exist on Windows only; elsewhere the base control paints.
+						if (Environment.OSVersion.Platform != PlatformID.Win32NT)
+							break;
 						// A paint can arrive before any resize has created the buffer.
 						if (InternalGraphics == null)
 							OnResize(EventArgs.Empty);
