@@ -1244,7 +1244,7 @@ namespace ST3LE
             this.roomsTabControl.MiddleClickClose = true;
             this.roomsTabControl.Name = "roomsTabControl";
             this.roomsTabControl.Padding = new Point(16, 3);
-            this.roomsTabControl.SelectedIndex = 0;
+            // No SelectedIndex while there is no tab: Mono would keep index 0, and SelectedTab throws.
             this.roomsTabControl.ShowCloseButtonOnTabs = true;
             this.roomsTabControl.ShowToolTips = true;
             this.roomsTabControl.Size = new Size(994, 569);
