@@ -259,9 +259,9 @@ namespace ST3
         /// <returns>True if Audio Library is initialized</returns>
         private bool initOpenAL()
         {
-            // Asks for a device by name; the result of alcOpenDevice is not checked before a
+            // Opens the default device; the result of alcOpenDevice is not checked before a
             // context is created on it.
-            IntPtr device = Alc.alcOpenDevice("DirectSound3D");
+            IntPtr device = Alc.alcOpenDevice(null);
             IntPtr context = Alc.alcCreateContext(device, IntPtr.Zero);
             Alc.alcMakeContextCurrent(context);
 
@@ -295,13 +295,14 @@ namespace ST3
                 string sfxFilePath;
                 if (sfxMap.TryGetValue((sfx)i, out sfxFilePath))
                 {
-                    buffers[i] = Alut.alutCreateBufferFromFile(sfxFilePath);
+                    // Alut is native, so the path takes forward slashes, which Windows reads too.
+                    buffers[i] = Alut.alutCreateBufferFromFile(sfxFilePath.Replace('\\', '/'));
                     // A failed load leaves buffers[i] as AL_NONE, so that sound's source plays
-                    // nothing.
+                    // nothing. Its error is cleared; Mono would free alutGetErrorString's static
+                    // text, so that is not read.
                     if (buffers[i] == Al.AL_NONE)
                     { 
                         int error = Alut.alutGetError();
-                        string errorString = Alut.alutGetErrorString(error);
                     }
                 }
             }
