@@ -169,7 +169,7 @@ namespace ST3
 
             Gl.glPushMatrix();
                 Gl.glTranslatef(x, y, 0);
-                Gl.glCallLists(text.Length, Gl.GL_UNSIGNED_BYTE, text);
+                Gl.glCallLists(text.Length, Gl.GL_UNSIGNED_BYTE, System.Text.Encoding.ASCII.GetBytes(text));
             Gl.glPopMatrix();
         }
 
@@ -182,7 +182,7 @@ namespace ST3
             Gl.glPushMatrix();
             Gl.glTranslatef(x, y, 0);
             Gl.glScalef(xScale, yScale, 1);
-            Gl.glCallLists(text.Length, Gl.GL_UNSIGNED_BYTE, text);
+            Gl.glCallLists(text.Length, Gl.GL_UNSIGNED_BYTE, System.Text.Encoding.ASCII.GetBytes(text));
             Gl.glPopMatrix();
         }
 
@@ -197,7 +197,7 @@ namespace ST3
 
             Gl.glPushMatrix();
                 Gl.glTranslatef(x - (length/2), y, 0);
-                Gl.glCallLists(text.Length, Gl.GL_UNSIGNED_BYTE, text);
+                Gl.glCallLists(text.Length, Gl.GL_UNSIGNED_BYTE, System.Text.Encoding.ASCII.GetBytes(text));
             Gl.glPopMatrix();
         }
     }
