@@ -1,0 +1,107 @@
+using System.Linq;
+using ST3;
+using Xunit;
+
+namespace ST3.Tests
+{
+    public class PlayingTests
+    {
+        Room RoomAt(int index)
+        {
+            return Game.areas[Game.currentArea].rooms[index];
+        }
+
+        [Fact]
+        public void StartArgumentsStartInTheGivenRoomWhichThenLeadsOnlyToItself()
+        {
+            // As the editor's Play Room starts the game: example 0 1.
+            TestFiles.LoadExample();
+            Game.startingRoom = Game.areas[0].StartingRoomIndex;
+            Main.LoadLevel(1);
+
+            Assert.Equal(GameState.Dungeon, Game.gameState);
+            Assert.Equal("Hall", RoomAt(Game.currentRoom).roomName);
+            Room.AdjacentRooms adjacent = RoomAt(1).adjacentRooms;
+            Assert.Equal(new[] { 1, 1, 1, 1 }, new[] { adjacent.up, adjacent.down, adjacent.left, adjacent.right });
+            Assert.Equal(1, Game.lastCheckpoint);
+        }
+
+        [Fact]
+        public void TheFirstRoomsDoorOpensOnceBothItsEnemiesAreDead()
+        {
+            TestFiles.LoadExample();
+            Game.startingRoom = Game.areas[0].StartingRoomIndex;
+            Main.LoadLevel(-1);
+            Door door = RoomAt(0).dungeonObjects.doorList.Single();
+            Enemy[] enemies = RoomAt(0).dungeonEnemies.enemyList.ToArray();
+            Assert.Equal(2, enemies.Length);
+
+            enemies[0].Hit(enemies[0].Health, Direction.Up, Game.mike);
+            TriggerActions.enemyTriggerAction(enemies[0]);
+            Assert.False(door.isOpening);
+            enemies[1].Hit(enemies[1].Health, Direction.Up, Game.mike);
+            TriggerActions.enemyTriggerAction(enemies[1]);
+
+            Assert.True(door.isOpening);
+        }
+
+        [Fact]
+        public void MikePicksUpTheHeartHeWalksOnto()
+        {
+            TestFiles.LoadExample();
+            Game.startingRoom = Game.areas[0].StartingRoomIndex;
+            Main.LoadLevel(-1);
+            InventoryManager.TotalHearts = 5;
+            Item heart = RoomAt(0).items.itemList.Single();
+
+            Game.mike.Location.Set(heart.Location.X, heart.Location.Y);
+            Game.mike.updateBoundingBox();
+            Game.mike.checkForItemCollisions();
+
+            Assert.True(heart.retrieved);
+            Assert.Equal(5f, InventoryManager.Health);
+        }
+
+        [Fact]
+        public void TheExampleCutsceneShowsItsDialogueAndEndsWhenTheWindowCloses()
+        {
+            TestFiles.LoadExample();
+            Cutscene cutscene = Game.cutscenes.Single();
+
+            cutscene.start();
+            Assert.True(Game.chatWindow.chatWindowActive);
+            Assert.Equal("Mike! The tunnel ahead", Game.chatWindow.currentDialog[0].line[0]);
+            Game.chatWindow.nextDialog();
+            Game.chatWindow.nextDialog();
+            Assert.False(Game.chatWindow.chatWindowActive);
+            Game.elapsedTimeMilliseconds = 10;
+            cutscene.update();
+
+            Assert.True(cutscene.isFinished());
+            Assert.Equal(0f, Game.fadeTime);
+        }
+
+        [Fact]
+        public void EveryEdgeOfTheExampleThatMikeCanStandOnLeadsToARoom()
+        {
+            // Standing still on row 1 or 11 or column 0 or 15 scrolls to the room on that side,
+            // which must exist.
+            TestFiles.LoadExample();
+            foreach (Room room in Game.areas[0].rooms)
+            {
+                for (int row = 1; row <= 11; row++)
+                {
+                    for (int column = 0; column < 16; column++)
+                    {
+                        if (room.objectArray[row * 32 + column] == (ushort)SpriteValue.wall_full)
+                            continue;
+                        if (row == 1) Assert.NotEqual(-1, room.adjacentRooms.up);
+                        if (row == 11) Assert.NotEqual(-1, room.adjacentRooms.down);
+                        if (column == 0) Assert.NotEqual(-1, room.adjacentRooms.left);
+                        if (column == 15) Assert.NotEqual(-1, room.adjacentRooms.right);
+                    }
+                }
+            }
+        }
+    }
+}
