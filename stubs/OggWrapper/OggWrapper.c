@@ -6,7 +6,6 @@
  * current. The build compiles it with gcc into libOggWrapper.so next to the executable, the name
  * Mono probes for the DllImport "OggWrapper.dll".
  */
-#include <string.h>
 #include <pthread.h>
 #include <AL/al.h>
 #include <vorbis/vorbisfile.h>
@@ -16,7 +15,7 @@
 
 static pthread_mutex_t lock = PTHREAD_MUTEX_INITIALIZER;
 static OggVorbis_File ogg;
-static int open_;
+static int open_, ended;
 static ALuint source, buffers[BUFFER_COUNT];
 static ALenum format;
 static long rate;
@@ -62,23 +61,22 @@ void releaseStream(void)
         ov_clear(&ogg);
         open_ = 0;
     }
+    ended = 0;
     pthread_mutex_unlock(&lock);
 }
 
 /* Plays file (a game path with backslashes) at volumePercentage; a negative loop position plays
-   the track once. A missing or unreadable file plays nothing. */
+   the track once. A missing or unreadable file plays nothing: it is a track that has ended. */
 void playMusic(const char *file, float volumePercentage, double loop)
 {
     char path[4096];
     int i, queued = 0;
     releaseStream();
-    if (file == NULL || file[0] == '\0' || strlen(file) >= sizeof(path))
-        return;
-    for (i = 0; file[i] != '\0'; i++)
+    pthread_mutex_lock(&lock);
+    ended = 1;
+    for (i = 0; file != NULL && file[i] != '\0' && i < (int)sizeof(path) - 1; i++)
         path[i] = file[i] == '\\' ? '/' : file[i];
     path[i] = '\0';
-
-    pthread_mutex_lock(&lock);
     if (ov_fopen(path, &ogg) == 0)
     {
         vorbis_info *info = ov_info(&ogg, -1);
@@ -90,24 +88,24 @@ void playMusic(const char *file, float volumePercentage, double loop)
         alGenSources(1, &source);
         alGenBuffers(BUFFER_COUNT, buffers);
         if (alGetError() != AL_NO_ERROR)
-        {
             ov_clear(&ogg);
-            pthread_mutex_unlock(&lock);
-            return;
+        else
+        {
+            open_ = 1;
+            ended = 0;
+            while (queued < BUFFER_COUNT && stream(buffers[queued]))
+                queued++;
+            alSourceQueueBuffers(source, queued, buffers);
+            alSourcef(source, AL_GAIN, volume);
+            alSourcePlay(source);
         }
-        open_ = 1;
-        while (queued < BUFFER_COUNT && stream(buffers[queued]))
-            queued++;
-        alSourceQueueBuffers(source, queued, buffers);
-        alSourcef(source, AL_GAIN, volume);
-        alSourcePlay(source);
     }
     pthread_mutex_unlock(&lock);
 }
 
 /* Refills the buffers that have been played. False once a track that does not loop has played
    out, which the music thread answers by releasing it (and, after a death, by starting the fade);
-   with no track open nothing has ended, so it is true. */
+   once released, or before any track, nothing has ended, so it is true. */
 unsigned char updateBuffers(void)
 {
     ALint processed, queued, state;
@@ -116,7 +114,7 @@ unsigned char updateBuffers(void)
     if (!open_)
     {
         pthread_mutex_unlock(&lock);
-        return 1;
+        return !ended;
     }
     alGetSourcei(source, AL_BUFFERS_PROCESSED, &processed);
     while (processed-- > 0)

@@ -25,7 +25,7 @@ namespace ST3.Tests
         }
 
         [Fact]
-        public void DungeonMusicLoopsWhileTheTitleTrackPlaysOnceAndEnds()
+        public void DungeonMusicLoopsWhileTheTitleTrackPlaysOnceAndAMissingTrackHasEnded()
         {
             TestFiles.StartGame();
 
@@ -44,6 +44,11 @@ namespace ST3.Tests
             // With nothing open nothing has ended: the music thread restarts nothing, and after a
             // death it restarts the fade-out only once.
             Assert.True(OggWrapper.updateBuffers());
+
+            // A track with no file has ended at once, so after a death the fade-out still starts.
+            Game.audioPlayer.playMusic(AudioPlayer.music.death);
+            Assert.False(OggWrapper.updateBuffers());
+            OggWrapper.releaseStream();
         }
 
         /// <summary>
