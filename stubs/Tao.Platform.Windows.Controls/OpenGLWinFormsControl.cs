@@ -2,6 +2,7 @@
 // that can't be had here. It is a Windows Forms control with a real OpenGL context, built on
 // Debian's OpenTK.GLControl, and has only the members the level editor calls.
 using System;
+using System.Reflection;
 using System.Windows.Forms;
 using OpenTK;
 using OpenTK.Graphics;
@@ -67,8 +68,12 @@ namespace Tao.Platform.Windows.Controls
 
         protected override void OnHandleCreated(EventArgs e)
         {
-            // GLControl makes the context here.
+            // GLControl makes the context here. OpenTK hands Mono's X11 driver the GL visual for
+            // this window and leaves it set; after a parentless one (the master control) Mono's
+            // popups (menus, tooltips, drop-down lists) would be made with it and stay black.
             base.OnHandleCreated(e);
+            foreach (string field in new[] { "CustomVisual", "CustomColormap" })
+                Type.GetType("System.Windows.Forms.XplatUIX11, System.Windows.Forms")?.GetField(field, BindingFlags.Static | BindingFlags.NonPublic)?.SetValue(null, IntPtr.Zero);
             if (initialized)
                 Setup();
         }
