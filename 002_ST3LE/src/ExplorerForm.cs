@@ -206,9 +206,9 @@ namespace ST3LE
 					string lastAreaName = Game.customAreaName;
 
 					// Make sure a room with this name does not already exist
-					for (int i = 0; i < Game.areas[Game.currentArea].rooms.Count; i++)
+					for (int i = 0; i < Game.areas[LevelEditorInfo.FindAreaIndex(e.Node.Parent.Text)].rooms.Count; i++)
 					{
-						if (Game.areas[Game.currentArea].rooms[i].roomName == newLabel)
+						if (Game.areas[LevelEditorInfo.FindAreaIndex(e.Node.Parent.Text)].rooms[i].roomName == newLabel)
 						{
 							MessageBox.Show("A room with this name already exists in this area!", "StarTropics III Level Editor", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							e.CancelEdit = true;
@@ -313,7 +313,7 @@ namespace ST3LE
 			{
 				ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
 				ContextMenuStrip menuStrip = (ContextMenuStrip)menuItem.Owner;
-				treeView = (TreeView)menuStrip.SourceControl;
+				treeView = (TreeView)menuStrip.SourceControl ?? explorerTree; // Mono shows a node's menu with no SourceControl
 			}
 			else if (sender is TreeView)
 			{
@@ -356,7 +356,7 @@ namespace ST3LE
 			{
 				ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
 				ContextMenuStrip menuStrip = (ContextMenuStrip)menuItem.Owner;
-				treeView = (TreeView)menuStrip.SourceControl;
+				treeView = (TreeView)menuStrip.SourceControl ?? explorerTree;
 			}
 			else if (sender is TreeView)
 			{
@@ -428,7 +428,7 @@ namespace ST3LE
 					// If this area index is -1, it means it's a room from an area that was just deleted!
 					if (roomTabPage.areaIndex == -1)
 					{
-						LevelEditorInfo.mainForm.roomsTabControl.TabPages.Remove(LevelEditorInfo.mainForm.roomsTabControl.TabPages[i]);
+						LevelEditorInfo.mainForm.roomsTabControl.TabPages[i].Dispose();
 					}
 
 					// Stop the loop if we're out of tabs
@@ -439,6 +439,7 @@ namespace ST3LE
 				}
 
 			}
+			LevelEditorInfo.mainForm.roomsTabControl.ShowSelectedTab();
 
 			Project.Save();
 			LevelEditorInfo.mainForm.updateMenuItems();
@@ -453,7 +454,7 @@ namespace ST3LE
 			{
 				ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
 				ContextMenuStrip menuStrip = (ContextMenuStrip)menuItem.Owner;
-				treeView = (TreeView)menuStrip.SourceControl;
+				treeView = (TreeView)menuStrip.SourceControl ?? explorerTree;
 			}
 			else if (sender is TreeView)
 			{
@@ -499,16 +500,18 @@ namespace ST3LE
 			// Updates rooms that connect to this one
 			Game.areas[Game.currentArea].updateAdjacentRooms();
 
-			// Close/Reorder any tabs
-			foreach (TabPage tabPage in LevelEditorInfo.mainForm.roomsTabControl.TabPages)
+			// Close/Reorder any tabs (a copy of the list: closing one must not skip the next, and
+			// closing one can make another current, which sets Game.currentArea to its area)
+			int areaIndex = Game.currentArea;
+			foreach (TabPage tabPage in new System.Collections.ArrayList(LevelEditorInfo.mainForm.roomsTabControl.TabPages))
 			{
 				RoomTab roomTabPage = tabPage.Controls[0] as RoomTab;
 
-				if (roomTabPage != null && roomTabPage.areaIndex == Game.currentArea)
+				if (roomTabPage != null && roomTabPage.areaIndex == areaIndex)
 				{
 					if (roomTabPage.roomIndex == roomIndex)
 					{
-						LevelEditorInfo.mainForm.roomsTabControl.TabPages.Remove(tabPage);
+						tabPage.Dispose();
 					}
 					else if (roomTabPage.roomIndex > roomIndex)
 					{
@@ -518,6 +521,7 @@ namespace ST3LE
 
 				}
 			}
+			LevelEditorInfo.mainForm.roomsTabControl.ShowSelectedTab();
 
 			Project.Save();
 			LevelEditorInfo.mainForm.updateMenuItems();
@@ -538,7 +542,7 @@ namespace ST3LE
 			{
 				ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
 				ContextMenuStrip menuStrip = (ContextMenuStrip)menuItem.Owner;
-				treeView = (TreeView)menuStrip.SourceControl;
+				treeView = (TreeView)menuStrip.SourceControl ?? explorerTree;
 			}
 			else if (sender is TreeView)
 			{
@@ -579,8 +583,8 @@ namespace ST3LE
 				}
 			}
 
-			// Close/Reorder any tabs
-			foreach (TabPage tabPage in LevelEditorInfo.mainForm.roomsTabControl.TabPages)
+			// Close/Reorder any tabs (a copy of the list: closing one must not skip the next)
+			foreach (TabPage tabPage in new System.Collections.ArrayList(LevelEditorInfo.mainForm.roomsTabControl.TabPages))
 			{
 				CutsceneTab cutsceneTabPage = tabPage.Controls[0] as CutsceneTab;
 				
@@ -590,7 +594,7 @@ namespace ST3LE
 					// If this tab is for the cutscene being deleted, remove it
 					if (cutsceneTabPage.CutsceneIndex == item)
 					{
-						LevelEditorInfo.mainForm.roomsTabControl.TabPages.Remove(tabPage);
+						tabPage.Dispose();
 					}
 					// If this item being deleted has an index less than this one, decrement it by 1
 					else if (cutsceneTabPage.CutsceneIndex > item)
@@ -601,6 +605,7 @@ namespace ST3LE
 
 				}
 			}
+			LevelEditorInfo.mainForm.roomsTabControl.ShowSelectedTab();
 
 			Project.Save();
 			LevelEditorInfo.mainForm.updateMenuItems();
@@ -611,7 +616,7 @@ namespace ST3LE
 			// Get the selected TreeNode
 			ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
 			ContextMenuStrip menuStrip = (ContextMenuStrip)menuItem.Owner;
-			TreeView treeView = (TreeView)menuStrip.SourceControl;
+			TreeView treeView = (TreeView)menuStrip.SourceControl ?? explorerTree;
 			TreeNode node = treeView.SelectedNode;
 
 			LevelEditorInfo.mainForm.addTab(node.Text);
@@ -622,7 +627,7 @@ namespace ST3LE
 			// Get the selected TreeNode
 			ToolStripMenuItem menuItem = (ToolStripMenuItem)sender;
 			ContextMenuStrip menuStrip = (ContextMenuStrip)menuItem.Owner;
-			TreeView treeView = (TreeView)menuStrip.SourceControl;
+			TreeView treeView = (TreeView)menuStrip.SourceControl ?? explorerTree;
 			TreeNode node = treeView.SelectedNode;
 
 			node.BeginEdit();
@@ -861,7 +866,7 @@ namespace ST3LE
 				}
 
 				// Updates rooms that connect to this one
-				Game.areas[Game.currentArea].updateAdjacentRooms();
+				Game.areas[draggedParentIndex].updateAdjacentRooms();
 
 				Project.Save();
 

@@ -427,6 +427,9 @@ namespace ST3LE
                         roomTab.Dispose();
 
                         RoomTab newRoomTab = new RoomTab(tempName, tempRoomIndex, Game.currentArea);
+                        // The new view keeps the room's unsaved state and its undo history.
+                        newRoomTab.modified = roomTab.modified;
+                        newRoomTab.undo = roomTab.undo;
 
                         if (tempRoomIndex != -1)
                         {
@@ -456,6 +459,8 @@ namespace ST3LE
                 }
             }
             spritesTab.ResetTrigger();
+            // The editor's current room tab, menus and grids follow the new views.
+            roomsTabControl_SelectedIndexChanged(null, EventArgs.Empty);
         }
 
         #region Tab
@@ -530,6 +535,7 @@ namespace ST3LE
                 spritesTab.ResetTrigger();
                 spritesTab.ResetDialog();
 
+                updateEditMenuItems();
                 updateMenuItems();
 
                 // Cutscenes have no Area Properties
@@ -1797,6 +1803,7 @@ namespace ST3LE
 
             // Clear and save
             Project.ProjectXml.LoadXml("<Game><Areas /><Cutscenes /></Game>");
+            Util.CreateFolderIfNecessary(Game.DocumentsPath + "\\dungeons\\" + Game.customGameName + ".st3");
             Project.Save();
 
             TreeNode projectRootNode = new TreeNode(Game.customGameName);
@@ -2302,7 +2309,7 @@ namespace ST3LE
                     if (Game.gameState == GameState.Dungeon)
                     {
                         roomPropertiesTab.propertyGrid1.SelectedObject =
-                            Game.areas[Game.currentArea].rooms[LevelEditorInfo.currentRoomInTab.roomIndex];
+                            Game.areas[Game.currentArea].rooms[LevelEditorInfo.currentRoomInTab.roomIndex].dungeonProperties;
                     }
                     else if (Game.gameState == GameState.Village)
                     {
@@ -2546,11 +2553,12 @@ namespace ST3LE
 
             myNode.Parent.Expand();
 
+            Main.LoadRoom(Game.areas[Game.currentArea].rooms.Count - 1);
+
             Game.currentArea = prevArea;
             Game.customAreaName = prevAreaName;
             Game.gameState = prevGameState;
 
-            Main.LoadRoom(Game.areas[Game.currentArea].rooms.Count - 1);
             Project.Save();
         }
 
@@ -2637,6 +2645,12 @@ namespace ST3LE
             // The help file is opened through the shell by its relative file name.
             Process wut = new Process();
             wut.StartInfo.FileName = "StarTropics III Help.chm";
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                // Mono opens no document through the shell: the file goes to the system's opener.
+                wut.StartInfo.Arguments = "\"" + wut.StartInfo.FileName + "\"";
+                wut.StartInfo.FileName = "xdg-open";
+            }
             wut.Start();
         }
 

@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using ST3;
 
@@ -26,11 +27,19 @@ namespace ST3LE
         private void propertyGrid1_PropertyValueChanged(object s, PropertyValueChangedEventArgs e)
         {
             RoomTab roomTab = LevelEditorInfo.currentRoomInTab;
-            if (roomTab != null)
+            if (roomTab != null && e.ChangedItem.Label == "AreaType")
+            {
+                // Another area type draws the rooms another way: the area's tabs are made anew.
+                roomTab.modified = true;
+                Game.gameState = (GameState)Enum.Parse(typeof(GameState), Game.areas[Game.currentArea].areaProperties.AreaType.ToString());
+                LevelEditorInfo.mainForm.areaChanged();
+            }
+            else if (roomTab != null)
             {
                 roomTab.modified = true;
                 Main.LoadRoom(roomTab.roomIndex);
                 LevelEditorInfo.UpdateTextures(roomTab.roomIndex);
+                roomTab.SetRoomPanelAutoScroll(Game.areas[Game.currentArea].rooms[roomTab.roomIndex].dungeonProperties.Width == Room.DungeonProperties.RoomWidth_.Wide);
                 roomTab.roomOpenGL.Refresh();
             }
             else if (LevelEditorInfo.currentCutsceneInTab != null)

@@ -39,7 +39,13 @@ namespace ST3LE
 
         public override void Save()
         {
+            // The area's properties are saved with its rooms, and a room is written the way its
+            // area's type reads it, whichever tab is current (Save All).
+            GameState gameState = ST3.Game.gameState;
+            ST3.Game.gameState = (GameState)Enum.Parse(typeof(GameState), ST3.Game.areas[areaIndex].areaProperties.AreaType.ToString());
+            ST3.Game.areas[areaIndex].Save();
             ST3.Game.areas[areaIndex].rooms[roomIndex].Save();
+            ST3.Game.gameState = gameState;
             modified = false;
         }
 

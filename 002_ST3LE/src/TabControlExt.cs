@@ -147,8 +147,21 @@ namespace ST3LE
 			}
 
 			TabPages.Remove(tab);
+			ShowSelectedTab();
 
 			RaiseTabClosedEvent(new TabClosedEventArgs(tab));
+		}
+
+		/// <summary>
+		/// Shows the selected page and raises SelectedIndexChanged for it, after pages were
+		/// removed: Mono does neither for the page that takes the place of a removed selected
+		/// one, and the editor's current area and room follow the selected tab through the event.
+		/// </summary>
+		public void ShowSelectedTab()
+		{
+			if (SelectedTab != null)
+				SelectedTab.Show();
+			OnSelectedIndexChanged(EventArgs.Empty);
 		}
 
 		#endregion
