@@ -48,6 +48,23 @@ namespace ST3LE
             this.dialogTabPage = new System.Windows.Forms.TabPage();
             this.dialogOpenGL = new Tao.Platform.Windows.Controls.OpenGLWinFormsControl();
             this.chapterInfoOpenGL = new Tao.Platform.Windows.Controls.OpenGLWinFormsControl();
+            this.dialogEditPanel = new System.Windows.Forms.Panel();
+            this.dialogPageLabel = new System.Windows.Forms.Label();
+            this.previousPageButton = new System.Windows.Forms.Button();
+            this.nextPageButton = new System.Windows.Forms.Button();
+            this.addPageButton = new System.Windows.Forms.Button();
+            this.deletePageButton = new System.Windows.Forms.Button();
+            this.chapterTitleLabel = new System.Windows.Forms.Label();
+            this.chapterTitleTextBox = new System.Windows.Forms.TextBox();
+            this.borderCheckBox = new System.Windows.Forms.CheckBox();
+            this.numberOfLinesLabel = new System.Windows.Forms.Label();
+            this.numberOfLinesUpDown = new System.Windows.Forms.NumericUpDown();
+            this.speechTypeLabel = new System.Windows.Forms.Label();
+            this.speechTypeComboBox = new System.Windows.Forms.ComboBox();
+            this.questionCheckBox = new System.Windows.Forms.CheckBox();
+            this.answersLabel = new System.Windows.Forms.Label();
+            this.answer1UpDown = new System.Windows.Forms.NumericUpDown();
+            this.answer2UpDown = new System.Windows.Forms.NumericUpDown();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView1)).BeginInit();
             this.SuspendLayout();
             // 
@@ -119,6 +136,8 @@ namespace ST3LE
             this.triggerGridPanel.Location = new System.Drawing.Point(8, 96);
             this.triggerGridPanel.Size = new System.Drawing.Size(388, 300);
             this.dataGridView1.AllowUserToAddRows = false;
+            this.dataGridView1.AllowUserToDeleteRows = false;
+            this.dataGridView1.KeyDown += new System.Windows.Forms.KeyEventHandler(this.dataGridView1_KeyDown);
             this.dataGridView1.ReadOnly = true;
             this.dataGridView1.Columns.Add("triggerType", "Type");
             this.dataGridView1.Columns.Add("triggerStepNumber", "Step");
@@ -189,16 +208,100 @@ namespace ST3LE
             // scene's chapter intro
             // 
             this.dialogTabPage.AutoScroll = true;
+            this.dialogTabPage.Controls.Add(this.dialogEditPanel);
             this.dialogTabPage.Controls.Add(this.dialogOpenGL);
             this.dialogTabPage.Controls.Add(this.chapterInfoOpenGL);
             this.dialogTabPage.Text = "Dialog";
-            this.dialogOpenGL.Location = new System.Drawing.Point(0, 0);
+            // The previews are as large as the game's screen (512 x 464), below the edit panel.
+            this.dialogOpenGL.Location = new System.Drawing.Point(0, 196);
             this.dialogOpenGL.Name = "dialogOpenGL";
-            this.dialogOpenGL.Size = new System.Drawing.Size(512, 448);
-            this.chapterInfoOpenGL.Location = new System.Drawing.Point(0, 0);
+            this.dialogOpenGL.Size = new System.Drawing.Size(512, 464);
+            this.chapterInfoOpenGL.Location = new System.Drawing.Point(0, 196);
             this.chapterInfoOpenGL.Name = "chapterInfoOpenGL";
-            this.chapterInfoOpenGL.Size = new System.Drawing.Size(512, 448);
-            this.chapterInfoOpenGL.Visible = false;
+            this.chapterInfoOpenGL.Size = new System.Drawing.Size(512, 464);
+            // 
+            // dialogEditPanel: the page shown (a dialogue has pages, which the game shows in turn)
+            // and its lines, border, question and speech type; for a chapter intro, its title
+            // and four summary lines
+            // 
+            this.dialogEditPanel.Location = new System.Drawing.Point(0, 0);
+            this.dialogEditPanel.Size = new System.Drawing.Size(400, 196);
+            this.dialogPageLabel.Location = new System.Drawing.Point(8, 9);
+            this.dialogPageLabel.Size = new System.Drawing.Size(90, 16);
+            this.previousPageButton.Location = new System.Drawing.Point(100, 5);
+            this.previousPageButton.Size = new System.Drawing.Size(30, 23);
+            this.previousPageButton.Text = "<";
+            this.previousPageButton.Click += new System.EventHandler(this.previousPageButton_Click);
+            this.nextPageButton.Location = new System.Drawing.Point(132, 5);
+            this.nextPageButton.Size = new System.Drawing.Size(30, 23);
+            this.nextPageButton.Text = ">";
+            this.nextPageButton.Click += new System.EventHandler(this.nextPageButton_Click);
+            this.addPageButton.Location = new System.Drawing.Point(170, 5);
+            this.addPageButton.Size = new System.Drawing.Size(80, 23);
+            this.addPageButton.Text = "Add Page";
+            this.addPageButton.Click += new System.EventHandler(this.addPageButton_Click);
+            this.deletePageButton.Location = new System.Drawing.Point(254, 5);
+            this.deletePageButton.Size = new System.Drawing.Size(90, 23);
+            this.deletePageButton.Text = "Delete Page";
+            this.deletePageButton.Click += new System.EventHandler(this.deletePageButton_Click);
+            this.chapterTitleLabel.Location = new System.Drawing.Point(8, 9);
+            this.chapterTitleLabel.Size = new System.Drawing.Size(80, 16);
+            this.chapterTitleLabel.Text = "Title:";
+            this.chapterTitleTextBox.Location = new System.Drawing.Point(90, 6);
+            this.chapterTitleTextBox.Size = new System.Drawing.Size(270, 20);
+            this.chapterTitleTextBox.TextChanged += new System.EventHandler(this.dialogText_TextChanged);
+            this.dialogEditPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.dialogPageLabel, this.previousPageButton,
+                this.nextPageButton, this.addPageButton, this.deletePageButton, this.chapterTitleLabel, this.chapterTitleTextBox });
+            for (int i = 0; i < 4; i++)
+            {
+                this.dialogLineLabels[i] = new System.Windows.Forms.Label();
+                this.dialogLineLabels[i].Location = new System.Drawing.Point(8, 37 + 26 * i);
+                this.dialogLineLabels[i].Size = new System.Drawing.Size(80, 16);
+                this.dialogLineTextBoxes[i] = new System.Windows.Forms.TextBox();
+                this.dialogLineTextBoxes[i].Location = new System.Drawing.Point(90, 34 + 26 * i);
+                this.dialogLineTextBoxes[i].Size = new System.Drawing.Size(270, 20);
+                this.dialogLineTextBoxes[i].TextChanged += new System.EventHandler(this.dialogText_TextChanged);
+                this.dialogEditPanel.Controls.Add(this.dialogLineLabels[i]);
+                this.dialogEditPanel.Controls.Add(this.dialogLineTextBoxes[i]);
+            }
+            this.borderCheckBox.Location = new System.Drawing.Point(8, 140);
+            this.borderCheckBox.Size = new System.Drawing.Size(70, 20);
+            this.borderCheckBox.Text = "Border";
+            this.borderCheckBox.CheckedChanged += new System.EventHandler(this.dialogText_TextChanged);
+            this.numberOfLinesLabel.Location = new System.Drawing.Point(80, 143);
+            this.numberOfLinesLabel.Size = new System.Drawing.Size(40, 16);
+            this.numberOfLinesLabel.Text = "Lines:";
+            this.numberOfLinesUpDown.Location = new System.Drawing.Point(122, 140);
+            this.numberOfLinesUpDown.Size = new System.Drawing.Size(40, 20);
+            this.numberOfLinesUpDown.Minimum = 1;
+            this.numberOfLinesUpDown.Maximum = 2;
+            this.numberOfLinesUpDown.ValueChanged += new System.EventHandler(this.dialogText_TextChanged);
+            this.speechTypeLabel.Location = new System.Drawing.Point(180, 143);
+            this.speechTypeLabel.Size = new System.Drawing.Size(52, 16);
+            this.speechTypeLabel.Text = "Speech:";
+            this.speechTypeComboBox.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
+            this.speechTypeComboBox.Location = new System.Drawing.Point(234, 140);
+            this.speechTypeComboBox.Size = new System.Drawing.Size(100, 21);
+            this.speechTypeComboBox.Items.AddRange(System.Enum.GetNames(typeof(ST3.ChatWindow.SpeechType)));
+            this.speechTypeComboBox.SelectedIndexChanged += new System.EventHandler(this.dialogText_TextChanged);
+            this.questionCheckBox.Location = new System.Drawing.Point(8, 168);
+            this.questionCheckBox.Size = new System.Drawing.Size(80, 20);
+            this.questionCheckBox.Text = "Question";
+            this.questionCheckBox.CheckedChanged += new System.EventHandler(this.dialogText_TextChanged);
+            this.answersLabel.Location = new System.Drawing.Point(90, 171);
+            this.answersLabel.Size = new System.Drawing.Size(140, 16);
+            this.answersLabel.Text = "Answers go to pages:";
+            this.answer1UpDown.Location = new System.Drawing.Point(234, 168);
+            this.answer1UpDown.Size = new System.Drawing.Size(45, 20);
+            this.answer1UpDown.Minimum = 1;
+            this.answer1UpDown.ValueChanged += new System.EventHandler(this.dialogText_TextChanged);
+            this.answer2UpDown.Location = new System.Drawing.Point(285, 168);
+            this.answer2UpDown.Size = new System.Drawing.Size(45, 20);
+            this.answer2UpDown.Minimum = 1;
+            this.answer2UpDown.ValueChanged += new System.EventHandler(this.dialogText_TextChanged);
+            this.dialogEditPanel.Controls.AddRange(new System.Windows.Forms.Control[] { this.borderCheckBox, this.numberOfLinesLabel,
+                this.numberOfLinesUpDown, this.speechTypeLabel, this.speechTypeComboBox, this.questionCheckBox, this.answersLabel,
+                this.answer1UpDown, this.answer2UpDown });
             // 
             // SpritesForm
             // 
@@ -220,6 +323,26 @@ namespace ST3LE
         public Tao.Platform.Windows.Controls.OpenGLWinFormsControl itemsOpenGL;
         public Tao.Platform.Windows.Controls.OpenGLWinFormsControl dialogOpenGL;
         public Tao.Platform.Windows.Controls.OpenGLWinFormsControl chapterInfoOpenGL;
+        private System.Windows.Forms.Panel dialogEditPanel;
+        private System.Windows.Forms.Label dialogPageLabel;
+        private System.Windows.Forms.Button previousPageButton;
+        private System.Windows.Forms.Button nextPageButton;
+        private System.Windows.Forms.Button addPageButton;
+        private System.Windows.Forms.Button deletePageButton;
+        private System.Windows.Forms.Label chapterTitleLabel;
+        private System.Windows.Forms.TextBox chapterTitleTextBox;
+        /// <summary>Lines 1-3 of a page and its second answer (ChatWindowText.line), or a chapter's summary lines.</summary>
+        private System.Windows.Forms.Label[] dialogLineLabels = new System.Windows.Forms.Label[4];
+        private System.Windows.Forms.TextBox[] dialogLineTextBoxes = new System.Windows.Forms.TextBox[4];
+        private System.Windows.Forms.CheckBox borderCheckBox;
+        private System.Windows.Forms.Label numberOfLinesLabel;
+        private System.Windows.Forms.NumericUpDown numberOfLinesUpDown;
+        private System.Windows.Forms.Label speechTypeLabel;
+        private System.Windows.Forms.ComboBox speechTypeComboBox;
+        private System.Windows.Forms.CheckBox questionCheckBox;
+        private System.Windows.Forms.Label answersLabel;
+        private System.Windows.Forms.NumericUpDown answer1UpDown;
+        private System.Windows.Forms.NumericUpDown answer2UpDown;
         private System.Windows.Forms.Panel triggersPanel;
         private System.Windows.Forms.Label messageLabel;
         private System.Windows.Forms.Label triggerNameLabel;

@@ -655,6 +655,18 @@ namespace ST3LE
 			this.deletedRowIndex = e.RowIndex;
 		}
 
+		// The Delete key removes the current row as the user's deletion: Mono's grid removes rows on
+		// that key without raising UserDeletedRow, so the grid's own deletion is off (designer).
+		private void dataGridView1_KeyDown(object sender, KeyEventArgs e)
+		{
+			if (e.KeyCode == Keys.Delete && this.dataGridView1.CurrentRow != null)
+			{
+				DataGridViewRow row = this.dataGridView1.CurrentRow;
+				this.dataGridView1.Rows.Remove(row);
+				dataGridView1_UserDeletedRow(this.dataGridView1, new DataGridViewRowEventArgs(row));
+			}
+		}
+
 		/// <summary> This function is called upon every left or right click in the game world with the index of the clicked object.
 		/// <param> roomIndex			The index of the room where the click occured </param>
 		/// <param> location				The screen location of the click </param> </summary> 
