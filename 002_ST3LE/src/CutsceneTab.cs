@@ -190,6 +190,11 @@ namespace ST3LE
 					
 					ctrl.UpdateMovers();
 				}
+
+				// The deleted scene was the one selected (deleting clicks it first): nothing is now.
+				LastSelected = null;
+				LevelEditorInfo.roomPropertiesForm.propertyGrid1.SelectedObject = null;
+				LevelEditorInfo.spritesForm.ResetDialog();
 				
 				modified = true;
 			}
