@@ -189,6 +189,9 @@ namespace ST3LE
                 draggedRoom.Parent = this;
 
                 draggedRoom.BringToFront();
+                // Mono drops the mouse capture when a window changes parent; the room keeps it
+                // for the rest of the drag and for the button release.
+                draggedRoom.Capture = true;
 
                 Point mPos = new Point();
                 GetCursorPos(ref mPos);
