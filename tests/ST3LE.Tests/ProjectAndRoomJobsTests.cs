@@ -1,0 +1,723 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using ST3;
+using ST3LE;
+using Xunit;
+using Timer = System.Windows.Forms.Timer;
+
+namespace ST3LE.Tests
+{
+    /// <summary>
+    /// The editor's project, room and editing jobs, used as a user does: its menus, the project
+    /// tree and its context menus, the room tabs, the mouse in a room and the property grids; what
+    /// is saved is read back by the game's own Project.Load.
+    /// </summary>
+    public class ProjectAndRoomJobsTests
+    {
+        #region The editor as a user drives it
+
+        private const ushort Wall = (ushort)SpriteValue.wall_full;
+
+        private LevelEditor editor;
+
+        /// <summary>Starts the editor (as EditorStartTests does) and makes a new project with File > New.</summary>
+        private void Start()
+        {
+            // as a new process starts: no areas, which the Sprites panel's tiles look at
+            Game.areas.Clear();
+            Game.textures = new Textures();
+            editor = Program.Start();
+            editor.Show();
+            Application.DoEvents();
+            // a new Sprites panel opens on its Objects tab, which an earlier start may have left
+            LevelEditorInfo.activePanel = Panels.Objects;
+            Menu("New").PerformClick();
+        }
+
+        /// <summary>Closes the editor; what a test left unsaved is dropped without a prompt.</summary>
+        private void Close()
+        {
+            foreach (TabPage page in editor.roomsTabControl.TabPages)
+                ((EditorTab)page.Controls[0]).modified = false;
+            editor.Close();
+            Game.areas.Clear();
+        }
+
+        private ToolStripMenuItem Menu(string text)
+        {
+            MenuStrip menu = editor.Controls.OfType<MenuStrip>().Single();
+            return menu.Items.OfType<ToolStripMenuItem>().SelectMany(item => item.DropDownItems.OfType<ToolStripMenuItem>())
+                .Single(item => item.Text == text);
+        }
+
+        /// <summary>An item of the menu the tab strip shows on a right click.</summary>
+        private ToolStripItem TabMenu(string text)
+        {
+            return Field<ContextMenuStrip>(editor, "contextMenuStrip1").Items.Cast<ToolStripItem>().Single(item => item.Text == text);
+        }
+
+        private static TreeViewExt Tree
+        {
+            get { return LevelEditorInfo.explorerForm.explorerTree; }
+        }
+
+        private static TreeNode AreaNode(int area)
+        {
+            return Tree.Nodes[0].Nodes[area + 1];
+        }
+
+        /// <summary>A right click on a tree node (which selects it), then a click on an item of its menu.</summary>
+        private static void NodeMenu(TreeNode node, string text)
+        {
+            Tree.SelectedNode = node;
+            node.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == text).PerformClick();
+        }
+
+        /// <summary>Project node > Add New Area, then Add New Room on the new area's node, as often as asked.</summary>
+        private static Area AddArea(int rooms)
+        {
+            NodeMenu(Tree.Nodes[0], "Add New Area");
+            for (int i = 0; i < rooms; i++)
+                NodeMenu(AreaNode(Game.areas.Count - 1), "Add New Room");
+            return Game.areas[Game.areas.Count - 1];
+        }
+
+        /// <summary>A double click on a room or cutscene node opens it in a tab; then a wall is picked in the Objects palette.</summary>
+        private static RoomTab Open(TreeNode node)
+        {
+            Tree.SelectedNode = node;
+            Raise(Tree, "OnNodeMouseDoubleClick", new TreeNodeMouseClickEventArgs(node, MouseButtons.Left, 2, 0, 0));
+            Application.DoEvents();
+            LevelEditorInfo.objectClickedOn = Wall;
+            return LevelEditorInfo.currentRoomInTab;
+        }
+
+        /// <summary>A label typed over a node in the tree (Rename, or a click on the selected node), then Enter.</summary>
+        private static bool Rename(TreeNode node, string label)
+        {
+            Tree.SelectedNode = node;
+            node.BeginEdit();
+            Field<TextBox>(Tree, "edit_text_box").Text = label;
+            node.EndEdit(false);
+            return node.Text == label;
+        }
+
+        /// <summary>A node dragged with the mouse and dropped on another.</summary>
+        private static void Drag(TreeNode node, TreeNode target)
+        {
+            Tree.SelectedNode = node;
+            System.Drawing.Point over = Tree.PointToScreen(new System.Drawing.Point(target.Bounds.Left + 4, target.Bounds.Top + 4));
+            DragEventArgs drag = new DragEventArgs(null, 0, over.X, over.Y, DragDropEffects.Move, DragDropEffects.Move);
+            Raise(Tree, "OnDragOver", drag);
+            Raise(Tree, "OnDragDrop", drag);
+        }
+
+        /// <summary>Mouse events on a tile (row and column of the 32-pixel grid) of the open room.</summary>
+        private static void Mouse(string method, MouseButtons button, int row, int column)
+        {
+            // dungeon views show a 16-pixel bar above the first row
+            int top = Game.gameState == GameState.Dungeon ? -16 : 0;
+            Raise(Field<Control>(LevelEditorInfo.currentRoomInTab, "roomOpenGL"), method, new MouseEventArgs(button, 1, column * 32 + 8, row * 32 + top + 8, 0));
+        }
+
+        private static void Click(int row, int column, MouseButtons button = MouseButtons.Left)
+        {
+            Mouse("OnMouseDown", button, row, column);
+            Mouse("OnMouseUp", button, row, column);
+        }
+
+        /// <summary>A tab of the Sprites panel, first shown by a click on its strip at the side.</summary>
+        private void SpritesTab(string text)
+        {
+            if (!LevelEditorInfo.spritesForm.Visible)
+                AllControls(editor).OfType<Button>().Single(strip => strip.Text.Replace("\n", "") == "Sprites").PerformClick();
+            TabControl tabs = Field<TabControl>(LevelEditorInfo.spritesForm, "tabControl");
+            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(page => page.Text == text);
+        }
+
+        /// <summary>A value chosen for a property in one of the property grids.</summary>
+        private static void SetInGrid(PropertyGrid grid, string label, object value)
+        {
+            GridItem root = grid.SelectedGridItem;
+            while (root.Parent != null)
+                root = root.Parent;
+            GridItem item = root.GridItems.Cast<GridItem>().SelectMany(category => category.GridItems.Cast<GridItem>()).Single(i => i.Label == label);
+            object[] args = { value, null };
+            Assert.True((bool)item.GetType().GetMethod("SetValue", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, args));
+        }
+
+        /// <summary>Gives the next window that the match finds open this answer, once a modal loop runs.</summary>
+        private static void WhenShown(Func<Form, bool> match, Action<Form> answer)
+        {
+            Timer timer = new Timer { Interval = 50 };
+            timer.Tick += delegate
+            {
+                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
+                if (form != null)
+                {
+                    timer.Dispose();
+                    answer(form);
+                }
+            };
+            timer.Start();
+        }
+
+        private static void Answer(DialogResult result)
+        {
+            WhenShown(form => form.GetType().Name == "MessageBoxForm", form => form.DialogResult = result);
+        }
+
+        /// <summary>The project file as the game reads it.</summary>
+        private static Room Reload(int area, int room)
+        {
+            string name = Game.customGameName;
+            Game.areas.Clear();
+            Game.cutscenes.Clear();
+            Assert.True(Project.Load(name + ".st3", false));
+            return Game.areas[area].rooms[room];
+        }
+
+        private static string[] RoomNamesInXml(Area area)
+        {
+            return Project.GetRoomsXmlNode(area.areaName).ChildNodes.Cast<XmlNode>().Select(node => node.Attributes["name"].Value).ToArray();
+        }
+
+        /// <summary>
+        /// The arguments of the games that the editor has started (children of this process),
+        /// which are ended.
+        /// </summary>
+        private static string[][] EndGames()
+        {
+            string self = Process.GetCurrentProcess().Id.ToString();
+            return Directory.GetDirectories("/proc").Where(folder => Path.GetFileName(folder).All(char.IsDigit)).Select(folder =>
+            {
+                try
+                {
+                    string stat = File.ReadAllText(folder + "/stat");
+                    string[] argv = File.ReadAllText(folder + "/cmdline").TrimEnd('\0').Split('\0');
+                    int exe = Array.FindIndex(argv, arg => arg.EndsWith("StarTropics III.exe"));
+                    if (stat.Substring(stat.LastIndexOf(')') + 2).Split(' ')[1] != self || exe < 0)
+                        return null;
+                    Process.GetProcessById(int.Parse(Path.GetFileName(folder))).Kill();
+                    return argv.Skip(exe + 1).ToArray();
+                }
+                catch (Exception)
+                {
+                    // a process that has ended meanwhile
+                    return null;
+                }
+            }).Where(args => args != null).ToArray();
+        }
+
+        /// <summary>The arguments of the game that the editor has just started, which is ended.</summary>
+        private static string[] GameArguments()
+        {
+            for (int tries = 0; tries < 200; tries++)
+            {
+                string[][] games = EndGames();
+                if (games.Length > 0)
+                    return games.Single();
+                Thread.Sleep(50);
+            }
+            throw new InvalidOperationException("The game was not started.");
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
+        }
+
+        private static T Field<T>(object owner, string name)
+        {
+            FieldInfo field = null;
+            for (Type type = owner.GetType(); field == null; type = type.BaseType)
+                field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+            return (T)field.GetValue(owner);
+        }
+
+        private static void Raise(Control control, string method, EventArgs e)
+        {
+            MethodInfo raise = null;
+            for (Type type = control.GetType(); raise == null; type = type.BaseType)
+                raise = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
+            raise.Invoke(control, new object[] { e });
+        }
+
+        #endregion
+
+        #region One test a job
+
+        [Fact]
+        public void ANewProjectsPaintedRoomSavedWithSaveAllIsReadBackWhenTheProjectIsOpened()
+        {
+            string dungeons = Game.DocumentsPath.Replace('\\', '/') + "/dungeons";
+            if (Directory.Exists(dungeons))
+                Directory.Delete(dungeons, true);
+            Start();
+            try
+            {
+                string project = Game.customGameName;
+                Assert.True(File.Exists(dungeons + "/" + project + ".st3"));
+                AddArea(1);
+                Open(AreaNode(0).Nodes[0]);
+                Click(3, 2);
+                Menu("Save All").PerformClick();
+                Assert.False(LevelEditorInfo.currentRoomInTab.modified);
+
+                // File > Open... on the saved file, after the question about closing this project
+                Answer(DialogResult.Yes);
+                WhenShown(form => form.GetType().Name == "DialogForm", form =>
+                {
+                    OpenFileDialog dialog = Field<OpenFileDialog>(editor, "openFileDialog1");
+                    Field<ComboBox>(dialog, "fileNameComboBox").Text = project + ".st3";
+                    Field<Button>(dialog, "openSaveButton").PerformClick();
+                });
+                Menu("Open...").PerformClick();
+
+                Assert.Equal(project, Tree.Nodes[0].Text);
+                Assert.Equal(Game.areas[0].rooms[0].roomName, AreaNode(0).Nodes[0].Text);
+                Assert.Equal(Wall, Game.areas[0].rooms[0].objectArray[3 * 32 + 2]);
+                Assert.Single(Game.areas[0].rooms[0].dungeonObjects.wallList);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void TheTreesMenusAndKeysAddRenameReorderAndDeleteRoomsAreasAndCutscenes()
+        {
+            Start();
+            try
+            {
+                Area area = AddArea(2);
+                NodeMenu(Tree.Nodes[0].Nodes[0], "Add New Cutscene");
+                Assert.Single(Game.cutscenes);
+                Assert.True(Rename(AreaNode(0), "Caves"));
+                Assert.True(Rename(AreaNode(0).Nodes[1], "Hall"));
+                Assert.Equal("Caves", area.areaName);
+                Assert.Equal(new[] { area.rooms[0].roomName, "Hall" }, RoomNamesInXml(area));
+
+                // the second room dragged onto its area goes first
+                Drag(AreaNode(0).Nodes[1], AreaNode(0));
+                Assert.Equal("Hall", area.rooms[0].roomName);
+                Assert.Equal("Hall", RoomNamesInXml(area)[0]);
+
+                // the Delete key on a room, the Delete item on the cutscene
+                Tree.SelectedNode = AreaNode(0).Nodes[0];
+                Answer(DialogResult.OK);
+                Raise(Tree, "OnKeyUp", new KeyEventArgs(Keys.Delete));
+                Answer(DialogResult.OK);
+                NodeMenu(Tree.Nodes[0].Nodes[0].Nodes[0], "Delete");
+
+                Room left = Reload(0, 0);
+                Assert.NotEqual("Hall", left.roomName);
+                Assert.Single(Game.areas[0].rooms);
+                Assert.Empty(Game.cutscenes);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void AModifiedTabIsAskedAboutOnCloseAndTheTabLeftTakesOver()
+        {
+            Start();
+            try
+            {
+                Area area = AddArea(2);
+                RoomTab first = Open(AreaNode(0).Nodes[0]);
+                RoomTab second = Open(AreaNode(0).Nodes[1]);
+                Click(0, 0);
+                Assert.True(second.modified);
+
+                // Close from the tab's menu, and No: the room goes back to what is saved
+                Answer(DialogResult.No);
+                TabMenu("Close").PerformClick();
+                Assert.Single(editor.roomsTabControl.TabPages);
+                Assert.Equal(0, area.rooms[1].objectArray[0]);
+                Assert.Same(first, LevelEditorInfo.currentRoomInTab);
+                Assert.True(first.Parent.Visible);
+
+                // Save from the tab's menu
+                Click(1, 1);
+                TabMenu("Save Room").PerformClick();
+                Assert.False(first.modified);
+                Assert.Equal(Wall, Reload(0, 0).objectArray[1 * 32 + 1]);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void ThePickedObjectItemAndEnemyArePaintedWhereClickedAndDraggedAndTheRightButtonErases()
+        {
+            Start();
+            try
+            {
+                Room room = AddArea(1).rooms[0];
+                Open(AreaNode(0).Nodes[0]);
+
+                Mouse("OnMouseDown", MouseButtons.Left, 2, 1);
+                Mouse("OnMouseMove", MouseButtons.Left, 2, 2);
+                Mouse("OnMouseMove", MouseButtons.Left, 2, 3);
+                Mouse("OnMouseUp", MouseButtons.Left, 2, 3);
+                Click(2, 2, MouseButtons.Right);
+                SpritesTab("Items/Special Objects");
+                LevelEditorInfo.itemClickedOn = (uint)SpriteValue.slingshot;
+                Click(4, 1);
+                SpritesTab("Enemies");
+                LevelEditorInfo.enemyClickedOn = (uint)SpriteValue.noctoBlue;
+                Click(4, 2);
+                Click(4, 3);
+                Click(4, 3, MouseButtons.Right);
+
+                Assert.Equal(new ushort[] { Wall, 0, Wall }, room.objectArray.Skip(2 * 32 + 1).Take(3));
+                Assert.Equal(new ushort[] { (ushort)SpriteValue.slingshot, (ushort)SpriteValue.noctoBlue, 0 }, room.itemArray.Skip(4 * 32 + 1).Take(3));
+                // the room drawn again holds what was painted
+                Assert.Equal(2, room.dungeonObjects.wallList.Count);
+                Assert.IsType<SlingshotItem>(room.items.itemList.Single());
+                Assert.IsType<NoctoBlue>(room.dungeonEnemies.enemyList.Single());
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void AWidthAndAStartingRoomSetInTheGridsMarkTheTabAndAreSavedWithIt()
+        {
+            Start();
+            try
+            {
+                Area area = AddArea(2);
+                RoomTab tab = Open(AreaNode(0).Nodes[1]);
+                PropertyGrid roomGrid = LevelEditorInfo.roomPropertiesForm.propertyGrid1;
+                PropertyGrid areaGrid = Field<PropertiesForm>(editor, "areaPropertiesTab").propertyGrid1;
+
+                SetInGrid(roomGrid, "Width", Room.DungeonProperties.RoomWidth_.Wide);
+                Assert.True(tab.modified);
+                Assert.True(Field<Panel>(tab, "roomPanel").AutoScroll);
+                tab.modified = false;
+                SetInGrid(areaGrid, "StartingRoom", area.rooms[1].roomName);
+                Assert.True(tab.modified);
+
+                Menu("Save Room").PerformClick();
+                Room saved = Reload(0, 1);
+                Assert.Equal(Room.DungeonProperties.RoomWidth_.Wide, saved.dungeonProperties.Width);
+                Assert.Equal(1, Game.areas[0].StartingRoomIndex);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void UndoRedoCopyClearPasteAndRevertChangeTheRoomAsTheEditMenuSays()
+        {
+            Start();
+            try
+            {
+                Room room = AddArea(1).rooms[0];
+                Open(AreaNode(0).Nodes[0]);
+                Click(5, 5);
+                Menu("Undo").PerformClick();
+                Assert.Equal(0, room.objectArray[5 * 32 + 5]);
+                Menu("Redo").PerformClick();
+                Assert.Equal(Wall, room.objectArray[5 * 32 + 5]);
+
+                Menu("Copy").PerformClick();
+                Menu("Clear").PerformClick();
+                Assert.All(room.objectArray, value => Assert.Equal(0, value));
+                Menu("Paste").PerformClick();
+                Assert.Equal(Wall, room.objectArray[5 * 32 + 5]);
+                Assert.Single(room.dungeonObjects.wallList);
+
+                Answer(DialogResult.Yes);
+                Menu("Revert").PerformClick();
+                Assert.Equal(0, Game.areas[0].rooms[0].objectArray[5 * 32 + 5]);
+                Assert.False(LevelEditorInfo.currentRoomInTab.modified);
+                Assert.Same(Game.areas[0].rooms[0].dungeonProperties, LevelEditorInfo.roomPropertiesForm.propertyGrid1.SelectedObject);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void PlayRoomAreaAndCutsceneStartTheGameWithTheArgumentsItReads()
+        {
+            Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
+            Start();
+            try
+            {
+                AddArea(1);
+                Area area = AddArea(2);
+                NodeMenu(Tree.Nodes[0].Nodes[0], "Add New Cutscene");
+                Open(AreaNode(1).Nodes[1]);
+                Click(1, 1);
+
+                // a modified room is saved first when asked
+                Answer(DialogResult.Yes);
+                Menu("Play Current Room").PerformClick();
+                string[] room = GameArguments();
+                Menu("Play Current Area").PerformClick();
+                string[] wholeArea = GameArguments();
+                Open(Tree.Nodes[0].Nodes[0].Nodes[0]);
+                Menu("Play Current Cutscene").PerformClick();
+                string[] cutscene = GameArguments();
+
+                string project = Game.customGameName;
+                Assert.Equal(new[] { project, "1", "1" }, room);
+                Assert.Equal(new[] { project, "1" }, wholeArea);
+                Assert.Equal(new[] { project, "-1", "-1", "0" }, cutscene);
+                Assert.Equal(Wall, Reload(1, 1).objectArray[1 * 32 + 1]);
+            }
+            finally
+            {
+                Close();
+                EndGames();
+            }
+        }
+
+        #endregion
+
+        #region The rules the jobs rest on
+
+        [Fact]
+        public void AStrokeAfterAnUndoDropsTheStrokesThatCouldBeRedone()
+        {
+            Start();
+            try
+            {
+                Room room = AddArea(1).rooms[0];
+                Open(AreaNode(0).Nodes[0]);
+                Click(1, 1);
+                Click(1, 2);
+                Menu("Undo").PerformClick();
+                Click(1, 3);
+                Assert.False(Menu("Redo").Enabled);
+
+                Menu("Undo").PerformClick();
+                Assert.Equal(new ushort[] { Wall, 0, 0 }, room.objectArray.Skip(32 + 1).Take(3));
+                Menu("Undo").PerformClick();
+                Assert.Equal(0, room.objectArray[32 + 1]);
+                // the state the tab opened with is as far as undo goes
+                Assert.False(Menu("Undo").Enabled);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void PastedTextWithTheMarkButNotTheRoomsDataIsRefusedAndTheRoomIsLeftAsItWas()
+        {
+            Start();
+            try
+            {
+                Room room = AddArea(1).rooms[0];
+                RoomTab tab = Open(AreaNode(0).Nodes[0]);
+                Click(1, 1);
+                tab.modified = false;
+                Clipboard.SetText("StarTropics3_CopyData 13 13 13 ");
+
+                Answer(DialogResult.OK);
+                Menu("Paste").PerformClick();
+
+                Assert.Equal(new ushort[] { 0, Wall, 0 }, room.objectArray.Skip(32).Take(3));
+                Assert.False(tab.modified);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void CancelOnASavePromptKeepsThatTabAndCloseAllButThisStopsThere()
+        {
+            Start();
+            try
+            {
+                AddArea(3);
+                Open(AreaNode(0).Nodes[0]);
+                RoomTab second = Open(AreaNode(0).Nodes[1]);
+                Click(1, 1);
+                RoomTab third = Open(AreaNode(0).Nodes[2]);
+                Click(1, 1);
+                editor.roomsTabControl.SelectedIndex = 0;
+
+                Answer(DialogResult.Cancel);
+                TabMenu("Close All But This").PerformClick();
+
+                Assert.Equal(3, editor.roomsTabControl.TabCount);
+                Assert.True(second.modified);
+                Assert.True(third.modified);
+                Assert.Same(second, LevelEditorInfo.currentRoomInTab);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void DeletingARoomRenumbersTheTabsOfTheRoomsAfterItAndKeepsOtherAreasTabs()
+        {
+            Start();
+            try
+            {
+                AddArea(3);
+                AddArea(1);
+                Open(AreaNode(0).Nodes[0]);
+                RoomTab[] tabs = { Open(AreaNode(0).Nodes[1]), Open(AreaNode(0).Nodes[2]), Open(AreaNode(1).Nodes[0]) };
+
+                Answer(DialogResult.OK);
+                NodeMenu(AreaNode(0).Nodes[0], "Delete");
+
+                Assert.Equal(3, editor.roomsTabControl.TabCount);
+                Assert.Equal(new[] { 0, 1, 0 }, tabs.Select(tab => tab.roomIndex));
+                Assert.Equal(new[] { "0", "1", "0" }, tabs.Select(tab => Field<Control>(tab, "roomOpenGL").Text));
+                Assert.Same(tabs[2], LevelEditorInfo.currentRoomInTab);
+                Assert.Equal(1, Game.currentArea);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void ARoomNameIsRefusedOnlyWhenTheRoomsOwnAreaHasIt()
+        {
+            Start();
+            try
+            {
+                Area caves = AddArea(2);
+                Area hills = AddArea(1);
+                // the open tab is of the other area
+                Open(AreaNode(1).Nodes[0]);
+
+                Answer(DialogResult.OK);
+                Assert.False(Rename(AreaNode(0).Nodes[1], caves.rooms[0].roomName));
+                Assert.True(Rename(AreaNode(0).Nodes[1], hills.rooms[0].roomName));
+                Assert.Equal(hills.rooms[0].roomName, caves.rooms[1].roomName);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void ARoomIsAddedToAnAreaWhileAnotherAreaWithNoRoomsIsTheCurrentOne()
+        {
+            Start();
+            try
+            {
+                AddArea(0);
+                Area second = AddArea(1);
+
+                Assert.Single(second.rooms);
+                Assert.Equal(new[] { second.rooms[0].roomName }, RoomNamesInXml(second));
+                Assert.Equal(0, Game.currentArea);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void SaveAllWritesEachRoomTheWayItsAreasTypeReadsIt()
+        {
+            Start();
+            try
+            {
+                AddArea(1).areaProperties.AreaType = Area.AreaType.Village;
+                AddArea(1);
+                Open(AreaNode(0).Nodes[0]);
+                SetInGrid(LevelEditorInfo.roomPropertiesForm.propertyGrid1, "TileSet", Room.VillageProperties.VTileSet.Village_Blue);
+                // villages have two rows more than dungeons
+                Click(13, 1);
+                Open(AreaNode(1).Nodes[0]);
+
+                Menu("Save All").PerformClick();
+
+                Room village = Reload(0, 0);
+                Assert.Equal(Room.VillageProperties.VTileSet.Village_Blue, village.villageProperties.TileSet);
+                Assert.Equal(Wall, village.objectArray[13 * 32 + 1]);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void AnotherAreaTypeChosenInTheGridRedrawsTheAreasTabsAsThatType()
+        {
+            Start();
+            try
+            {
+                Room room = AddArea(1).rooms[0];
+                RoomTab dungeonTab = Open(AreaNode(0).Nodes[0]);
+
+                SetInGrid(Field<PropertiesForm>(editor, "areaPropertiesTab").propertyGrid1, "AreaType", Area.AreaType.Village);
+
+                RoomTab villageTab = LevelEditorInfo.currentRoomInTab;
+                Assert.NotSame(dungeonTab, villageTab);
+                Assert.Same(villageTab, editor.roomsTabControl.SelectedTab.Controls[0]);
+                Assert.True(villageTab.modified);
+                Assert.Equal(GameState.Village, Game.gameState);
+                Assert.Equal(new System.Drawing.Size(512, 447), Field<Control>(villageTab, "roomOpenGL").Size);
+                Assert.Same(room.villageProperties, LevelEditorInfo.roomPropertiesForm.propertyGrid1.SelectedObject);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        [Fact]
+        public void ACutsceneTabTakesAwayTheEditItemsOfRooms()
+        {
+            Start();
+            try
+            {
+                AddArea(1);
+                NodeMenu(Tree.Nodes[0].Nodes[0], "Add New Cutscene");
+                Open(AreaNode(0).Nodes[0]);
+                Click(1, 1);
+                Open(Tree.Nodes[0].Nodes[0].Nodes[0]);
+
+                Assert.Null(LevelEditorInfo.currentRoomInTab);
+                Assert.False(Menu("Undo").Enabled);
+                Assert.False(Menu("Clear").Enabled);
+                Assert.False(Menu("Cut").Enabled);
+            }
+            finally
+            {
+                Close();
+            }
+        }
+
+        #endregion
+    }
+}
