@@ -60,6 +60,11 @@ namespace ST3LE.Tests
             Game.cutscenes.Clear();
             Game.currentArea = 0;
             Game.currentRoom = 0;
+            Game.customAreaName = "";
+            Game.gameState = GameState.Dungeon;
+            LevelEditorInfo.activePanel = Panels.Objects;
+            LevelEditorInfo.objectSelectionMode = ObjectSelectionMode.None;
+            LevelEditorInfo.itemClickedOn = 0x98;
         }
 
         private static ToolStripMenuItem Menu(LevelEditor editor, string text)
