@@ -4,6 +4,7 @@ using System.Windows.Forms;
 using ST3;
 using ST3LE;
 using Xunit;
+using static ST3LE.Tests.EditorDriver;
 
 namespace ST3LE.Tests
 {
@@ -16,16 +17,6 @@ namespace ST3LE.Tests
         private static string DocumentsFolder
         {
             get { return Game.DocumentsPath.Replace('\\', '/'); }
-        }
-
-        /// <summary>A start in a new process: the textures are loaded once a process.</summary>
-        private static LevelEditor Start()
-        {
-            Game.textures = new Textures();
-            LevelEditor editor = Program.Start();
-            editor.Show();
-            Application.DoEvents();
-            return editor;
         }
 
         /// <summary>The side a panel is docked at: the Dock of the first docked control holding it.</summary>

@@ -6,6 +6,7 @@ using System.Windows.Forms;
 using ST3;
 using ST3LE;
 using Xunit;
+using static ST3LE.Tests.EditorDriver;
 
 namespace ST3LE.Tests
 {
@@ -19,12 +20,9 @@ namespace ST3LE.Tests
         /// <summary>Starts the editor, takes the named palettes from its Sprites panel and closes it.</summary>
         private static object[] Palettes(params string[] fields)
         {
-            Game.textures = new Textures();
-            LevelEditor editor = Program.Start();
+            LevelEditor editor = Start();
             try
             {
-                editor.Show();
-                Application.DoEvents();
                 return Array.ConvertAll(fields, name => typeof(SpritesForm)
                     .GetField(name, BindingFlags.NonPublic | BindingFlags.Instance)
                     .GetValue(LevelEditorInfo.spritesForm));

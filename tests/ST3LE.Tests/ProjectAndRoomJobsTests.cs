@@ -9,7 +9,7 @@ using System.Xml;
 using ST3;
 using ST3LE;
 using Xunit;
-using Timer = System.Windows.Forms.Timer;
+using static ST3LE.Tests.EditorDriver;
 
 namespace ST3LE.Tests
 {
@@ -26,66 +26,10 @@ namespace ST3LE.Tests
 
         private LevelEditor editor;
 
-        /// <summary>Starts the editor (as EditorStartTests does) and makes a new project with File > New.</summary>
-        private void Start()
-        {
-            // as a new process starts: no areas, which the Sprites panel's tiles look at
-            Game.areas.Clear();
-            Game.textures = new Textures();
-            editor = Program.Start();
-            editor.Show();
-            Application.DoEvents();
-            // a new Sprites panel opens on its Objects tab, which an earlier start may have left
-            LevelEditorInfo.activePanel = Panels.Objects;
-            Menu("New").PerformClick();
-        }
-
-        /// <summary>Closes the editor; what a test left unsaved is dropped without a prompt.</summary>
-        private void Close()
-        {
-            foreach (TabPage page in editor.roomsTabControl.TabPages)
-                ((EditorTab)page.Controls[0]).modified = false;
-            editor.Close();
-            Game.areas.Clear();
-        }
-
-        private ToolStripMenuItem Menu(string text)
-        {
-            MenuStrip menu = editor.Controls.OfType<MenuStrip>().Single();
-            return menu.Items.OfType<ToolStripMenuItem>().SelectMany(item => item.DropDownItems.OfType<ToolStripMenuItem>())
-                .Single(item => item.Text == text);
-        }
-
         /// <summary>An item of the menu the tab strip shows on a right click.</summary>
         private ToolStripItem TabMenu(string text)
         {
             return Field<ContextMenuStrip>(editor, "contextMenuStrip1").Items.Cast<ToolStripItem>().Single(item => item.Text == text);
-        }
-
-        private static TreeViewExt Tree
-        {
-            get { return LevelEditorInfo.explorerForm.explorerTree; }
-        }
-
-        private static TreeNode AreaNode(int area)
-        {
-            return Tree.Nodes[0].Nodes[area + 1];
-        }
-
-        /// <summary>A right click on a tree node (which selects it), then a click on an item of its menu.</summary>
-        private static void NodeMenu(TreeNode node, string text)
-        {
-            Tree.SelectedNode = node;
-            node.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(item => item.Text == text).PerformClick();
-        }
-
-        /// <summary>Project node > Add New Area, then Add New Room on the new area's node, as often as asked.</summary>
-        private static Area AddArea(int rooms)
-        {
-            NodeMenu(Tree.Nodes[0], "Add New Area");
-            for (int i = 0; i < rooms; i++)
-                NodeMenu(AreaNode(Game.areas.Count - 1), "Add New Room");
-            return Game.areas[Game.areas.Count - 1];
         }
 
         /// <summary>A double click on a room or cutscene node opens it in a tab; then a wall is picked in the Objects palette.</summary>
@@ -118,29 +62,6 @@ namespace ST3LE.Tests
             Raise(Tree, "OnDragDrop", drag);
         }
 
-        /// <summary>Mouse events on a tile (row and column of the 32-pixel grid) of the open room.</summary>
-        private static void Mouse(string method, MouseButtons button, int row, int column)
-        {
-            // dungeon views show a 16-pixel bar above the first row
-            int top = Game.gameState == GameState.Dungeon ? -16 : 0;
-            Raise(Field<Control>(LevelEditorInfo.currentRoomInTab, "roomOpenGL"), method, new MouseEventArgs(button, 1, column * 32 + 8, row * 32 + top + 8, 0));
-        }
-
-        private static void Click(int row, int column, MouseButtons button = MouseButtons.Left)
-        {
-            Mouse("OnMouseDown", button, row, column);
-            Mouse("OnMouseUp", button, row, column);
-        }
-
-        /// <summary>A tab of the Sprites panel, first shown by a click on its strip at the side.</summary>
-        private void SpritesTab(string text)
-        {
-            if (!LevelEditorInfo.spritesForm.Visible)
-                AllControls(editor).OfType<Button>().Single(strip => strip.Text.Replace("\n", "") == "Sprites").PerformClick();
-            TabControl tabs = Field<TabControl>(LevelEditorInfo.spritesForm, "tabControl");
-            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(page => page.Text == text);
-        }
-
         /// <summary>A value chosen for a property in one of the property grids.</summary>
         private static void SetInGrid(PropertyGrid grid, string label, object value)
         {
@@ -150,37 +71,6 @@ namespace ST3LE.Tests
             GridItem item = root.GridItems.Cast<GridItem>().SelectMany(category => category.GridItems.Cast<GridItem>()).Single(i => i.Label == label);
             object[] args = { value, null };
             Assert.True((bool)item.GetType().GetMethod("SetValue", BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance).Invoke(item, args));
-        }
-
-        /// <summary>Gives the next window that the match finds open this answer, once a modal loop runs.</summary>
-        private static void WhenShown(Func<Form, bool> match, Action<Form> answer)
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (form != null)
-                {
-                    timer.Dispose();
-                    answer(form);
-                }
-            };
-            timer.Start();
-        }
-
-        private static void Answer(DialogResult result)
-        {
-            WhenShown(form => form.GetType().Name == "MessageBoxForm", form => form.DialogResult = result);
-        }
-
-        /// <summary>The project file as the game reads it.</summary>
-        private static Room Reload(int area, int room)
-        {
-            string name = Game.customGameName;
-            Game.areas.Clear();
-            Game.cutscenes.Clear();
-            Assert.True(Project.Load(name + ".st3", false));
-            return Game.areas[area].rooms[room];
         }
 
         private static string[] RoomNamesInXml(Area area)
@@ -228,27 +118,6 @@ namespace ST3LE.Tests
             throw new InvalidOperationException("The game was not started.");
         }
 
-        private static System.Collections.Generic.IEnumerable<Control> AllControls(Control parent)
-        {
-            return parent.Controls.Cast<Control>().SelectMany(child => new[] { child }.Concat(AllControls(child)));
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            FieldInfo field = null;
-            for (Type type = owner.GetType(); field == null; type = type.BaseType)
-                field = type.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-            return (T)field.GetValue(owner);
-        }
-
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            MethodInfo raise = null;
-            for (Type type = control.GetType(); raise == null; type = type.BaseType)
-                raise = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-            raise.Invoke(control, new object[] { e });
-        }
-
         #endregion
 
         #region One test a job
@@ -259,7 +128,7 @@ namespace ST3LE.Tests
             string dungeons = Game.DocumentsPath.Replace('\\', '/') + "/dungeons";
             if (Directory.Exists(dungeons))
                 Directory.Delete(dungeons, true);
-            Start();
+            editor = StartNew();
             try
             {
                 string project = Game.customGameName;
@@ -267,7 +136,7 @@ namespace ST3LE.Tests
                 AddArea(1);
                 Open(AreaNode(0).Nodes[0]);
                 Click(3, 2);
-                Menu("Save All").PerformClick();
+                Menu(editor, "Save All").PerformClick();
                 Assert.False(LevelEditorInfo.currentRoomInTab.modified);
 
                 // File > Open... on the saved file, after the question about closing this project
@@ -278,7 +147,7 @@ namespace ST3LE.Tests
                     Field<ComboBox>(dialog, "fileNameComboBox").Text = project + ".st3";
                     Field<Button>(dialog, "openSaveButton").PerformClick();
                 });
-                Menu("Open...").PerformClick();
+                Menu(editor, "Open...").PerformClick();
 
                 Assert.Equal(project, Tree.Nodes[0].Text);
                 Assert.Equal(Game.areas[0].rooms[0].roomName, AreaNode(0).Nodes[0].Text);
@@ -287,14 +156,14 @@ namespace ST3LE.Tests
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void TheTreesMenusAndKeysAddRenameReorderAndDeleteRoomsAreasAndCutscenes()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Area area = AddArea(2);
@@ -317,21 +186,22 @@ namespace ST3LE.Tests
                 Answer(DialogResult.OK);
                 NodeMenu(Tree.Nodes[0].Nodes[0].Nodes[0], "Delete");
 
-                Room left = Reload(0, 0);
+                Reload();
+                Room left = Game.areas[0].rooms[0];
                 Assert.NotEqual("Hall", left.roomName);
                 Assert.Single(Game.areas[0].rooms);
                 Assert.Empty(Game.cutscenes);
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void AModifiedTabIsAskedAboutOnCloseAndTheTabLeftTakesOver()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Area area = AddArea(2);
@@ -352,18 +222,19 @@ namespace ST3LE.Tests
                 Click(1, 1);
                 TabMenu("Save Room").PerformClick();
                 Assert.False(first.modified);
-                Assert.Equal(Wall, Reload(0, 0).objectArray[1 * 32 + 1]);
+                Reload();
+                Assert.Equal(Wall, Game.areas[0].rooms[0].objectArray[1 * 32 + 1]);
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void ThePickedObjectItemAndEnemyArePaintedWhereClickedAndDraggedAndTheRightButtonErases()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Room room = AddArea(1).rooms[0];
@@ -392,14 +263,14 @@ namespace ST3LE.Tests
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void AWidthAndAStartingRoomSetInTheGridsMarkTheTabAndAreSavedWithIt()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Area area = AddArea(2);
@@ -414,47 +285,48 @@ namespace ST3LE.Tests
                 SetInGrid(areaGrid, "StartingRoom", area.rooms[1].roomName);
                 Assert.True(tab.modified);
 
-                Menu("Save Room").PerformClick();
-                Room saved = Reload(0, 1);
+                Menu(editor, "Save Room").PerformClick();
+                Reload();
+                Room saved = Game.areas[0].rooms[1];
                 Assert.Equal(Room.DungeonProperties.RoomWidth_.Wide, saved.dungeonProperties.Width);
                 Assert.Equal(1, Game.areas[0].StartingRoomIndex);
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void UndoRedoCopyClearPasteAndRevertChangeTheRoomAsTheEditMenuSays()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Room room = AddArea(1).rooms[0];
                 Open(AreaNode(0).Nodes[0]);
                 Click(5, 5);
-                Menu("Undo").PerformClick();
+                Menu(editor, "Undo").PerformClick();
                 Assert.Equal(0, room.objectArray[5 * 32 + 5]);
-                Menu("Redo").PerformClick();
+                Menu(editor, "Redo").PerformClick();
                 Assert.Equal(Wall, room.objectArray[5 * 32 + 5]);
 
-                Menu("Copy").PerformClick();
-                Menu("Clear").PerformClick();
+                Menu(editor, "Copy").PerformClick();
+                Menu(editor, "Clear").PerformClick();
                 Assert.All(room.objectArray, value => Assert.Equal(0, value));
-                Menu("Paste").PerformClick();
+                Menu(editor, "Paste").PerformClick();
                 Assert.Equal(Wall, room.objectArray[5 * 32 + 5]);
                 Assert.Single(room.dungeonObjects.wallList);
 
                 Answer(DialogResult.Yes);
-                Menu("Revert").PerformClick();
+                Menu(editor, "Revert").PerformClick();
                 Assert.Equal(0, Game.areas[0].rooms[0].objectArray[5 * 32 + 5]);
                 Assert.False(LevelEditorInfo.currentRoomInTab.modified);
                 Assert.Same(Game.areas[0].rooms[0].dungeonProperties, LevelEditorInfo.roomPropertiesForm.propertyGrid1.SelectedObject);
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
@@ -462,7 +334,7 @@ namespace ST3LE.Tests
         public void PlayRoomAreaAndCutsceneStartTheGameWithTheArgumentsItReads()
         {
             Directory.SetCurrentDirectory(AppDomain.CurrentDomain.BaseDirectory);
-            Start();
+            editor = StartNew();
             try
             {
                 AddArea(1);
@@ -473,23 +345,24 @@ namespace ST3LE.Tests
 
                 // a modified room is saved first when asked
                 Answer(DialogResult.Yes);
-                Menu("Play Current Room").PerformClick();
+                Menu(editor, "Play Current Room").PerformClick();
                 string[] room = GameArguments();
-                Menu("Play Current Area").PerformClick();
+                Menu(editor, "Play Current Area").PerformClick();
                 string[] wholeArea = GameArguments();
                 Open(Tree.Nodes[0].Nodes[0].Nodes[0]);
-                Menu("Play Current Cutscene").PerformClick();
+                Menu(editor, "Play Current Cutscene").PerformClick();
                 string[] cutscene = GameArguments();
 
                 string project = Game.customGameName;
                 Assert.Equal(new[] { project, "1", "1" }, room);
                 Assert.Equal(new[] { project, "1" }, wholeArea);
                 Assert.Equal(new[] { project, "-1", "-1", "0" }, cutscene);
-                Assert.Equal(Wall, Reload(1, 1).objectArray[1 * 32 + 1]);
+                Reload();
+                Assert.Equal(Wall, Game.areas[1].rooms[1].objectArray[1 * 32 + 1]);
             }
             finally
             {
-                Close();
+                Close(editor);
                 EndGames();
             }
         }
@@ -501,34 +374,34 @@ namespace ST3LE.Tests
         [Fact]
         public void AStrokeAfterAnUndoDropsTheStrokesThatCouldBeRedone()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Room room = AddArea(1).rooms[0];
                 Open(AreaNode(0).Nodes[0]);
                 Click(1, 1);
                 Click(1, 2);
-                Menu("Undo").PerformClick();
+                Menu(editor, "Undo").PerformClick();
                 Click(1, 3);
-                Assert.False(Menu("Redo").Enabled);
+                Assert.False(Menu(editor, "Redo").Enabled);
 
-                Menu("Undo").PerformClick();
+                Menu(editor, "Undo").PerformClick();
                 Assert.Equal(new ushort[] { Wall, 0, 0 }, room.objectArray.Skip(32 + 1).Take(3));
-                Menu("Undo").PerformClick();
+                Menu(editor, "Undo").PerformClick();
                 Assert.Equal(0, room.objectArray[32 + 1]);
                 // the state the tab opened with is as far as undo goes
-                Assert.False(Menu("Undo").Enabled);
+                Assert.False(Menu(editor, "Undo").Enabled);
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void PastedTextWithTheMarkButNotTheRoomsDataIsRefusedAndTheRoomIsLeftAsItWas()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Room room = AddArea(1).rooms[0];
@@ -538,21 +411,21 @@ namespace ST3LE.Tests
                 Clipboard.SetText("StarTropics3_CopyData 13 13 13 ");
 
                 Answer(DialogResult.OK);
-                Menu("Paste").PerformClick();
+                Menu(editor, "Paste").PerformClick();
 
                 Assert.Equal(new ushort[] { 0, Wall, 0 }, room.objectArray.Skip(32).Take(3));
                 Assert.False(tab.modified);
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void CancelOnASavePromptKeepsThatTabAndCloseAllButThisStopsThere()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 AddArea(3);
@@ -573,14 +446,14 @@ namespace ST3LE.Tests
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void DeletingARoomRenumbersTheTabsOfTheRoomsAfterItAndKeepsOtherAreasTabs()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 AddArea(3);
@@ -599,14 +472,14 @@ namespace ST3LE.Tests
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void ARoomNameIsRefusedOnlyWhenTheRoomsOwnAreaHasIt()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Area caves = AddArea(2);
@@ -621,14 +494,14 @@ namespace ST3LE.Tests
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void ARoomIsAddedToAnAreaWhileAnotherAreaWithNoRoomsIsTheCurrentOne()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 AddArea(0);
@@ -640,14 +513,14 @@ namespace ST3LE.Tests
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void SaveAllWritesEachRoomTheWayItsAreasTypeReadsIt()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 AddArea(1).areaProperties.AreaType = Area.AreaType.Village;
@@ -658,22 +531,23 @@ namespace ST3LE.Tests
                 Click(13, 1);
                 Open(AreaNode(1).Nodes[0]);
 
-                Menu("Save All").PerformClick();
+                Menu(editor, "Save All").PerformClick();
 
-                Room village = Reload(0, 0);
+                Reload();
+                Room village = Game.areas[0].rooms[0];
                 Assert.Equal(Room.VillageProperties.VTileSet.Village_Blue, village.villageProperties.TileSet);
                 Assert.Equal(Wall, village.objectArray[13 * 32 + 1]);
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void AnotherAreaTypeChosenInTheGridRedrawsTheAreasTabsAsThatType()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 Room room = AddArea(1).rooms[0];
@@ -691,14 +565,14 @@ namespace ST3LE.Tests
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 
         [Fact]
         public void ACutsceneTabTakesAwayTheEditItemsOfRooms()
         {
-            Start();
+            editor = StartNew();
             try
             {
                 AddArea(1);
@@ -708,13 +582,13 @@ namespace ST3LE.Tests
                 Open(Tree.Nodes[0].Nodes[0].Nodes[0]);
 
                 Assert.Null(LevelEditorInfo.currentRoomInTab);
-                Assert.False(Menu("Undo").Enabled);
-                Assert.False(Menu("Clear").Enabled);
-                Assert.False(Menu("Cut").Enabled);
+                Assert.False(Menu(editor, "Undo").Enabled);
+                Assert.False(Menu(editor, "Clear").Enabled);
+                Assert.False(Menu(editor, "Cut").Enabled);
             }
             finally
             {
-                Close();
+                Close(editor);
             }
         }
 

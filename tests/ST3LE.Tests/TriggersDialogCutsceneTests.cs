@@ -2,14 +2,13 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using ST3;
 using ST3LE;
 using Xunit;
+using static ST3LE.Tests.EditorDriver;
 using PointF = ST3.PointF;
-using Timer = System.Windows.Forms.Timer;
 
 namespace ST3LE.Tests
 {
@@ -22,78 +21,9 @@ namespace ST3LE.Tests
     {
         #region The editor as a user drives it
 
-        private static LevelEditor Start()
-        {
-            Game.textures = new Textures();
-            LevelEditor editor = Program.Start();
-            editor.Show();
-            Application.DoEvents();
-            // the Sprites panel starts hidden at the side: a click on its strip shows it
-            if (!LevelEditorInfo.spritesForm.Visible)
-                Controls(editor).OfType<Button>().Single(strip => strip.Text.Replace("\n", "") == "Sprites").PerformClick();
-            // File > New: an empty project, saved in the dungeons folder
-            Menu(editor, "New").PerformClick();
-            Application.DoEvents();
-            return editor;
-        }
-
-        private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
-        {
-            foreach (Control child in parent.Controls)
-            {
-                yield return child;
-                foreach (Control grandchild in Controls(child))
-                    yield return grandchild;
-            }
-        }
-
-        /// <summary>Closes the editor; what a test left unsaved is dropped without a prompt.</summary>
-        private static void Close(LevelEditor editor)
-        {
-            foreach (TabPage page in editor.roomsTabControl.TabPages)
-                ((EditorTab)page.Controls[0]).modified = false;
-            editor.Close();
-            // what is still to be drawn is drawn while the project is there; then the next start
-            // in this process begins with no project, as a new process does
-            Application.DoEvents();
-            Game.areas.Clear();
-            Game.cutscenes.Clear();
-            Game.currentArea = 0;
-            Game.currentRoom = 0;
-            Game.customAreaName = "";
-            Game.gameState = GameState.Dungeon;
-            LevelEditorInfo.activePanel = Panels.Objects;
-            LevelEditorInfo.objectSelectionMode = ObjectSelectionMode.None;
-            LevelEditorInfo.itemClickedOn = 0x98;
-        }
-
-        private static ToolStripMenuItem Menu(LevelEditor editor, string text)
-        {
-            MenuStrip menu = editor.Controls.OfType<MenuStrip>().Single();
-            return menu.Items.OfType<ToolStripMenuItem>().SelectMany(item => item.DropDownItems.OfType<ToolStripMenuItem>())
-                .Single(item => item.Text == text);
-        }
-
         private static TreeNode ProjectNode
         {
             get { return LevelEditorInfo.explorerForm.explorerTree.Nodes[0]; }
-        }
-
-        /// <summary>Add > Add New Area, of the given type (as its property grid sets it), then Add New Room in it as often as asked.</summary>
-        private static Area AddArea(Area.AreaType type, int rooms)
-        {
-            LevelEditorInfo.mainForm.addNewAreaToolStripMenuItem_Click(null, null);
-            Area area = Game.areas[Game.areas.Count - 1];
-            area.areaProperties.AreaType = type;
-            // saved into the project as a saved room tab saves its area
-            area.Save();
-            Project.Save();
-            for (int i = 0; i < rooms; i++)
-            {
-                LevelEditorInfo.explorerForm.explorerTree.SelectedNode = ProjectNode.Nodes[Game.areas.Count];
-                LevelEditorInfo.mainForm.addNewRoomToolStripMenuItem_Click(null, null);
-            }
-            return area;
         }
 
         /// <summary>Opens a room of the last area or a cutscene in its tab, as a double click in the tree does.</summary>
@@ -109,23 +39,6 @@ namespace ST3LE.Tests
             OpenTab(ProjectNode.Nodes[Game.areas.Count].Nodes[room]);
         }
 
-        private static void SpritesTab(string text)
-        {
-            TabControl tabs = Field<TabControl>(LevelEditorInfo.spritesForm, "tabControl");
-            tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().Single(page => page.Text == text);
-        }
-
-        /// <summary>A left click on a tile of the room in the open tab (row and column of the 32-pixel grid).</summary>
-        private static void ClickTile(int row, int column)
-        {
-            Control view = Field<Control>(LevelEditorInfo.currentRoomInTab, "roomOpenGL");
-            // dungeon views show a 16-pixel bar above the first row
-            int top = Game.gameState == GameState.Dungeon ? -16 : 0;
-            MouseEventArgs click = new MouseEventArgs(MouseButtons.Left, 1, column * 32 + 8, row * 32 + top + 8, 0);
-            Raise(view, "OnMouseDown", click);
-            Raise(view, "OnMouseUp", click);
-        }
-
         /// <summary>Picks an entry of a combo box as the user does, which commits the choice.</summary>
         private static void Choose(ComboBox box, string item)
         {
@@ -133,49 +46,11 @@ namespace ST3LE.Tests
             Raise(box, "OnSelectionChangeCommitted", EventArgs.Empty);
         }
 
-        /// <summary>Answers the next window that the match finds open, once a modal loop runs.</summary>
-        private static void WhenShown(Func<Form, bool> match, Action<Form> answer)
-        {
-            Timer timer = new Timer { Interval = 50 };
-            timer.Tick += delegate
-            {
-                Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && match(f));
-                if (form != null)
-                {
-                    timer.Dispose();
-                    answer(form);
-                }
-            };
-            timer.Start();
-        }
-
-        /// <summary>Says Yes to the next message box.</summary>
-        private static void AnswerYes()
-        {
-            WhenShown(form => form.GetType().Name == "MessageBoxForm", form => form.DialogResult = DialogResult.Yes);
-        }
-
         /// <summary>File > Save Room, then the project file as the game reads it.</summary>
         private static void SaveAndReload(LevelEditor editor)
         {
             Menu(editor, "Save Room").PerformClick();
-            string name = Game.customGameName;
-            Game.areas.Clear();
-            Game.cutscenes.Clear();
-            Assert.True(Project.Load(name + ".st3", false));
-        }
-
-        private static T Field<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Raise(Control control, string method, EventArgs e)
-        {
-            MethodInfo raise = null;
-            for (Type type = control.GetType(); raise == null; type = type.BaseType)
-                raise = type.GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-            raise.Invoke(control, new object[] { e });
+            Reload();
         }
 
         private static PointF Tile(int row, int column)
@@ -190,10 +65,10 @@ namespace ST3LE.Tests
         [Fact]
         public void ATileTriggerBuiltByClicksIsSavedWithTheNumbersTheGameGivesItsObjects()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                Room room = AddArea(Area.AreaType.Dungeon, 1).rooms[0];
+                Room room = AddArea(1).rooms[0];
                 room.objectArray[9 * 32 + 5] = (ushort)SpriteValue.tile_step;
                 room.itemArray[8 * 32 + 10] = (ushort)SpriteValue.tile_switch;
                 room.itemArray[1 * 32 + 7] = (ushort)SpriteValue.door_top_1;
@@ -204,11 +79,11 @@ namespace ST3LE.Tests
 
                 ComboBox question = LevelEditorInfo.spritesForm.triggerComboBox;
                 Choose(question, "Tile");
-                ClickTile(9, 5);
+                Click(9, 5);
                 Choose(question, "Triggers A Switch");
-                ClickTile(8, 10);
+                Click(8, 10);
                 Choose(question, "Opens A Door");
-                ClickTile(1, 7);
+                Click(1, 7);
                 Assert.Equal(1, Field<DataGridView>(LevelEditorInfo.spritesForm, "dataGridView1").Rows.Count);
 
                 SaveAndReload(editor);
@@ -229,11 +104,11 @@ namespace ST3LE.Tests
         [Fact]
         public void AreaTriggersNamedWhenPlacedAreLinkedToATriggerOfAnAreaOrToACutscene()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
                 LevelEditorInfo.mainForm.addNewCutsceneToolStripMenuItem_Click(null, null);
-                Area area = AddArea(Area.AreaType.Village, 1);
+                Area area = AddArea(1, Area.AreaType.Village);
                 OpenRoom(0);
                 AreaTriggerForm nameForm = LevelEditorInfo.spritesForm.areaTriggerForm;
                 SpritesTab("Items/Special Objects");
@@ -245,15 +120,15 @@ namespace ST3LE.Tests
                         nameForm.triggerNameTextBox.Text = name;
                         nameForm.DialogResult = DialogResult.OK;
                     });
-                    ClickTile(name == "door1" ? 12 : 13, 1);
+                    Click(name == "door1" ? 12 : 13, 1);
                 }
 
                 SpritesTab("Triggers");
                 SpritesForm sprites = LevelEditorInfo.spritesForm;
-                ClickTile(12, 1);
+                Click(12, 1);
                 Choose(Field<ComboBox>(sprites, "areaComboBox"), area.areaName);
                 Choose(Field<ComboBox>(sprites, "destinationTriggerComboBox"), "door2");
-                ClickTile(13, 1);
+                Click(13, 1);
                 Field<RadioButton>(sprites, "cutsceneRadioButton").Checked = true;
                 Choose(Field<ComboBox>(sprites, "cutsceneComboBox"), Game.cutscenes[0].CutsceneName);
 
@@ -276,20 +151,20 @@ namespace ST3LE.Tests
         [Fact]
         public void AClickedVillagersDialogueIsEditedPageByPageAndSavedWithTheRoom()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                AddArea(Area.AreaType.Village, 1);
+                AddArea(1, Area.AreaType.Village);
                 OpenRoom(0);
                 SpritesTab("Items/Special Objects");
                 LevelEditorInfo.itemClickedOn = (uint)SpriteValue.drJones;
-                ClickTile(3, 3);
-                ClickTile(5, 6);
+                Click(3, 3);
+                Click(5, 6);
 
                 SpritesTab("Dialog");
                 SpritesForm sprites = LevelEditorInfo.spritesForm;
                 TextBox[] lines = Field<TextBox[]>(sprites, "dialogLineTextBoxes");
-                ClickTile(5, 6);
+                Click(5, 6);
                 lines[0].Text = "Hello, Mike";
                 Field<ComboBox>(sprites, "speechTypeComboBox").SelectedItem = "Robot";
                 Field<Button>(sprites, "addPageButton").PerformClick();
@@ -311,10 +186,10 @@ namespace ST3LE.Tests
         [Fact]
         public void ACutsceneBuiltInItsTabIsSavedInTheOrderTheGamePlaysIt()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                AddArea(Area.AreaType.Dungeon, 0);
+                AddArea(0);
                 LevelEditorInfo.mainForm.addNewCutsceneToolStripMenuItem_Click(null, null);
                 // a scene whose frames were picked from images\cutscenes
                 Scene pictures = new Scene();
@@ -334,11 +209,11 @@ namespace ST3LE.Tests
                 // c dragged onto a, then a deleted, then b timed
                 CutsceneFrame c = (CutsceneFrame)frames[2];
                 Raise(frames[0], "OnDragEnter", new DragEventArgs(new DataObject(c), 1, 0, 0, DragDropEffects.All, DragDropEffects.None));
-                AnswerYes();
+                Answer(DialogResult.Yes);
                 Field<Button>(frames[1], "deleteFrameButton").PerformClick();
                 Field<NumericUpDown>(frames[1], "frameLengthNumericUpDown").Value = 1500;
                 Field<Button>(first, "moveDownButton").PerformClick();
-                AnswerYes();
+                Answer(DialogResult.Yes);
                 Field<Button>((CutsceneScene)scenes[2], "deleteSceneButton").PerformClick();
 
                 SaveAndReload(editor);
@@ -357,10 +232,10 @@ namespace ST3LE.Tests
         [Fact]
         public void ACutscenesScenesDialogueAndChapterIntroAreEditedInTheDialogTab()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                AddArea(Area.AreaType.Dungeon, 0);
+                AddArea(0);
                 LevelEditorInfo.mainForm.addNewCutsceneToolStripMenuItem_Click(null, null);
                 OpenTab(ProjectNode.Nodes[0].Nodes[0]);
                 CutsceneTab tab = LevelEditorInfo.currentCutsceneInTab;
@@ -410,10 +285,10 @@ namespace ST3LE.Tests
         [Fact]
         public void RoomsDraggedTogetherInTheAreaLayoutAreSavedAsNeighbours()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                Area area = AddArea(Area.AreaType.Dungeon, 2);
+                Area area = AddArea(2);
                 OpenRoom(0);
                 WhenShown(form => form is AreaLayout, form =>
                 {
@@ -444,14 +319,14 @@ namespace ST3LE.Tests
         [Fact]
         public void AnotherProjectsAreaIsImportedIntoTheProjectAndItsTree()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                Area source = AddArea(Area.AreaType.Village, 2);
+                Area source = AddArea(2, Area.AreaType.Village);
                 string sourceFile = Game.DocumentsPath + "\\dungeons\\" + Game.customGameName + ".st3";
-                AnswerYes();
+                Answer(DialogResult.Yes);
                 Menu(editor, "New").PerformClick();
-                AddArea(Area.AreaType.Dungeon, 1);
+                AddArea(1);
 
                 WhenShown(form => form is ImportForm, form =>
                 {
@@ -484,7 +359,7 @@ namespace ST3LE.Tests
             Directory.CreateDirectory(opener);
             File.WriteAllText(opener + "/xdg-open", "#!/bin/sh\npwd > \"$0.opened\"\necho \"$1\" >> \"$0.opened\"\n");
             Process.Start("chmod", "+x \"" + opener + "/xdg-open\"").WaitForExit();
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
                 bool shown = false;
@@ -519,10 +394,10 @@ namespace ST3LE.Tests
         [Fact]
         public void TheDeleteKeyRemovesTheTriggerOfTheCurrentRowOnlyAndRedrawingTheGridRemovesNone()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                Room room = AddArea(Area.AreaType.Dungeon, 1).rooms[0];
+                Room room = AddArea(1).rooms[0];
                 foreach (int door in new[] { 1, 2, 3 })
                     room.triggers.Add(new Trigger { triggerType = Trigger.TriggerType.AllEnemies, triggerObjectNumber = door });
                 OpenRoom(0);
@@ -547,12 +422,12 @@ namespace ST3LE.Tests
         [Fact]
         public void AnAreaTriggerLeadsEitherToATriggerOfAnAreaOrToACutscene()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
                 LevelEditorInfo.mainForm.addNewCutsceneToolStripMenuItem_Click(null, null);
-                Area other = AddArea(Area.AreaType.Dungeon, 0);
-                Room room = AddArea(Area.AreaType.Village, 1).rooms[0];
+                Area other = AddArea(0);
+                Room room = AddArea(1, Area.AreaType.Village).rooms[0];
                 AreaTrigger door = new AreaTrigger(new PointF(0, 0), TextureValue.none, SpriteValue.area_trigger);
                 door.tileLocation = 12 * 32 + 1;
                 door.triggerName = "door";
@@ -562,7 +437,7 @@ namespace ST3LE.Tests
                 OpenRoom(0);
                 ST3.Main.LoadRoom(0);
                 SpritesTab("Triggers");
-                ClickTile(12, 1);
+                Click(12, 1);
                 SpritesForm sprites = LevelEditorInfo.spritesForm;
                 ComboBox areas = Field<ComboBox>(sprites, "areaComboBox");
 
@@ -590,22 +465,22 @@ namespace ST3LE.Tests
         [Fact]
         public void VillagersHaveTheDialogueOfTheirPlaceInTileOrderAndKeepOnePage()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                Room room = AddArea(Area.AreaType.Village, 1).rooms[0];
+                Room room = AddArea(1, Area.AreaType.Village).rooms[0];
                 OpenRoom(0);
                 SpritesTab("Items/Special Objects");
                 LevelEditorInfo.itemClickedOn = (uint)SpriteValue.drJones;
-                ClickTile(5, 6);
+                Click(5, 6);
                 // placed second, but first in tile order
-                ClickTile(3, 3);
+                Click(3, 3);
                 SpritesTab("Dialog");
                 SpritesForm sprites = LevelEditorInfo.spritesForm;
                 TextBox[] lines = Field<TextBox[]>(sprites, "dialogLineTextBoxes");
-                ClickTile(3, 3);
+                Click(3, 3);
                 lines[0].Text = "first";
-                ClickTile(5, 6);
+                Click(5, 6);
                 lines[0].Text = "second";
                 Assert.Equal(new[] { "first", "second" }, room.dialogList.Select(pages => pages[0].line[0]).ToArray());
                 Assert.False(Field<Button>(sprites, "deletePageButton").Enabled);
@@ -627,10 +502,10 @@ namespace ST3LE.Tests
         [Fact]
         public void AScenesDialogueCanLoseAllItsPagesAndADeletedSceneIsSelectedNoMore()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                AddArea(Area.AreaType.Dungeon, 1);
+                AddArea(1);
                 LevelEditorInfo.mainForm.addNewCutsceneToolStripMenuItem_Click(null, null);
                 Scene talk = new Scene();
                 talk.dialogueList.Add(new ChatWindow.ChatWindowText());
@@ -645,7 +520,7 @@ namespace ST3LE.Tests
                 Assert.Empty(talk.dialogueList);
                 Assert.Equal("No pages", Field<Label>(LevelEditorInfo.spritesForm, "dialogPageLabel").Text);
 
-                AnswerYes();
+                Answer(DialogResult.Yes);
                 Field<Button>(scenes[1], "deleteSceneButton").PerformClick();
                 Assert.Null(LevelEditorInfo.roomPropertiesForm.propertyGrid1.SelectedObject);
                 OpenRoom(0);
@@ -662,10 +537,10 @@ namespace ST3LE.Tests
         [Fact]
         public void ARoomDroppedOnAnotherGoesBackToTheListWithoutAPlace()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                Area area = AddArea(Area.AreaType.Dungeon, 2);
+                Area area = AddArea(2);
                 OpenRoom(0);
                 WhenShown(form => form is AreaLayout, form =>
                 {
@@ -694,12 +569,12 @@ namespace ST3LE.Tests
         [Fact]
         public void AnAreaThatIsUncheckedOrThatTheProjectHasIsNotImported()
         {
-            LevelEditor editor = Start();
+            LevelEditor editor = StartNew();
             try
             {
-                Area first = AddArea(Area.AreaType.Dungeon, 1), second = AddArea(Area.AreaType.Village, 1);
+                Area first = AddArea(1), second = AddArea(1, Area.AreaType.Village);
                 string sourceFile = Game.DocumentsPath + "\\dungeons\\" + Game.customGameName + ".st3";
-                AnswerYes();
+                Answer(DialogResult.Yes);
                 Menu(editor, "New").PerformClick();
 
                 ImportForm import = new ImportForm();
