@@ -205,10 +205,11 @@ namespace ST3LE
 					int lastArea = Game.currentArea;
 					string lastAreaName = Game.customAreaName;
 
-					// Make sure a room with this name does not already exist
-					for (int i = 0; i < Game.areas[LevelEditorInfo.FindAreaIndex(e.Node.Parent.Text)].rooms.Count; i++)
+					// Make sure a room with this name does not already exist in the room's own area
+					int roomAreaIndex = LevelEditorInfo.FindAreaIndex(e.Node.Parent.Text);
+					for (int i = 0; i < Game.areas[roomAreaIndex].rooms.Count; i++)
 					{
-						if (Game.areas[LevelEditorInfo.FindAreaIndex(e.Node.Parent.Text)].rooms[i].roomName == newLabel)
+						if (Game.areas[roomAreaIndex].rooms[i].roomName == newLabel)
 						{
 							MessageBox.Show("A room with this name already exists in this area!", "StarTropics III Level Editor", MessageBoxButtons.OK, MessageBoxIcon.Error);
 							e.CancelEdit = true;
