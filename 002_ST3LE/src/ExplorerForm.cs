@@ -101,7 +101,10 @@ namespace ST3LE
 			string newLabel = e.Label;
 
 			if (newLabel == null || newLabel == "")
+			{
+				e.CancelEdit = true;
 				return;
+			}
 
 			try
 			{
@@ -296,6 +299,7 @@ namespace ST3LE
 			catch (Exception ex)
 			{
 				MessageBox.Show(ex.Message, "StarTropics III Level Editor", MessageBoxButtons.OK, MessageBoxIcon.Error);				
+				e.CancelEdit = true;
 			}
 		}
 

@@ -499,6 +499,33 @@ namespace ST3LE.Tests
         }
 
         [Fact]
+        public void AProjectNameOfAnotherProjectAndAnEmptyNameAreRefusedAndLeaveTheTreeAndFiles()
+        {
+            editor = StartNew();
+            try
+            {
+                AddArea(1);
+                string project = Game.customGameName;
+                string dungeons = Game.DocumentsPath.Replace('\\', '/') + "/dungeons/";
+                File.WriteAllText(dungeons + "other.st3", "another project");
+
+                Answer(DialogResult.OK);
+                Assert.False(Rename(Tree.Nodes[0], "other"));
+                Assert.False(Rename(AreaNode(0).Nodes[0], ""));
+                // the next rename moves this project's own file
+                Assert.True(Rename(Tree.Nodes[0], "renamed"));
+                Assert.Equal("another project", File.ReadAllText(dungeons + "other.st3"));
+                Assert.False(File.Exists(dungeons + project + ".st3"));
+                Open(AreaNode(0).Nodes[0]);
+                Assert.Equal(Game.areas[0].rooms[0].roomName, LevelEditorInfo.currentRoomInTab.name);
+            }
+            finally
+            {
+                Close(editor);
+            }
+        }
+
+        [Fact]
         public void ARoomIsAddedToAnAreaWhileAnotherAreaWithNoRoomsIsTheCurrentOne()
         {
             editor = StartNew();
