@@ -65,7 +65,7 @@ namespace ST3LE
 
         /// <summary>
         /// Shows the objects that are invisible in play (invisible and triggered tiles, passages,
-        /// quicksand...) with their editor markers, and the enemies with their texture. Either
+        /// quicksand, switches...) with their editor markers, and the enemies with their texture. Either
         /// group may be null.
         /// </summary>
         public static void UpdateTextures(DungeonObjects objects, DungeonEnemies enemies)
@@ -80,6 +80,8 @@ namespace ST3LE
                 objects.triggeredTileList.ForEach(o => o.changeToLevelEditorTexture());
                 objects.earthquakeTileList.ForEach(o => o.changeToLevelEditorTexture());
                 objects.quicksandList.ForEach(o => o.changeToLevelEditorTexture());
+                // a switch shows as it looks once it has appeared: unpressed
+                objects.triggerSwitchList.ForEach(o => { o.switchAppeared = true; o.textureOffset = 2; });
             }
             if (enemies != null)
             {

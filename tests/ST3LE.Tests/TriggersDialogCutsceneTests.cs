@@ -70,11 +70,16 @@ namespace ST3LE.Tests
             {
                 Room room = AddArea(1).rooms[0];
                 room.objectArray[9 * 32 + 5] = (ushort)SpriteValue.tile_step;
-                room.itemArray[8 * 32 + 10] = (ushort)SpriteValue.tile_switch;
                 room.itemArray[1 * 32 + 7] = (ushort)SpriteValue.door_top_1;
                 OpenRoom(0);
                 // the room loaded as painting loads it
                 ST3.Main.LoadRoom(0);
+                // the switch picked in its cell of the palette and painted
+                SpritesTab("Items/Special Objects");
+                Control palette = Field<Control>(LevelEditorInfo.spritesForm, "itemsOpenGL");
+                PointF cell = Field<DungeonObjects>(LevelEditorInfo.spritesForm, "itemsTabAllObjects").triggerSwitchList[0].Location;
+                Raise(palette, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, (int)cell.X + 16, palette.Height - (int)cell.Y - 16, 0));
+                Click(8, 10);
                 SpritesTab("Triggers");
 
                 ComboBox question = LevelEditorInfo.spritesForm.triggerComboBox;
