@@ -2,8 +2,9 @@
 // had here, with only the members the level editor calls. A DockingManager docks each content (a
 // control, here a Form shown as a child) in a window at the left or right of the container it was
 // given; a window shows its contents as tabs, with a splitter beside it that resizes it. Contents
-// are hidden, shown and auto-hidden (folded to a strip that pins them back when clicked), and the
-// layout is written to and read from an XML file.
+// are hidden, shown and auto-hidden (folded to a strip that shows them over the other controls
+// when clicked, until the pointer leaves them), and the layout is written to and read from an XML
+// file.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -96,26 +97,35 @@ namespace Crownwood.DotNetMagic.Docking
         }
     }
 
-    /// <summary>A docked window that shows its visible contents as tabs.</summary>
+    /// <summary>
+    /// A docked window that shows its visible contents as tabs. Auto-hidden, it folds to a strip
+    /// at its side; a click on the strip shows it over the docked content beside the strip, until
+    /// the pointer leaves both.
+    /// </summary>
     public class WindowContent : Panel
     {
         private const int StripWidth = 24;
         private readonly TabControl tabs = new TabControl();
-        private readonly Button strip = new Button();
+        internal readonly Button strip = new Button();
         internal readonly Splitter splitter = new Splitter();
+        private readonly Timer foldTimer = new Timer { Interval = 200 };
+        private readonly DockStyle side;
         private bool autoHidden;
-        private int pinnedWidth;
+        private int dockIndex;
 
         internal WindowContent(DockStyle side)
         {
+            this.side = side;
             Contents = new ContentCollection(this);
             Dock = side;
             splitter.Dock = side;
+            strip.Dock = side;
+            strip.Width = StripWidth;
             tabs.Dock = DockStyle.Fill;
-            strip.Dock = DockStyle.Fill;
-            strip.Click += delegate { ToggleAutoHide(); };
+            strip.Click += delegate { SlideOut(); };
+            foldTimer.Tick += delegate { FoldIfPointerLeft(); };
+            Disposed += delegate { foldTimer.Dispose(); };
             Controls.Add(tabs);
-            Controls.Add(strip);
         }
 
         public ContentCollection Contents { get; private set; }
@@ -125,31 +135,46 @@ namespace Crownwood.DotNetMagic.Docking
             get { return autoHidden; }
         }
 
-        /// <summary>The width the window has when it is not auto-hidden.</summary>
-        internal int PinnedWidth
-        {
-            get { return autoHidden ? pinnedWidth : Width; }
-            set
-            {
-                if (autoHidden)
-                    pinnedWidth = value;
-                else
-                    Width = value;
-            }
-        }
-
         internal void ToggleAutoHide()
         {
-            if (autoHidden)
-                Width = pinnedWidth;
-            else
-                pinnedWidth = Width;
             autoHidden = !autoHidden;
             UpdateLayout();
         }
 
+        /// <summary>Shows the auto-hidden window beside its strip, over the docked content, which keeps its size.</summary>
+        private void SlideOut()
+        {
+            if (foldTimer.Enabled)
+                return;
+            dockIndex = Parent.Controls.GetChildIndex(this);
+            Dock = DockStyle.None;
+            Bounds = new Rectangle(side == DockStyle.Left ? strip.Right : strip.Left - Width, strip.Top, Width, strip.Height);
+            Visible = true;
+            BringToFront();
+            foldTimer.Start();
+        }
+
+        private void FoldIfPointerLeft()
+        {
+            Point pointer = MousePosition;
+            if (MouseButtons == MouseButtons.None && !RectangleToScreen(ClientRectangle).Contains(pointer)
+                && !strip.RectangleToScreen(strip.ClientRectangle).Contains(pointer))
+                Fold();
+        }
+
+        /// <summary>Hides the slid-out window again, back in its place among the docked controls.</summary>
+        private void Fold()
+        {
+            foldTimer.Stop();
+            Visible = false;
+            Dock = side;
+            Parent.Controls.SetChildIndex(this, dockIndex);
+        }
+
         internal void UpdateLayout()
         {
+            if (foldTimer.Enabled)
+                Fold();
             int shown = 0;
             string titles = "";
             foreach (Content content in Contents)
@@ -166,13 +191,14 @@ namespace Crownwood.DotNetMagic.Docking
                     tabs.TabPages.Remove(content.page);
                 }
             }
+            // Mono's TabControl shows a page when the selection moves onto it, not when pages
+            // come and go, so the selected page is shown here
+            foreach (Control page in tabs.TabPages)
+                page.Visible = page == tabs.SelectedTab;
             strip.Text = titles;
-            strip.Visible = autoHidden;
-            tabs.Visible = !autoHidden;
-            if (autoHidden)
-                Width = StripWidth;
-            Visible = shown > 0;
-            splitter.Visible = Visible && !autoHidden;
+            strip.Visible = autoHidden && shown > 0;
+            // Visible reads false until the form is shown, so the splitter is not given it
+            splitter.Visible = Visible = !autoHidden && shown > 0;
         }
     }
 
@@ -198,9 +224,11 @@ namespace Crownwood.DotNetMagic.Docking
         {
             WindowContent window = new WindowContent(state == State.DockLeft ? DockStyle.Left : DockStyle.Right);
             // The container lays out its last controls first: the window goes to the edge, inside
-            // any window docked before it, and its splitter inside the window.
+            // any window docked before it, and its splitter inside the window; its strip stands
+            // in its place while it is auto-hidden.
             container.Controls.Add(window.splitter);
             container.Controls.Add(window);
+            container.Controls.Add(window.strip);
             window.Contents.Add(c);
             return window;
         }
@@ -259,7 +287,7 @@ namespace Crownwood.DotNetMagic.Docking
                 if (c.ParentWindowContent != null)
                 {
                     element.SetAttribute("autoHide", c.ParentWindowContent.AutoHidden.ToString());
-                    element.SetAttribute("width", c.ParentWindowContent.PinnedWidth.ToString());
+                    element.SetAttribute("width", c.ParentWindowContent.Width.ToString());
                 }
                 root.AppendChild(element);
             }
@@ -283,7 +311,7 @@ namespace Crownwood.DotNetMagic.Docking
                     {
                         if (window.AutoHidden != bool.Parse(element.GetAttribute("autoHide")))
                             window.ToggleAutoHide();
-                        window.PinnedWidth = int.Parse(element.GetAttribute("width"));
+                        window.Width = int.Parse(element.GetAttribute("width"));
                     }
                 }
             }
