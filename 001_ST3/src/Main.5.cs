@@ -264,8 +264,9 @@ namespace ST3
             // as first load and room changes are done.
             musicThread = new Thread(new ThreadStart(BackgroundMusicThread));
             // The music thread starts only after the first level and music setup are done, so its
-            // first read of the current room is valid. The thread runs an endless loop and is not
-            // marked as a background thread.
+            // first read of the current room is valid. The thread runs an endless loop, so it is
+            // a background thread, which does not keep the process alive once the windows close.
+            musicThread.IsBackground = true;
             musicThread.Start();
 
             // Setting tick and oldTick to the same value makes the first frame's elapsed time

@@ -7,23 +7,53 @@ namespace ST3.Tests
 {
     public class ErrorWindowTests
     {
-        [Fact]
-        public void AnExceptionThatEscapesTheMainFormLeavesTheErrorWindowOpen()
+        // The game's file name without ".exe", which is also its window's name.
+        const string GameName = "StarTropics III";
+
+        static Process StartGame(string arguments)
         {
-            // A room index that is no number throws in the Main form's constructor. Program.Main
-            // then runs the error window, which stays open where an unhandled exception would end
-            // the process.
-            ProcessStartInfo start = new ProcessStartInfo("mono", "\"StarTropics III.exe\" example x");
+            ProcessStartInfo start = new ProcessStartInfo("mono", "\"" + GameName + ".exe\" " + arguments);
             start.WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory;
             start.UseShellExecute = false;
-            start.RedirectStandardError = true;
-            start.EnvironmentVariables["HOME"] = Path.Combine(Environment.GetEnvironmentVariable("HOME"), "error");
-            using (Process game = Process.Start(start))
+            return Process.Start(start);
+        }
+
+        /// <summary>
+        /// Runs xdotool for at most the given seconds and returns what it printed.
+        /// </summary>
+        static string XDo(int seconds, string arguments)
+        {
+            ProcessStartInfo start = new ProcessStartInfo("timeout", seconds + " xdotool " + arguments);
+            start.UseShellExecute = false;
+            start.RedirectStandardOutput = true;
+            using (Process xdotool = Process.Start(start))
             {
+                string output = xdotool.StandardOutput.ReadToEnd();
+                xdotool.WaitForExit();
+                return output.Trim();
+            }
+        }
+
+        [Fact]
+        public void ACorruptCustomDungeonOpensTheErrorWindowWhoseOkEndsTheGame()
+        {
+            if (Directory.Exists(TestFiles.DungeonsFolder))
+                Directory.Delete(TestFiles.DungeonsFolder, true);
+            Directory.CreateDirectory(TestFiles.DungeonsFolder);
+            File.WriteAllText(Path.Combine(TestFiles.DungeonsFolder, "broken.st3"), "not gzip");
+            using (Process game = StartGame(""))
+            {
+                // Play Custom Dungeon and pick the only dungeon, with the default keys. Loading it
+                // throws in the game loop, after the music thread has started.
+                XDo(20, "search --sync --onlyvisible --name \"^" + GameName + "$\" windowfocus --sync key --delay 300 p Down p p");
+                string ok = XDo(20, "search --sync --onlyvisible --name \"Error Message$\" search --sync --onlyvisible --name ^OK$");
+                if (ok != "")
+                    XDo(5, "mousemove --window " + ok + " 10 10 click 1");
                 bool exited = game.WaitForExit(5000);
                 if (!exited)
                     game.Kill();
-                Assert.False(exited, game.StandardError.ReadToEnd());
+                Assert.NotEqual("", ok);
+                Assert.True(exited);
             }
         }
     }
