@@ -236,10 +236,12 @@ namespace ST3
                 // Custom game
                 Project.Load(Game.customGameName + ".st3", true);
 
-                // Start in custom area if specified:
+                // Start in custom area if specified, else in the first one, as Play Game does:
                 if (areaIndex != -1) {
                     // An area index outside Game.areas throws on the next line.
                     Game.currentArea = areaIndex;
+                } else {
+                    Game.currentArea = 0;
                 }
 
                 // The starting room and the heart total come from the chosen area. LoadLevel then

@@ -56,5 +56,22 @@ namespace ST3.Tests
                 Assert.True(exited);
             }
         }
+
+        [Fact]
+        public void ADungeonStartedByNameAloneStartsInItsFirstArea()
+        {
+            // Loading leaves the last area current; starting in this one, with no rooms, fails.
+            TestFiles.WriteDungeon("first_area", TestFiles.AreaXml("First", "Dungeon", "One", "One",
+                TestFiles.RoomXml("One", -1, -1, "2, 2, 2", "0, 0, 0")) + TestFiles.AreaXml("Last", "Dungeon", "", "", ""));
+            using (Process game = StartGame("first_area"))
+            {
+                string error = XDo(10, "search --sync --onlyvisible --name \"Error Message$\"");
+                bool running = !game.HasExited;
+                if (running)
+                    game.Kill();
+                Assert.Equal("", error);
+                Assert.True(running);
+            }
+        }
     }
 }
