@@ -9,9 +9,10 @@ namespace ST3LE
     {
         public AboutBox()
         {
+            AssemblyName name = Assembly.GetExecutingAssembly().GetName();
             Label aboutLabel = new Label();
-            aboutLabel.Text = "StarTropics III Level Editor\nVersion " + Assembly.GetExecutingAssembly().GetName().Version
-                + "\n\nCreates and edits the areas, rooms and cutscenes of StarTropics III.";
+            aboutLabel.Text = name.Name + "\nVersion " + name.Version
+                + "\n\nCreates and edits the areas, rooms and cutscenes of the game.";
             aboutLabel.Location = new Point(12, 12);
             aboutLabel.Size = new Size(296, 70);
 
@@ -20,7 +21,7 @@ namespace ST3LE
             okButton.Location = new Point(233, 90);
             okButton.DialogResult = DialogResult.OK;
 
-            this.Text = "About StarTropics III Level Editor";
+            this.Text = "About " + name.Name;
             this.ClientSize = new Size(320, 125);
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;

@@ -70,7 +70,7 @@ namespace ST3LE
         private void browseButton_Click(object sender, EventArgs e)
         {
             OpenFileDialog dialog = new OpenFileDialog();
-            dialog.Filter = "StarTropics III projects (*.st3)|*.st3";
+            dialog.Filter = "Projects (*.st3)|*.st3";
             dialog.InitialDirectory = Game.DocumentsPath + "\\dungeons";
             if (dialog.ShowDialog() == DialogResult.OK)
             {
