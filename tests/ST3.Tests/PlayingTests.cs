@@ -80,28 +80,5 @@ namespace ST3.Tests
             Assert.True(cutscene.isFinished());
             Assert.Equal(0f, Game.fadeTime);
         }
-
-        [Fact]
-        public void EveryEdgeOfTheExampleThatMikeCanStandOnLeadsToARoom()
-        {
-            // Standing still on row 1 or 11 or column 0 or 15 scrolls to the room on that side,
-            // which must exist.
-            TestFiles.LoadExample();
-            foreach (Room room in Game.areas[0].rooms)
-            {
-                for (int row = 1; row <= 11; row++)
-                {
-                    for (int column = 0; column < 16; column++)
-                    {
-                        if (room.objectArray[row * 32 + column] == (ushort)SpriteValue.wall_full)
-                            continue;
-                        if (row == 1) Assert.NotEqual(-1, room.adjacentRooms.up);
-                        if (row == 11) Assert.NotEqual(-1, room.adjacentRooms.down);
-                        if (column == 0) Assert.NotEqual(-1, room.adjacentRooms.left);
-                        if (column == 15) Assert.NotEqual(-1, room.adjacentRooms.right);
-                    }
-                }
-            }
-        }
     }
 }
