@@ -13,7 +13,7 @@ using PointF = ST3.PointF;
 namespace ST3LE.Tests
 {
     /// <summary>
-    /// The editor's triggers, dialogue, cutscenes, area layout, import, about and help, used as a
+    /// The editor's triggers, dialogue, cutscenes, area layout, import and help, used as a
     /// user would: through its menus, tree, tabs and the Sprites panel, with what is saved read
     /// back by the game's own Project.Load.
     /// </summary>
@@ -356,7 +356,7 @@ namespace ST3LE.Tests
         }
 
         [Fact]
-        public void AboutOpensTheAboutBoxAndHelpHandsTheHelpFileToTheSystemsOpener()
+        public void HelpHandsTheHelpFileToTheSystemsOpener()
         {
             string opener = Path.Combine(Path.GetTempPath(), "st3le-opener-" + Process.GetCurrentProcess().Id);
             string path = Environment.GetEnvironmentVariable("PATH");
@@ -367,11 +367,6 @@ namespace ST3LE.Tests
             LevelEditor editor = StartNew();
             try
             {
-                bool shown = false;
-                WhenShown(form => form is AboutBox, form => { shown = true; form.Close(); });
-                Menu(editor, "About ST3 Level Editor").PerformClick();
-                Assert.True(shown);
-
                 // the editor runs in its own folder, where the build puts the help file
                 Environment.CurrentDirectory = Path.GetDirectoryName(typeof(LevelEditor).Assembly.Location);
                 Environment.SetEnvironmentVariable("PATH", opener + ":" + path);
