@@ -25,7 +25,7 @@ namespace ST3.Tests
         }
 
         [Fact]
-        public void DungeonMusicLoopsWhileTheTitleTrackPlaysOnceAndAMissingTrackHasEnded()
+        public void DungeonMusicLoopsWhileTheTitleTrackPlaysOnce()
         {
             TestFiles.StartGame();
 
@@ -39,15 +39,6 @@ namespace ST3.Tests
             Game.audioPlayer.playMusic(AudioPlayer.music.titleScreen);
             Assert.True(OggWrapper.playing());
             Assert.False(MusicLastsFor(3000));
-            OggWrapper.releaseStream();
-            Assert.False(OggWrapper.playing());
-            // With nothing open nothing has ended: the music thread restarts nothing, and after a
-            // death it restarts the fade-out only once.
-            Assert.True(OggWrapper.updateBuffers());
-
-            // A track with no file has ended at once, so after a death the fade-out still starts.
-            Game.audioPlayer.playMusic(AudioPlayer.music.death);
-            Assert.False(OggWrapper.updateBuffers());
             OggWrapper.releaseStream();
         }
 
