@@ -19,18 +19,25 @@ namespace ST3.Tests
         }
 
         /// <summary>
-        /// Runs xdotool for at most the given seconds and returns what it printed.
+        /// Runs xdotool for at most the given seconds and returns what it printed. It is run again
+        /// while it fails (exit code 1), as it does when the X server does not take its connection.
         /// </summary>
         static string XDo(int seconds, string arguments)
         {
-            ProcessStartInfo start = new ProcessStartInfo("timeout", seconds + " xdotool " + arguments);
-            start.UseShellExecute = false;
-            start.RedirectStandardOutput = true;
-            using (Process xdotool = Process.Start(start))
+            Stopwatch clock = Stopwatch.StartNew();
+            while (true)
             {
-                string output = xdotool.StandardOutput.ReadToEnd();
-                xdotool.WaitForExit();
-                return output.Trim();
+                ProcessStartInfo start = new ProcessStartInfo("timeout", Math.Max(1, seconds - (int)clock.Elapsed.TotalSeconds) + " xdotool " + arguments);
+                start.UseShellExecute = false;
+                start.RedirectStandardOutput = true;
+                using (Process xdotool = Process.Start(start))
+                {
+                    string output = xdotool.StandardOutput.ReadToEnd();
+                    xdotool.WaitForExit();
+                    if (xdotool.ExitCode != 1 || clock.Elapsed.TotalSeconds >= seconds)
+                        return output.Trim();
+                }
+                System.Threading.Thread.Sleep(200);
             }
         }
 
