@@ -103,9 +103,9 @@ namespace ST3
                 // The wrapper element only exists to parse the markup; just its first child, the
                 // Area element, is appended.
                 XmlNode newNode = Project.ProjectXml.CreateElement("", "new_area", "");
-                // The name is concatenated unescaped, so a quote or angle bracket in it yields
-                // invalid markup and setting InnerXml throws.
-                string strXmlNode = "<Area name=\"" + areaName + "\">" + GetAreaXml() + "</Area>";
+                // The name is escaped before concatenation so that markup characters in it stay
+                // part of the attribute value.
+                string strXmlNode = "<Area name=\"" + System.Security.SecurityElement.Escape(areaName) + "\">" + GetAreaXml() + "</Area>";
 
                 newNode.InnerXml = strXmlNode;
                 areasNode.AppendChild(newNode.FirstChild);
@@ -130,8 +130,8 @@ namespace ST3
             builder.Append("<AreaType value=\"" + areaProperties.AreaType.ToString() + "\"/>");
             builder.Append("<PlayerCharacter value=\"" + areaProperties.PlayerCharacter.ToString() + "\"/>");
             builder.Append("<StartingHeartAmount value=\"" + areaProperties.StartingHeartAmount.ToString() + "\"/>");
-            builder.Append("<StartingRoom value=\"" + areaProperties.StartingRoom.ToString() + "\"/>");
-            builder.Append("<EndingRoom value=\"" + areaProperties.EndingRoom.ToString() + "\"/>");
+            builder.Append("<StartingRoom value=\"" + System.Security.SecurityElement.Escape(areaProperties.StartingRoom.ToString()) + "\"/>");
+            builder.Append("<EndingRoom value=\"" + System.Security.SecurityElement.Escape(areaProperties.EndingRoom.ToString()) + "\"/>");
             builder.Append("<Rooms>");
 
             XmlNode areaNode = Project.GetAreaXmlNode(areaName);

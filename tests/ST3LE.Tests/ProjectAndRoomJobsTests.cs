@@ -298,6 +298,30 @@ namespace ST3LE.Tests
         }
 
         [Fact]
+        public void AStartingRoomRenamedWithMarkupCharactersIsSavedAndReadBack()
+        {
+            editor = StartNew();
+            try
+            {
+                AddArea(1);
+                Assert.True(Rename(AreaNode(0).Nodes[0], "Hall & \"Tower\""));
+                Open(AreaNode(0).Nodes[0]);
+                SetInGrid(Field<PropertiesForm>(editor, "areaPropertiesTab").propertyGrid1, "StartingRoom", "Hall & \"Tower\"");
+                Click(3, 2);
+                Menu(editor, "Save Room").PerformClick();
+
+                Reload();
+                Assert.Equal("Hall & \"Tower\"", Game.areas[0].rooms[0].roomName);
+                Assert.Equal("Hall & \"Tower\"", Game.areas[0].areaProperties.StartingRoom);
+                Assert.Equal(Wall, Game.areas[0].rooms[0].objectArray[3 * 32 + 2]);
+            }
+            finally
+            {
+                Close(editor);
+            }
+        }
+
+        [Fact]
         public void UndoRedoCopyClearPasteAndRevertChangeTheRoomAsTheEditMenuSays()
         {
             editor = StartNew();
