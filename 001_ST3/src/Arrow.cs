@@ -151,9 +151,9 @@ namespace ST3
 				// Four 16-pixel-wide columns starting at column 19 of the enemy sheet, each 32
 				// pixels tall.
 				texels[i].s[0] = (float)((i + 19) * 16) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
+				texels[i].t[0] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)(((i + 19) * 16) + 16) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 32) / Constants.enemyTextureSize.Height;
+				texels[i].t[1] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 32) / Constants.enemyTextureSize.Height;
 			}
 		}
 		public override void updateBoundingBox()
