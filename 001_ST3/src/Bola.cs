@@ -39,7 +39,7 @@ namespace ST3
             if (jumpAttack)
             {
                 if (Game.ActivePlayer.FacingDirection != Direction.Up && Game.ActivePlayer.FacingDirection != Direction.Down)
-                    weaponOffset.Y = (int)weaponOffset.Y - 3.2f * Game.elapsedTime;
+                    weaponOffset.Y = weaponOffset.Y - 3.2f * Game.elapsedTime;
             }
 
             // Past the range on either axis the bola is finished. Horizontal throws have Y
