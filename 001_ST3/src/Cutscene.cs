@@ -1,4 +1,5 @@
 using System.Xml;
+using System.Security;
 using System.Text;
 using System.Drawing;
 using System;
@@ -165,9 +166,8 @@ namespace ST3
             if (cutsceneNode == null)
             {
                 XmlNode cutscenesNode = Project.GetCutscenesXmlNode();
-                // Values are concatenated into the markup as they are, so names and text go into
-                // the XML without escaping.
-                string cutsceneNodeString = "<Cutscene name=\"" + CutsceneName + "\">" + GetCutsceneXml() + "</Cutscene>";
+                // Values are concatenated into the markup, with names and text escaped for XML.
+                string cutsceneNodeString = "<Cutscene name=\"" + SecurityElement.Escape(CutsceneName) + "\">" + GetCutsceneXml() + "</Cutscene>";
 
                 // A throwaway element is used to parse the string into a node owned by ProjectXml,
                 // and its first child is then moved under the cutscenes node.
@@ -202,9 +202,10 @@ namespace ST3
                 xml.Append("<SceneLength value=\"" + scene.SceneLength.ToString() + "\"/>");
                 xml.Append("<ChapterIntroMusic value=\"" + scene.ChapterIntroMusic.ToString() + "\"/>");
                 xml.Append("<SceneMusic value=\"" + scene.SceneMusic.ToString() + "\"/>");
-                xml.Append("<ChapterTitle value=\"" + scene.ChapterTitle + "\"/>");
+                xml.Append("<ChapterTitle value=\"" + SecurityElement.Escape(scene.ChapterTitle) + "\"/>");
                 xml.Append(string.Format("<ChapterSummary line1=\"{0}\" line2=\"{1}\" line3=\"{2}\" line4=\"{3}\"/>",
-                    scene.ChapterSummary[0], scene.ChapterSummary[1], scene.ChapterSummary[2], scene.ChapterSummary[3]));
+                    SecurityElement.Escape(scene.ChapterSummary[0]), SecurityElement.Escape(scene.ChapterSummary[1]),
+                    SecurityElement.Escape(scene.ChapterSummary[2]), SecurityElement.Escape(scene.ChapterSummary[3])));
                 xml.Append("<SceneDialogue>");
                 foreach (ChatWindow.ChatWindowText chatWindowtext in scene.dialogueList)
                 {
@@ -215,7 +216,7 @@ namespace ST3
                 foreach (Frame frame in scene.frames)
                 {
                     xml.Append("<Frame>");
-                    xml.Append("<FileName value=\"" + frame.FileName + "\"/>");
+                    xml.Append("<FileName value=\"" + SecurityElement.Escape(frame.FileName) + "\"/>");
                     xml.Append("<FrameLength value=\"" + frame.FrameLength.ToString() + "\"/>");
                     xml.Append("</Frame>");
                 }
@@ -294,7 +295,7 @@ namespace ST3
                     else
                         Game.fadeTime = 0f;
                 }
-                else if (elapsedFrameTime >= scenes[sceneIndex].frames[frameIndex].FrameLength)
+                else if (scenes[sceneIndex].frames.Count > 0 && elapsedFrameTime >= scenes[sceneIndex].frames[frameIndex].FrameLength)
                 {
                     elapsedFrameTime = 0;
                     // Frames loop while the scene runs, so a scene longer than the sum of its
@@ -325,7 +326,7 @@ namespace ST3
                     else
                         Game.fadeTime = 0f;
                 }
-                else if (elapsedFrameTime >= scenes[sceneIndex].frames[frameIndex].FrameLength)
+                else if (scenes[sceneIndex].frames.Count > 0 && elapsedFrameTime >= scenes[sceneIndex].frames[frameIndex].FrameLength)
                 {
                     elapsedFrameTime = 0;
                     frameIndex = (frameIndex + 1) % scenes[sceneIndex].frames.Count;
@@ -401,10 +402,11 @@ namespace ST3
 
             base.draw();
 
-			if (scenes[sceneIndex].sceneType == Scene.SceneType.Chapter)
+			int index = sceneIndex < scenes.Count ? sceneIndex : scenes.Count - 1;
+			if (scenes[index].sceneType == Scene.SceneType.Chapter)
 			{
 				if (drawText)
-					scenes[sceneIndex].drawChapterIntroLevelEditorText();
+					scenes[index].drawChapterIntroLevelEditorText();
 			}
         }
     }

@@ -80,5 +80,20 @@ namespace ST3.Tests
             Assert.True(cutscene.isFinished());
             Assert.Equal(0f, Game.fadeTime);
         }
+
+        [Fact]
+        public void ACutsceneWhoseSceneHasNoFramesPlaysToItsEnd()
+        {
+            TestFiles.StartGame();
+            Cutscene cutscene = new Cutscene();
+            cutscene.scenes.Add(new Scene { SceneLength = 100 });
+
+            cutscene.start();
+            Game.elapsedTimeMilliseconds = 60;
+            cutscene.update();
+            cutscene.update();
+
+            Assert.True(cutscene.isFinished());
+        }
     }
 }
