@@ -208,7 +208,7 @@ namespace ST3
                                 (
                                     new PointF(Location.X + 8, Location.Y + 16),
                                     Projectile.ProjectileType.Dimhag,
-                                    new PointF((-Target.Location.X - 8 + Location.X), (-Target.Location.X - Location.Y - 16)),
+                                    new PointF((-Target.Location.X - 8 + Location.X + 8), (-Target.Location.Y - 8 + Location.Y + 16) - 32),
                                     Target
                                 )
                             );
@@ -220,7 +220,7 @@ namespace ST3
                                 (
                                     new PointF(Location.X + 8, Location.Y + 16),
                                     Projectile.ProjectileType.Dimhag,
-                                    new PointF((-Target.Location.X - 8 + Location.X), (Target.Location.X + Location.Y - 8)),
+                                    new PointF((-Target.Location.X - 8 + Location.X + 8), (-Target.Location.Y - 8 + Location.Y + 16) + 32),
                                     Target
                                 )
                             );
@@ -374,7 +374,7 @@ namespace ST3
                 {
                     movingDirection = Direction.Up;
                 }
-                else if (collisionList[randomValue].X >= targetBoundingBox.min.Y + 96)
+                else if (collisionList[randomValue].Y >= targetBoundingBox.min.Y + 96)
                 {
                     movingDirection = Direction.Down;
                 }
