@@ -687,7 +687,7 @@ namespace ST3
 
                 // onWater is set only when this same object is the one the enemy overlaps. Water
                 // that is merely next to the enemy does not set it.
-                if (onTile && (stObject is Water))
+                if (boundingBox.Equals(stObject.boundingBox, 0f, 0f) && (stObject is Water))
                 {
                     onWater = true;
                 }
