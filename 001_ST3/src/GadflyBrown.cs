@@ -242,6 +242,7 @@ namespace ST3 {
                         }
 
                         state = State.Moving;
+                        squaresMoved = 0;
                     }
 
                     checkAllCollisions();
