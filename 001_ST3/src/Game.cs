@@ -1209,6 +1209,9 @@ namespace ST3
             Health = 2;
             int rng = Game.Random(4);
             movingDirection = (Direction)rng;
+
+            state = State.Moving;
+            halfwayBackedUp = false;
         }
 
         protected override void move()
