@@ -29,6 +29,9 @@ namespace ST3
             Health = 2.0f;
 
             movingDirection = (Direction)Game.Random(4);
+            state = State.Moving;
+
+            halfwayBackedUp = false;
         }
         #endregion
 
