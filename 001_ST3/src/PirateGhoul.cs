@@ -220,7 +220,7 @@ namespace ST3
                                 (
                                     new PointF(Location.X + 8, Location.Y + 16),
                                     Projectile.ProjectileType.PirateGhoul,
-                                    new PointF((-Target.Location.X - 8 + Location.X), (-Target.Location.X - Location.Y - 16)),
+                                    new PointF((-Target.Location.X - 8 + Location.X + 8), (-Target.Location.Y - 8 + Location.Y + 16) - 32),
                                     Target
                                 )
                             );
@@ -232,7 +232,7 @@ namespace ST3
                                 (
                                     new PointF(Location.X + 8, Location.Y + 16),
                                     Projectile.ProjectileType.PirateGhoul,
-                                    new PointF((-Target.Location.X - 8 + Location.X), (Target.Location.X + Location.Y - 8)),
+                                    new PointF((-Target.Location.X - 8 + Location.X + 8), (-Target.Location.Y - 8 + Location.Y + 16) + 32),
                                     Target
                                 )
                             );
@@ -392,7 +392,7 @@ namespace ST3
                 {
                     movingDirection = Direction.Up;
                 }
-                else if (collisionList[randomValue].X >= targetBoundingBox.min.Y + 96)
+                else if (collisionList[randomValue].Y >= targetBoundingBox.min.Y + 96)
                 {
                     movingDirection = Direction.Down;
                 }
