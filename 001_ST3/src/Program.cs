@@ -145,6 +145,10 @@ namespace ST3
                                         // matching door found and slot 1 the second.
                                         Game.areas[i].dungeonAreaTriggers[dungeonTriggersSearched] = Game.areas[j].rooms[k].areaTriggers[n];
                                         dungeonTriggersSearched++;
+                                        if (dungeonTriggersSearched == 2)
+                                        {
+                                            break; // We found 2 doors that lead here
+                                        }
                                     }
                                 }
 

@@ -26,5 +26,23 @@ namespace ST3.Tests
             Assert.Single(area.rooms[0].dungeonEnemies.enemyList);
             Assert.Single(area.rooms[1].dungeonObjects.waterList);
         }
+
+        [Fact]
+        public void ADungeonThatThreeDoorsLeadToLinksTheFirstTwo()
+        {
+            StringBuilder doors = new StringBuilder("<AreaTriggers>");
+            for (int door = 1; door <= 3; door++)
+                doors.Append("<AreaTrigger><TileLocation value=\"" + door + "\"/><TriggerName value=\"Door" + door
+                    + "\"/><DestinationAreaName value=\"Cave\"/><DestinationTrigger value=\"\"/></AreaTrigger>");
+            string room = TestFiles.RoomXml("Shore", -1, -1, "2, 2, 2", "0, 0, 0").Replace("<Triggers/>", doors + "</AreaTriggers><Triggers/>");
+            TestFiles.WriteDungeon("three_doors", TestFiles.AreaXml("Island", "Dungeon", "Shore", "Shore", room)
+                + TestFiles.AreaXml("Cave", "Dungeon", "", "", ""));
+
+            Game.areas.Clear();
+            Assert.True(Project.Load("three_doors.st3", true));
+
+            Assert.Equal("Door1", Game.areas[1].dungeonAreaTriggers[0].triggerName);
+            Assert.Equal("Door2", Game.areas[1].dungeonAreaTriggers[1].triggerName);
+        }
     }
 }
