@@ -232,8 +232,8 @@ namespace ST3
                 else
                 {
                     // For negative directions distanceMoved minus desiredDistance is itself
-                    // negative, so adding it trims the overshoot.
-                    movementValue.X += (distanceMoved.X - desiredDistance.X);
+                    // negative, so subtracting it trims the overshoot.
+                    movementValue.X -= (distanceMoved.X - desiredDistance.X);
                 }
 
                 // Then Y
@@ -243,7 +243,7 @@ namespace ST3
                 }
                 else
                 {
-                    movementValue.Y += (distanceMoved.Y - desiredDistance.Y);
+                    movementValue.Y -= (distanceMoved.Y - desiredDistance.Y);
                 }
 
                 // Then move!
