@@ -123,8 +123,8 @@ namespace ST3
                     {
                         this.state = State.Stall;
                         this.shakeXLocation = this.Location.X;
-                        Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8, this.Location.Y + 8), Projectile.ProjectileType.RockyBrown, new PointF(-Target.Location.X - 8 + Location.X, -Target.Location.X - Location.Y), Target));
-                        Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8, this.Location.Y + 8), Projectile.ProjectileType.RockyBrown, new PointF(-Target.Location.X - 8 + Location.X, Target.Location.X + Location.Y), Target));
+                        Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8, this.Location.Y + 8), Projectile.ProjectileType.RockyBrown, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 8 - 32), Target));
+                        Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8, this.Location.Y + 8), Projectile.ProjectileType.RockyBrown, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 8 + 32), Target));
 
                         if (movingDirection == Direction.Left)
                         {
@@ -156,8 +156,8 @@ namespace ST3
                         {
                             this.state = State.Explode;
                             this.shakeCounter = 0;
-                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8, this.Location.Y + 8), Projectile.ProjectileType.RockyBrown, new PointF(-Target.Location.X - 8 + Location.X, -Target.Location.X - Location.Y), Target));
-                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8, this.Location.Y + 8), Projectile.ProjectileType.RockyBrown, new PointF(-Target.Location.X - 8 + Location.X, Target.Location.X + Location.Y), Target));
+                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8, this.Location.Y + 8), Projectile.ProjectileType.RockyBrown, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 8 - 32), Target));
+                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8, this.Location.Y + 8), Projectile.ProjectileType.RockyBrown, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 8 + 32), Target));
 
                             if (movingDirection == Direction.Left)
                             {
