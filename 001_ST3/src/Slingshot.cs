@@ -42,9 +42,9 @@ namespace ST3
             if (jumpAttack && Game.ActivePlayer.FacingDirection != Direction.Up &&
                 !Direction.Down.Equals(Game.ActivePlayer.FacingDirection))
             {
-                // Truncating the offset to whole units before subtracting keeps the downward drift
-                // in steps; 9*1.6 gives 14.4 per unit of time.
-                weaponOffset.Y = (int)weaponOffset.Y - 9 * 1.6f * Game.elapsedTime;
+                // Subtracting from the offset each frame accumulates the downward drift;
+                // 9*1.6 gives 14.4 per unit of time.
+                weaponOffset.Y = weaponOffset.Y - 9 * 1.6f * Game.elapsedTime;
             }
 
             if (Math.Abs(distanceAttacked.X) > Math.Abs(attackDistance.X) ||
