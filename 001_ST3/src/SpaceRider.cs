@@ -34,9 +34,9 @@ namespace ST3
 
         protected override void move()
         {
-            // Once enemyHit clears the hit flag, reset restores health and sets firstMove so the
-            // next frame starts a fresh drop.
-            if (hit) { enemyHit(); if (!hit) reset(); }
+            // Once enemyHit clears the hit flag, reset runs with the current health kept and sets
+            // firstMove so the next frame starts a fresh drop.
+            if (hit) { enemyHit(); if (!hit) { float health = Health; reset(); Health = health; } }
             if (firstMove)
             {
                 state = State.Descending;
@@ -87,8 +87,8 @@ namespace ST3
                 // shorter arrays drop the offsets that would leave the room at the top or bottom
                 // rows.
                 int[] yArray = new int[] {  -2, -1, -1, 0, 0, 0, 0, 0, 1, 1, 2 };
-                if (Target.Location.Y == 4 * 32 + 8) { yArray = new int[] { 0, 0, 0, 0, 0, 1, 1, 2 }; }
-                else if (Target.Location.Y >= 11 * 32 + 8) { yArray = new int[] { -2, -1, -1, 0, 0, 0, 0, 0 }; }
+                if (Target.Location.Y < 6 * 32) { yArray = new int[] { 0, 0, 0, 0, 0, 1, 1, 2 }; }
+                else if (Target.Location.Y >= 11 * 32) { yArray = new int[] { -2, -1, -1, 0, 0, 0, 0, 0 }; }
 
                 targetX = Location.X;
                 // Spawns two tiles outside targetX so the diagonal descent covers those two tiles
