@@ -149,13 +149,13 @@ namespace ST3
                         else if (this.movingDirection == Direction.Down)
                             Game.areas[Game.currentArea].rooms[Game.currentRoom]
                                 .dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8.0f, this.Location.Y + 16.0f),
-                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X), 
-                                                                                    -Target.Location.X - (this.Location.Y + 16.0f)), this.Target));
+                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X + 8.0f), 
+                                                                                    -Target.Location.Y - 8.0f + (this.Location.Y + 16.0f) - 32.0f), this.Target));
                         else if (this.movingDirection == Direction.Up)
                             Game.areas[Game.currentArea].rooms[Game.currentRoom]
                                 .dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8.0f, this.Location.Y + 16.0f),
-                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X),
-                                                                                    (Target.Location.X) + (this.Location.Y - 8.0f)), this.Target));
+                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X + 8.0f),
+                                                                                    -Target.Location.Y - 8.0f + (this.Location.Y + 16.0f) + 32.0f), this.Target));
                         // Set in the same branch as the spawn, so a frame that does not add a
                         // projectile leaves the flag unchanged.
                         this.shotFired[0] = true;
@@ -176,13 +176,13 @@ namespace ST3
                         else if (this.movingDirection == Direction.Down)
                             Game.areas[Game.currentArea].rooms[Game.currentRoom]
                                 .dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8.0f, this.Location.Y + 16.0f),
-                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X),
-                                                                                    -Target.Location.X - (this.Location.Y + 16.0f)), this.Target));
+                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X + 8.0f),
+                                                                                    -Target.Location.Y - 8.0f + (this.Location.Y + 16.0f) - 32.0f), this.Target));
                         else if (this.movingDirection == Direction.Up)
                             Game.areas[Game.currentArea].rooms[Game.currentRoom]
                                 .dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8.0f, this.Location.Y + 16.0f),
-                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X),
-                                                                                    (Target.Location.X) + (this.Location.Y - 8.0f)), this.Target));
+                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X + 8.0f),
+                                                                                    -Target.Location.Y - 8.0f + (this.Location.Y + 16.0f) + 32.0f), this.Target));
                         this.shotFired[1] = true;
                         Game.audioPlayer.playSFX(AudioPlayer.sfx.trooper_bullet);
                     }
@@ -201,13 +201,13 @@ namespace ST3
                         else if (this.movingDirection == Direction.Down)
                             Game.areas[Game.currentArea].rooms[Game.currentRoom]
                                 .dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8.0f, this.Location.Y + 16.0f),
-                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X),
-                                                                                    -Target.Location.X - (this.Location.Y + 16.0f)), this.Target));
+                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X + 8.0f),
+                                                                                    -Target.Location.Y - 8.0f + (this.Location.Y + 16.0f) - 32.0f), this.Target));
                         else if (this.movingDirection == Direction.Up)
                             Game.areas[Game.currentArea].rooms[Game.currentRoom]
                                 .dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 8.0f, this.Location.Y + 16.0f),
-                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X), 
-                                                                                    (Target.Location.X) + (this.Location.Y - 8.0f)), this.Target));
+                            Projectile.ProjectileType.SpaceTrooperGreen, new PointF(-Target.Location.X - 8.0f + (this.Location.X + 8.0f), 
+                                                                                    -Target.Location.Y - 8.0f + (this.Location.Y + 16.0f) + 32.0f), this.Target));
                         this.shotFired[2] = true;
                         Game.audioPlayer.playSFX(AudioPlayer.sfx.trooper_bullet);
                     }
