@@ -142,13 +142,13 @@ namespace ST3
 								Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add( newSpiderGreen );
 							} else if( movingDirection == Direction.Down ) {
 								Projectile newSpiderGreen = new Projectile( new PointF( Location.X + 8f, Location.Y + 16f ),
-										Projectile.ProjectileType.SpiderGray, new PointF( -Target.Location.X - 8f + Location.X,
-										-Target.Location.X - Location.Y - 16f ), Target );
+										Projectile.ProjectileType.SpiderGray, new PointF( -Target.Location.X - 8f + Location.X + 8f,
+										-Target.Location.Y - 8f + Location.Y + 16f - 32f ), Target );
 								Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add( newSpiderGreen );
 							} else if( movingDirection == Direction.Up ) {
 								Projectile newSpiderGreen = new Projectile( new PointF( Location.X + 8f, Location.Y + 16f ),
-										Projectile.ProjectileType.SpiderGray, new PointF( -Target.Location.X - 8f + Location.X,
-										Target.Location.X + Location.Y - 8f ), Target );
+										Projectile.ProjectileType.SpiderGray, new PointF( -Target.Location.X - 8f + Location.X + 8f,
+										-Target.Location.Y - 8f + Location.Y + 16f + 32f ), Target );
 								Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add( newSpiderGreen );
 							} // if... else
 							Game.audioPlayer.playSFX(AudioPlayer.sfx.spider_attack);
