@@ -34,8 +34,8 @@ namespace ST3
         public override void reset()
         {
             base.reset();
-            // Reset sets health to 2, while the constructor sets it to 3.
-            Health = 2;
+            // Reset sets health to 3, the same as the constructor.
+            Health = 3;
             wallStall = false;
         }
 
