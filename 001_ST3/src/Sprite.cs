@@ -67,12 +67,11 @@ namespace ST3
             /// <returns></returns>
             public bool Intersects(BoundingBox bb)
             {
-                // Each axis is checked by seeing if this box's edges fall inside the other box. A
-                // box that fully contains the other one, with both edges outside, is not reported
-                // as overlapping.
-                if((min.X >= bb.min.X && min.X <= bb.max.X) || (max.X >= bb.min.X && max.X <= bb.max.X))
+                // Each axis is checked by seeing if the two boxes' ranges overlap, which also
+                // covers a box that fully contains the other one.
+                if(min.X <= bb.max.X && max.X >= bb.min.X)
                 {
-                    if((min.Y >= bb.min.Y && min.Y <= bb.max.Y) || (max.Y >= bb.min.Y && max.Y <= bb.max.Y))
+                    if(min.Y <= bb.max.Y && max.Y >= bb.min.Y)
                     {
                         return true;
                     }

@@ -82,6 +82,18 @@ namespace ST3.Tests
         }
 
         [Fact]
+        public void ABoxThatSpansAnotherIntersectsIt()
+        {
+            Sprite.BoundingBox wide = new Sprite.BoundingBox(), small = new Sprite.BoundingBox();
+            wide.max.Set(63, 31);
+            small.min.Set(16, 8);
+            small.max.Set(31, 23);
+
+            Assert.True(wide.Intersects(small));
+            Assert.True(small.Intersects(wide));
+        }
+
+        [Fact]
         public void ACutsceneWhoseSceneHasNoFramesPlaysToItsEnd()
         {
             TestFiles.StartGame();
