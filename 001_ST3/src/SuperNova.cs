@@ -70,8 +70,8 @@ namespace ST3
                 distanceAttacked.X -= attackDistance.X * speed * Game.elapsedTime;
                 weaponMovementValue.X = -attackDistance.X * speed * Game.elapsedTime;
                 distanceAttacked.Y -= attackDistance.Y * speed * Game.elapsedTime;
-                // The Y movement value keeps the extend sign here, unlike X.
-                weaponMovementValue.Y = attackDistance.Y * speed * Game.elapsedTime;
+                // The Y movement value takes the return sign here, like X.
+                weaponMovementValue.Y = -attackDistance.Y * speed * Game.elapsedTime;
 
                 // The return ends once the distance crosses zero on any axis the yo-yo moves
                 // along.
