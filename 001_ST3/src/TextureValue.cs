@@ -519,7 +519,7 @@ namespace ST3
         village_pit_dirt = 3,
         village_pit = 4,
         village_fire = 5,
-        village_statue_top = 7,
+        village_statue_top = 6,
         village_statue_bottom = 7,
         village_shecola_floor_blue = 0,
         village_shecola_fire_stand = 1,

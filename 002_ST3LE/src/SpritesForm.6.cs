@@ -212,7 +212,7 @@ namespace ST3LE
                 SpriteValue.village_tree_top, false));
 
             itemsTabVillageObjects.wallList.Add(new VWall(new ST3.PointF(
-                270, objectsOpenGL.Height - 36f), TextureValue.wall_lower_right_corner,
+                270, objectsOpenGL.Height - 36f), TextureValue.village_statue_top,
                 SpriteValue.village_statue_top, false));
 
             // x = 308 is a ninth column, one step past the eight used in most rows. The preview
