@@ -916,6 +916,9 @@ namespace ST3
                     {
                         mode = Mode.CustomDungeonSelect;
                         rowSelected = 0;
+                        selectionFileNumber = 0;
+                        startingFileNumber = 0;
+                        scrollBar.Location.Y = 328;
                     }
                     else if (selection == Selection.Options)
                     {

@@ -53,5 +53,29 @@ namespace ST3.Tests
             Assert.Equal("b_cave", Game.customGameName);
             Assert.True(Game.isCustomDungeon);
         }
+
+        [Fact]
+        public void PlayCustomDungeonOpenedAgainAfterCancelStartsTheFirstDungeonItHighlights()
+        {
+            TestFiles.StartGame();
+            if (Directory.Exists(TestFiles.DungeonsFolder))
+                Directory.Delete(TestFiles.DungeonsFolder, true);
+            TestFiles.WriteDungeon("b_cave", "");
+            TestFiles.WriteDungeon("a_cave", "");
+            TitleScreen title = new TitleScreen();
+
+            title.handleStartButton();
+            title.handleArrowKeys(Direction.Down);
+            title.handleStartButton();
+            title.handleArrowKeys(Direction.Down);
+            title.handleCancelButton();
+            title.handleStartButton();
+            title.handleArrowKeys(Direction.Down);
+            title.handleStartButton();
+            Assert.Equal(TitleScreen.Mode.CustomDungeonSelect, title.mode);
+            title.handleStartButton();
+
+            Assert.Equal("a_cave", Game.customGameName);
+        }
     }
 }
