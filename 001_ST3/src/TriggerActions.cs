@@ -178,7 +178,8 @@ namespace ST3
             {
                 // A neighbour set to the current room's own number means there is no room on that
                 // side.
-                if (adjacentRooms[roomIndex] != Game.currentRoom)
+                // Only the neighbour behind the exploded wall is affected; opposite sides sum to 3.
+                if (adjacentRooms[roomIndex] != Game.currentRoom && (wall == 4 || wall == 3 - adjacentWallNumbers[roomIndex]))
                 {
                     for (int wallIndex = 0; wallIndex < Game.areas[Game.currentArea].rooms[adjacentRooms[roomIndex]].dungeonObjects.wallList.Count; wallIndex++)
                     {
