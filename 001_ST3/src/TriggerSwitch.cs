@@ -116,10 +116,10 @@ namespace ST3
         //used by Link
         public void triggerSwitch()
         {
-            // Pressing shows frame 1 while no flash is running; if a flash is still going, the
+            // Pressing shows frame 0 while no flash is running; if a flash is still going, the
             // flash overwrites the frame on the next draw.
             triggered = true;
-            textureOffset = 1;
+            textureOffset = 0;
         }
 
 
