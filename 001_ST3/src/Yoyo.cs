@@ -73,7 +73,7 @@ namespace ST3
                 weaponMovementValue.X = -attackDistance.X * 2.5f * Game.elapsedTime;
 
                 distanceAttacked.Y -= attackDistance.Y * 2.5f * Game.elapsedTime;
-                weaponMovementValue.Y = attackDistance.Y * 2.5f * Game.elapsedTime;
+                weaponMovementValue.Y = -attackDistance.Y * 2.5f * Game.elapsedTime;
 
                 // Return ends when the distance crosses zero on any axis that had a nonzero range.
                 if ((attackDistance.X < 0.0f && distanceAttacked.X > 0.0f) ||
