@@ -228,7 +228,7 @@ namespace ST3LE
             // back.
             Rectangle draggedRoomRect = new Rectangle(draggedRoom.Location.X + hScrollBarValue,
                 draggedRoom.Location.Y + vScrollBarValue,
-                roomSize.Width, roomSize.Height);
+                draggedRoom.Width, roomSize.Height);
             Rectangle plainRoomRect = new Rectangle(panelContainer.Location.X + hScrollBarValue,
                 panelContainer.Location.Y + vScrollBarValue,
                 panelContainer.Size.Width, panelContainer.Size.Height);
