@@ -199,6 +199,7 @@ namespace ST3LE
                         {
                             if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] != LevelEditorInfo.itemClickedOn)
                             {
+                                removeDialogGroup(index, roomIndex);
                                 ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] = (ushort)LevelEditorInfo.itemClickedOn;
 
                                 // if it's a talking sprite being placed, update the dialog group
@@ -287,6 +288,7 @@ namespace ST3LE
                         // item on that tile.
                         if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] != LevelEditorInfo.enemyClickedOn)
                         {
+                            removeDialogGroup(index, roomIndex);
                             ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] = (ushort)LevelEditorInfo.enemyClickedOn;
                             ST3.Main.LoadRoom(roomIndex);
                             LevelEditorInfo.UpdateTextures(roomIndex);
@@ -376,6 +378,22 @@ namespace ST3LE
 
             if (LevelEditorInfo.activePanel == Panels.Objects || LevelEditorInfo.activePanel == Panels.Items || LevelEditorInfo.activePanel == Panels.Enemies)
                 modified = true;
+        }
+
+        // removes the dialog group of a talking sprite on this tile, if there is one
+        private void removeDialogGroup(int index, int roomIndex)
+        {
+            if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] >= 900)
+            {
+                int order = 0;
+                for (int j = 0; j < index; j++)
+                {
+                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[j] >= 900)
+                        order++;
+                }
+
+                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dialogList.RemoveAt(order);
+            }
         }
 
         // erases any earthquake tile explosions on this tile and updates the activation indexes

@@ -492,6 +492,12 @@ namespace ST3LE.Tests
                 Assert.True(room.dialogList[1][1].askingQuestion);
                 Assert.Equal(new[] { 0, 1 }, room.dialogList[1][1].answerIndex);
                 Assert.True(Field<Button>(sprites, "deletePageButton").Enabled);
+
+                // another villager painted over the first starts with a dialogue of its own
+                SpritesTab("Items/Special Objects");
+                LevelEditorInfo.itemClickedOn = (uint)SpriteValue.boyRed;
+                Click(3, 3);
+                Assert.Equal(new[] { "", "second" }, room.dialogList.Select(pages => pages[0].line[0]).ToArray());
             }
             finally
             {
