@@ -231,6 +231,7 @@ namespace ST3LE
 
 				if (ShowCloseButtonOnTabs) {
 					// Get untouched tab bounding
+					e.Graphics.ResetTransform();
 					itemRect = GetTabRect(e.Index);
 
 					Image img = TabCloseImage;
