@@ -187,6 +187,8 @@ namespace ST3LE
 				InternalBitmap = new Bitmap(Width, Height);
 				InternalGraphics = Graphics.FromImage(InternalBitmap);
 			} while (false);
+
+			base.OnResize(e);
 		}
 
 		/// <summary>
@@ -219,9 +221,12 @@ namespace ST3LE
 							si.cbSize = Marshal.SizeOf(si);
 							int bar = m.Msg == Win32.WM_HSCROLL ? SB_HORZ : SB_VERT;
 							int result = GetScrollInfo(m.HWnd, bar, ref si);
-							// The low word of wParam holds the SB_ code, which maps by number onto
-							// ScrollEventType, e.g. SB_THUMBTRACK 5 becomes ThumbTrack.
-							ScrollEventType type = (ScrollEventType)Enum.Parse(typeof(ScrollEventType), (m.WParam.ToInt32() & 0xFFFF).ToString());
+							// For scroll bar messages the low word of wParam holds the SB_ code, which maps by number onto
+							// ScrollEventType, e.g. SB_THUMBTRACK 5 becomes ThumbTrack. For the mouse wheel, the
+							// sign of the high word gives the direction.
+							ScrollEventType type = m.Msg == WM_MOUSEWHEEL
+								? ((short)((m.WParam.ToInt64() >> 16) & 0xFFFF) > 0 ? ScrollEventType.SmallDecrement : ScrollEventType.SmallIncrement)
+								: (ScrollEventType)Enum.Parse(typeof(ScrollEventType), (m.WParam.ToInt32() & 0xFFFF).ToString());
 							// SB_HORZ 0 and SB_VERT 1 line up with
 							// ScrollOrientation.HorizontalScroll and VerticalScroll.
 							ScrollEventArgs sea = new ScrollEventArgs(type, si.nPos, (ScrollOrientation)bar);
