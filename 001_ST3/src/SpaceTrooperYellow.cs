@@ -152,11 +152,11 @@ namespace ST3
                         }
                         else if (movingDirection == Direction.Down)
                         {
-                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X, -Target.Location.X - Location.Y - 16), Target));
+                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 16 - 32), Target));
                         }
                         else if (movingDirection == Direction.Up)
                         {
-                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X, Target.Location.X + Location.Y - 8), Target));
+                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 16 + 32), Target));
                         }
 
                         shotFired[0] = true;
@@ -174,11 +174,11 @@ namespace ST3
                         }
                         else if (movingDirection == Direction.Down)
                         {
-                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X, -Target.Location.X - Location.Y - 16), Target));
+                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 16 - 32), Target));
                         }
                         else if (movingDirection == Direction.Up)
                         {
-                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X, Target.Location.X + Location.Y - 8), Target));
+                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 16 + 32), Target));
                         }
 
                         shotFired[1] = true;
@@ -196,11 +196,11 @@ namespace ST3
                         }
                         else if (movingDirection == Direction.Down)
                         {
-                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X, -Target.Location.X - Location.Y - 16), Target));
+                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 16 - 32), Target));
                         }
                         else if (movingDirection == Direction.Up)
                         {
-                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X, Target.Location.X + Location.Y - 8), Target));
+                            Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(Location.X + 8, Location.Y + 16), Projectile.ProjectileType.SpaceTrooperYellow, new PointF(-Target.Location.X - 8 + Location.X + 8, -Target.Location.Y - 8 + Location.Y + 16 + 32), Target));
                         }
 
                         shotFired[2] = true;
