@@ -125,16 +125,16 @@ namespace ST3
 							new Projectile(
 							new PointF(Location.X + 8, Location.Y + 16),
 							Projectile.ProjectileType.SpaceTrooperGold,
-							new PointF(-Target.Location.X - 8 + Location.X,
-							           -Target.Location.X - Location.Y - 16),
+							new PointF(-Target.Location.X - 8 + Location.X + 8,
+							           -Target.Location.Y - 8 + Location.Y + 16 - 32),
 							Target));
 						else if ( movingDirection == Direction.Up )
 							Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(
 							new Projectile(
 							new PointF(Location.X + 8, Location.Y + 16),
 							Projectile.ProjectileType.SpaceTrooperGold,
-							new PointF(-Target.Location.X - 8 + Location.X,
-							           Target.Location.X + Location.Y - 8),
+							new PointF(-Target.Location.X - 8 + Location.X + 8,
+							           -Target.Location.Y - 8 + Location.Y + 16 + 32),
 							Target));
 						shotFired[0] = true;
 						// Play the sound effect...
@@ -163,16 +163,16 @@ namespace ST3
 							new Projectile(
 							new PointF(Location.X + 8, Location.Y + 16),
 							Projectile.ProjectileType.SpaceTrooperGold,
-							new PointF(-Target.Location.X - 8 + Location.X,
-							           -Target.Location.X - Location.Y - 16),
+							new PointF(-Target.Location.X - 8 + Location.X + 8,
+							           -Target.Location.Y - 8 + Location.Y + 16 - 32),
 							Target));
 						else if ( movingDirection == Direction.Up )
 							Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(
 							new Projectile(
 							new PointF(Location.X + 8, Location.Y + 16),
 							Projectile.ProjectileType.SpaceTrooperGold,
-							new PointF(-Target.Location.X - 8 + Location.X,
-							           Target.Location.X + Location.Y - 8),
+							new PointF(-Target.Location.X - 8 + Location.X + 8,
+							           -Target.Location.Y - 8 + Location.Y + 16 + 32),
 							Target));
 						shotFired[1] = true;
 						// Play the sound effect...
@@ -201,16 +201,16 @@ namespace ST3
 							new Projectile(
 							new PointF(Location.X + 8, Location.Y + 16),
 							Projectile.ProjectileType.SpaceTrooperGold,
-							new PointF(-Target.Location.X - 8 + Location.X,
-							           -Target.Location.X - Location.Y - 16),
+							new PointF(-Target.Location.X - 8 + Location.X + 8,
+							           -Target.Location.Y - 8 + Location.Y + 16 - 32),
 							Target));
 						else if ( movingDirection == Direction.Up )
 							Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(
 							new Projectile(
 							new PointF(Location.X + 8, Location.Y + 16),
 							Projectile.ProjectileType.SpaceTrooperGold,
-							new PointF(-Target.Location.X - 8 + Location.X,
-							           Target.Location.X + Location.Y - 8),
+							new PointF(-Target.Location.X - 8 + Location.X + 8,
+							           -Target.Location.Y - 8 + Location.Y + 16 + 32),
 							Target));
 						shotFired[2] = true;
 						// Play the sound effect...
