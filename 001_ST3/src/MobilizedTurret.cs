@@ -121,15 +121,15 @@ namespace ST3
                         {
                             Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(
                                 new Projectile(new PointF(Location.X + (float)tileSize / 2f, Location.Y + (float)tileSize / 2f),
-                                               Projectile.ProjectileType.MobilizedTurret, new PointF(-Target.Location.X - (float)tileSize / 2f + Location.X, -Target.Location.X - Location.Y - (float)tileSize / 2f),
+                                               Projectile.ProjectileType.MobilizedTurret, new PointF(-Target.Location.X - (float)tileSize / 2f + Location.X + (float)tileSize / 2f, -Target.Location.Y - (float)tileSize / 2f + Location.Y + (float)tileSize / 2f - 32f),
                                                   Target));
                         }
                         else if (attackDirection == Direction.Up)
                         {
                             Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(
                    new Projectile(new PointF(Location.X + (float)tileSize / 2f, Location.Y + (float)tileSize / 2f),
-                                  Projectile.ProjectileType.MobilizedTurret, new PointF(-Target.Location.X - (float)tileSize / 2f + Location.X,
-                                                                                        Target.Location.X + Location.Y), Target));
+                                  Projectile.ProjectileType.MobilizedTurret, new PointF(-Target.Location.X - (float)tileSize / 2f + Location.X + (float)tileSize / 2f,
+                                                                                        -Target.Location.Y - (float)tileSize / 2f + Location.Y + (float)tileSize / 2f + 32f), Target));
                         }
                     }
                     else if (distanceMoved > 15f && shotFired[1] == false)
@@ -153,15 +153,15 @@ namespace ST3
                         {
                             Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(
                                 new Projectile(new PointF(Location.X + (float)tileSize / 2f, Location.Y + (float)tileSize / 2f),
-                                               Projectile.ProjectileType.MobilizedTurret, new PointF(-Target.Location.X - (float)tileSize / 2f + Location.X, -Target.Location.X - Location.Y - (float)tileSize / 2f),
+                                               Projectile.ProjectileType.MobilizedTurret, new PointF(-Target.Location.X - (float)tileSize / 2f + Location.X + (float)tileSize / 2f, -Target.Location.Y - (float)tileSize / 2f + Location.Y + (float)tileSize / 2f - 32f),
                                                    Target));
                         }
                         else if (attackDirection == Direction.Up)
                         {
                             Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(
                                 new Projectile(new PointF(Location.X + (float)tileSize / 2f, Location.Y + (float)tileSize / 2f),
-                                               Projectile.ProjectileType.MobilizedTurret, new PointF(-Target.Location.X - (float)tileSize / 2f + Location.X,
-                                                                                                     Target.Location.X + Location.Y), Target));
+                                               Projectile.ProjectileType.MobilizedTurret, new PointF(-Target.Location.X - (float)tileSize / 2f + Location.X + (float)tileSize / 2f,
+                                                                                                     -Target.Location.Y - (float)tileSize / 2f + Location.Y + (float)tileSize / 2f + 32f), Target));
                         }
                     }
                     // Frame 1 is the wind-up and frame 2 is the firing pose after the first shot.
