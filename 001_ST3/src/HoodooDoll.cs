@@ -309,8 +309,8 @@ namespace ST3
                         spinning = true;
                         nextMovingDirection = movingDirection;
                         Game.audioPlayer.playSFX(AudioPlayer.sfx.hoodoo_doll);
-                        Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 24, this.Location.Y + 8), Projectile.ProjectileType.HoodooDoll, new PointF(-Target.Location.X + 16 + Location.X, -Target.Location.X - Location.Y), Target));
-                        Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 24, this.Location.Y + 8), Projectile.ProjectileType.HoodooDoll, new PointF(-Target.Location.X + 16 + Location.X, Target.Location.X + Location.Y), Target));
+                        Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 24, this.Location.Y + 8), Projectile.ProjectileType.HoodooDoll, new PointF(-Target.Location.X + 16 + Location.X, -Target.Location.Y - 8 + Location.Y + 8 - 32), Target));
+                        Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 24, this.Location.Y + 8), Projectile.ProjectileType.HoodooDoll, new PointF(-Target.Location.X + 16 + Location.X, -Target.Location.Y - 8 + Location.Y + 8 + 32), Target));
                         Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 24, this.Location.Y + 8), Projectile.ProjectileType.HoodooDoll, new PointF(-Target.Location.X - 24 + Location.X + 8 - 64, -Target.Location.Y - 8 + Location.Y + 8), Target));
                         Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.projectileList.Add(new Projectile(new PointF(this.Location.X + 24, this.Location.Y + 8), Projectile.ProjectileType.HoodooDoll, new PointF(-Target.Location.X - 24 + Location.X + 8 + 64, -Target.Location.Y - 8 + Location.Y + 8), Target));
                     }
