@@ -171,18 +171,18 @@ namespace ST3
 			for (int i = 0; i < 2; i++)
 			{
 				texels[i].s[0] = (float)((i + 22) * 16) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
+				texels[i].t[0] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)(((i + 22) * 16) + 16) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 32) / Constants.enemyTextureSize.Height;
+				texels[i].t[1] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 32) / Constants.enemyTextureSize.Height;
 			}
 			for (int i = 2; i < 4; i++)
 			{
 				// Frames 2 and 3 sample a single texel, so they appear blank or flat as a flicker
 				// effect.
 				texels[i].s[0] = (float)(352) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
+				texels[i].t[0] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)((352) + 1) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 1) / Constants.enemyTextureSize.Height;
+				texels[i].t[1] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 1) / Constants.enemyTextureSize.Height;
 			}
 		}
 	}

@@ -192,9 +192,9 @@ namespace ST3
 			{
 				// Eight frames at column 16, two for each direction.
 				texels[i].s[0] = (float)((i + 16) * 16) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
+				texels[i].t[0] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)(((i + 16) * 16) + 16) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 32) / Constants.enemyTextureSize.Height;
+				texels[i].t[1] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 32) / Constants.enemyTextureSize.Height;
 			}
 		}
 	}

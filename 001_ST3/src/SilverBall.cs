@@ -179,9 +179,9 @@ namespace ST3
 			for (int i = 0; i < 4; i++)
 			{
 				texels[i].s[0] = (float)((i + 24) * 16) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
+				texels[i].t[0] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)(((i + 24) * 16) + 16) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 16) / Constants.enemyTextureSize.Height;
+				texels[i].t[1] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 16) / Constants.enemyTextureSize.Height;
 			}
 		}
 	}

@@ -485,10 +485,10 @@ namespace ST3
 
             for (int i = 0; i < 4; i++)
             {
-                texels[i + 4].s[0] = (((i % 4) + 12) * 16) / Constants.enemyTextureSize.Width;
-                texels[i + 4].t[0] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
-                texels[i + 4].s[1] = ((((i % 4) + 12) * 16) + 16) / Constants.enemyTextureSize.Width;
-                texels[i + 4].t[1] = (Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 16) / Constants.enemyTextureSize.Height;
+                texels[i + 4].s[0] = (float)(((i % 4) + 12) * 16) / Constants.enemyTextureSize.Width;
+                texels[i + 4].t[0] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16)) / Constants.enemyTextureSize.Height;
+                texels[i + 4].s[1] = (float)((((i % 4) + 12) * 16) + 16) / Constants.enemyTextureSize.Width;
+                texels[i + 4].t[1] = (float)(Constants.enemyTextureSize.Height - ((int)textureValue * 16) + 16) / Constants.enemyTextureSize.Height;
             }
         }
     }
