@@ -19,9 +19,9 @@ namespace ST3
 
         protected override void setupTextureCoordinates(TextureValue textureValue)
         {
-            texels[0].s[0] = ((int)textureValue * 16) / Constants.itemTextureSize.Width;
-            texels[0].t[0] = (Constants.itemTextureSize.Height - 16) / Constants.itemTextureSize.Height;
-            texels[0].s[1] = (((int)textureValue * 16) + 16) / Constants.itemTextureSize.Width;
+            texels[0].s[0] = ((int)textureValue * 16f) / Constants.itemTextureSize.Width;
+            texels[0].t[0] = (Constants.itemTextureSize.Height - 16f) / Constants.itemTextureSize.Height;
+            texels[0].s[1] = (((int)textureValue * 16f) + 16f) / Constants.itemTextureSize.Width;
             texels[0].t[1] = (Constants.itemTextureSize.Height) / Constants.itemTextureSize.Height;
         }
     }
