@@ -44,12 +44,11 @@ namespace ST3
             if (jumpAttack)
             {
                 // In a jump attack toward a side or diagonal, the shot sinks by 2.24 × elapsedTime
-                // each frame. Casting to int first drops the fractional part of the offset that
-                // has built up so far.
+                // each frame.
                 if (Game.ActivePlayer.FacingDirection != Direction.Up
                     && Game.ActivePlayer.FacingDirection != Direction.Down)
                 {
-                    weaponOffset.Y = (float)((int)weaponOffset.Y - (2.24f * (float)Game.elapsedTime));
+                    weaponOffset.Y = (float)(weaponOffset.Y - (2.24f * (float)Game.elapsedTime));
                 }
             }
 

@@ -44,9 +44,8 @@ namespace ST3
             if (jumpAttack && Game.ActivePlayer.FacingDirection != Direction.Up &&
                 !Direction.Down.Equals(Game.ActivePlayer.FacingDirection))
             {
-                // Offset is truncated to whole units first; each step subtracts 9*1.6, 14.4 per
-                // unit of time.
-                weaponOffset.Y = (int)weaponOffset.Y - 9 * 1.6f * Game.elapsedTime;
+                // Each step subtracts 9*1.6, 14.4 per unit of time.
+                weaponOffset.Y = weaponOffset.Y - 9 * 1.6f * Game.elapsedTime;
             }
 
             if (Math.Abs(distanceAttacked.X) > Math.Abs(attackDistance.X) ||

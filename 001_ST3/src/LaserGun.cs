@@ -45,7 +45,7 @@ namespace ST3
 
             if (jumpAttack && Game.ActivePlayer.FacingDirection != Direction.Up && Game.ActivePlayer.FacingDirection != Direction.Down)
             {
-                weaponOffset.Y = (int)weaponOffset.Y - 16 * 0.8f * Game.elapsedTime;
+                weaponOffset.Y = weaponOffset.Y - 16 * 0.8f * Game.elapsedTime;
             }
 
             if (Math.Abs(distanceAttacked.X) > Math.Abs(attackDistance.X) ||

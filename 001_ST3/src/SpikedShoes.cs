@@ -44,9 +44,7 @@ namespace ST3
 
             if (jumpAttack && Game.ActivePlayer.FacingDirection != Direction.Up && Game.ActivePlayer.FacingDirection != Direction.Down)
             {
-                // The int cast truncates the offset each frame before it is lowered, so the drop
-                // advances only in whole steps.
-                weaponOffset.Y = (int)weaponOffset.Y - 16 * 0.8f * Game.elapsedTime;
+                weaponOffset.Y = weaponOffset.Y - 16 * 0.8f * Game.elapsedTime;
             }
 
             // The range check runs before Location is updated, so on its last frame the shot is
