@@ -90,7 +90,7 @@ namespace ST3
                 weaponMovementValue.X = -attackDistance.X * speed * Game.elapsedTime;
 
                 distanceAttacked.Y -= attackDistance.Y * speed * Game.elapsedTime;
-                weaponMovementValue.Y = attackDistance.Y * speed * Game.elapsedTime;
+                weaponMovementValue.Y = -attackDistance.Y * speed * Game.elapsedTime;
 
                 // Done once the distance crosses zero on any axis with a nonzero range, meaning
                 // the star is back at the thrower.
