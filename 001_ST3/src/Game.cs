@@ -348,6 +348,7 @@ namespace ST3
                         }
 
                         state = State.Moving;
+                        squaresMoved = 0;
                     }
 
                     // Check again after the turn. If the new side is also walled, the direction is
