@@ -65,7 +65,7 @@ namespace ST3
 		{
 			base.reset();
 			// Reset the member variables.
-			Health = 2;
+			Health = 3;
 			state = State.Moving;
 			CalulateSquaresToMove();
 			squaresMoved = 0;
