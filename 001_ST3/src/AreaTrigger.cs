@@ -3,6 +3,7 @@ using System.Xml;
 using System.Drawing;
 using System.Windows.Forms;
 using Tao.OpenGl;
+using System.Security;
 using System.Text;
 namespace ST3
 {
@@ -130,14 +131,13 @@ namespace ST3
         public string GetAreaTriggerXml()
         {
             StringBuilder sb = new StringBuilder();
-            // The output has no enclosing element; the caller wraps it. Names go in without XML
-            // escaping, so a quote or & in a name would produce a file that Load cannot read back.
+            // The output has no enclosing element; the caller wraps it. Names are escaped for XML.
             sb.Append("<AreaTriggerType value=\"" + areaTriggerType.ToString() + "\"/>");
             sb.Append("<TileLocation value=\"" + tileLocation.ToString() + "\"/>");
-            sb.Append("<TriggerName value=\"" + triggerName + "\"/>");
-            sb.Append("<DestinationAreaName value=\"" + destinationAreaName + "\"/>");
-            sb.Append("<DestinationTrigger value=\"" + destinationTrigger + "\"/>");
-            sb.Append("<CutsceneName value=\"" + cutsceneName + "\"/>");
+            sb.Append("<TriggerName value=\"" + SecurityElement.Escape(triggerName) + "\"/>");
+            sb.Append("<DestinationAreaName value=\"" + SecurityElement.Escape(destinationAreaName) + "\"/>");
+            sb.Append("<DestinationTrigger value=\"" + SecurityElement.Escape(destinationTrigger) + "\"/>");
+            sb.Append("<CutsceneName value=\"" + SecurityElement.Escape(cutsceneName) + "\"/>");
             return sb.ToString();
         }
         #endregion

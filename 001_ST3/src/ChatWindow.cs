@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Xml;
+using System.Security;
 using System.Text;
 using System.Windows.Forms;
 
@@ -149,25 +150,23 @@ namespace ST3
             }
 
             /// <summary>
-            /// Values are inserted without XML escaping, so text with quotes or angle brackets
-            /// yields XML that LoadXml cannot read back. Element names must stay in step with
-            /// LoadXml.
+            /// Text values are escaped for XML. Element names must stay in step with LoadXml.
             /// </summary>
             public string GetDialogueXml()
             {
                 StringBuilder stringBuilder = new StringBuilder();
                 stringBuilder.Append("<Dialog>");
-                stringBuilder.Append(string.Format("<Lines top=\"{0}\" middle=\"{1}\" bottom=\"{2}\" answer2=\"{3}\"/>", line[0], line[1], line[2], line[3]));
+                stringBuilder.Append(string.Format("<Lines top=\"{0}\" middle=\"{1}\" bottom=\"{2}\" answer2=\"{3}\"/>", SecurityElement.Escape(line[0]), SecurityElement.Escape(line[1]), SecurityElement.Escape(line[2]), SecurityElement.Escape(line[3])));
                 stringBuilder.Append("<NumberOfLines value=\"" + numberOfLines.ToString() + "\"/>");
                 stringBuilder.Append("<DrawBorder value=\"" + drawBorder.ToString() + "\"/>");
                 stringBuilder.Append("<AskingQuestion value=\"" + askingQuestion.ToString() + "\"/>");
                 stringBuilder.Append("<Cutscene value=\"" + cutscene.ToString() + "\"/>");
-                stringBuilder.Append(string.Format("<StallText1 text1=\"{0}\" text2=\"{1}\"/>", stallText[0][0].ToString(), stallText[0][1].ToString()));
-                stringBuilder.Append(string.Format("<StallText2 text1=\"{0}\" text2=\"{1}\"/>", stallText[1][0].ToString(), stallText[1][1].ToString()));
-                stringBuilder.Append(string.Format("<StallText3 text1=\"{0}\" text2=\"{1}\"/>", stallText[2][0].ToString(), stallText[2][1].ToString()));
+                stringBuilder.Append(string.Format("<StallText1 text1=\"{0}\" text2=\"{1}\"/>", SecurityElement.Escape(stallText[0][0].ToString()), SecurityElement.Escape(stallText[0][1].ToString())));
+                stringBuilder.Append(string.Format("<StallText2 text1=\"{0}\" text2=\"{1}\"/>", SecurityElement.Escape(stallText[1][0].ToString()), SecurityElement.Escape(stallText[1][1].ToString())));
+                stringBuilder.Append(string.Format("<StallText3 text1=\"{0}\" text2=\"{1}\"/>", SecurityElement.Escape(stallText[2][0].ToString()), SecurityElement.Escape(stallText[2][1].ToString())));
                 stringBuilder.Append(string.Format("<Answers answerIndex1=\"{0}\" answerIndex2=\"{1}\"/>", answerIndex[0].ToString(), answerIndex[1].ToString()));
                 stringBuilder.Append("<SpeechType value=\"" + speechType.ToString() + "\"/>");
-                stringBuilder.Append("<CutsceneName value=\"" + cutsceneName + "\"/>");
+                stringBuilder.Append("<CutsceneName value=\"" + SecurityElement.Escape(cutsceneName) + "\"/>");
                 stringBuilder.Append("</Dialog>");
 
                 return stringBuilder.ToString();

@@ -465,9 +465,8 @@ namespace ST3
             {
                 XmlNode areaNode = Project.GetRoomsXmlNode(areaName);
                 XmlNode newElement = Project.ProjectXml.CreateElement("", "new_room", "");
-                // roomName is inserted unescaped, so quotes or angle brackets in it break the
-                // generated XML.
-                string xml = "<Room name=\"" + roomName + "\">" + GetRoomXml() + "</Room>";
+                // roomName is escaped, so quotes or angle brackets in it stay part of the name.
+                string xml = "<Room name=\"" + System.Security.SecurityElement.Escape(roomName) + "\">" + GetRoomXml() + "</Room>";
                 newElement.InnerXml = xml;
                 areaNode.AppendChild(newElement.FirstChild);
             }
@@ -509,7 +508,7 @@ namespace ST3
             {
                 roomXml.Append(@"<Music value=""" + dungeonProperties.Music.ToString() + @"""/>");
             }
-            roomXml.Append(@"<WarpRoom value=""" + dungeonProperties.WarpRoom + @"""/>");
+            roomXml.Append(@"<WarpRoom value=""" + System.Security.SecurityElement.Escape(dungeonProperties.WarpRoom) + @"""/>");
 
             // Dungeons save 12 rows, other states 14; only the first Width columns of each row are
             // written.
