@@ -1,6 +1,6 @@
 /*
  * Stand-in for OggWrapper.dll, the native Windows library the game plays its music with, which
- * can't be had. Written from the calls in 001_ST3/src/OggWrapper.cs, AudioPlayer.playMusic, the
+ * can't be had. Written from the calls in ST3/src/OggWrapper.cs, AudioPlayer.playMusic, the
  * music thread (Main.BackgroundMusicThread) and the Game.MusicVolume setter. It decodes Ogg
  * Vorbis with Debian's libvorbisfile and streams it through OpenAL in the context the game made
  * current. The build compiles it with gcc into libOggWrapper.so next to the executable, the name

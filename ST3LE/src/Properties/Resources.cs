@@ -4,7 +4,7 @@ namespace ST3LE.Properties
 
     /// <summary>
     /// The images of the editor's menus, toolbar, tabs and buttons, read from the PNG files of
-    /// 002_ST3LE/Resources that the project embeds (blank placeholders).
+    /// ST3LE/Resources that the project embeds (blank placeholders).
     /// </summary>
     internal static class Resources
     {
