@@ -151,29 +151,29 @@ namespace ST3
         #region findStartingSpot
         void findStartingSpot()
         {
-            // Placement builds walls[distance][direction], where true means a standable tile lies
+            // Placement builds gridPossibilities[distance][direction], where true means a standable tile lies
             // that many tiles from the player in that direction.
             AcquireTarget(null);
             squaresMoved = 0;
-            List<bool[]> walls = new List<bool[]>();
+            List<bool[]> gridPossibilities = new List<bool[]>();
             for (int i = 0; i < 5; i++)
-                walls.Add(new bool[4]);
+                gridPossibilities.Add(new bool[4]);
 
-            #region compile walls
+            #region compile gridPossibilities
             for (int i = 0; i < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList.Count; i++)
-                startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList[i], ref walls);
+                startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList[i], ref gridPossibilities);
 
             for (int i = 0; i < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList.Count; i++)
-                startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList[i], ref walls);
+                startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList[i], ref gridPossibilities);
 
             for (int i = 0; i < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList.Count; i++)
-                startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList[i], ref walls);
+                startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList[i], ref gridPossibilities);
 
             for (int i = 0; i < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList.Count; i++)
             {
                 if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList[i].Enabled)
                 {
-                    startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList[i], ref walls);
+                    startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList[i], ref gridPossibilities);
                 }
             }
 
@@ -181,12 +181,12 @@ namespace ST3
             {
                 if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList[i].Enabled)
                 {
-                    startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList[i], ref walls);
+                    startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList[i], ref gridPossibilities);
                 }
             }
 
             for (int i = 0; i < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList.Count; i++)
-                startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList[i], ref walls);
+                startingSpot(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList[i], ref gridPossibilities);
             #endregion
 
 
@@ -204,22 +204,22 @@ namespace ST3
                 if (Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList[i].Enabled)
                 {
                     Door currentDoor = Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList[i];
-                    #region compile walls
+                    #region compile gridPossibilities
                     // Tiles under an enabled door are removed as starting spots.
-                    for (int j = walls.Count - 1; j >= 1; j--)
+                    for (int j = gridPossibilities.Count - 1; j >= 1; j--)
                     {
-                        if (walls[j][0])
+                        if (gridPossibilities[j][0])
                             if (playerBox.Equals(currentDoor.boundingBox, 0, j * SpriteObject.FULL))
-                                walls[j][0] = false;
-                        if (walls[j][1])
+                                gridPossibilities[j][0] = false;
+                        if (gridPossibilities[j][1])
                             if (playerBox.Equals(currentDoor.boundingBox, 0, j * -SpriteObject.FULL))
-                                walls[j][1] = false;
-                        if (walls[j][2])
+                                gridPossibilities[j][1] = false;
+                        if (gridPossibilities[j][2])
                             if (playerBox.Equals(currentDoor.boundingBox, j * SpriteObject.FULL, 0))
-                                walls[j][2] = false;
-                        if (walls[j][3])
+                                gridPossibilities[j][2] = false;
+                        if (gridPossibilities[j][3])
                             if (playerBox.Equals(currentDoor.boundingBox, j * -SpriteObject.FULL, 0))
-                                walls[j][3] = false;
+                                gridPossibilities[j][3] = false;
                     }
                     #endregion
                 }
@@ -235,21 +235,21 @@ namespace ST3
                     // the same side.
                     if (currentBlade == this)
                         break;
-                    #region compile walls
-                    for (int j = walls.Count - 1; j >= 1; j--)
+                    #region compile gridPossibilities
+                    for (int j = gridPossibilities.Count - 1; j >= 1; j--)
                     {
-                        if (walls[j][0] &&
+                        if (gridPossibilities[j][0] &&
                             currentBlade.movingDirection == Direction.Up)
-                            walls[j][0] = false;
-                        if (walls[j][1] &&
+                            gridPossibilities[j][0] = false;
+                        if (gridPossibilities[j][1] &&
                             currentBlade.movingDirection == Direction.Down)
-                            walls[j][1] = false;
-                        if (walls[j][2] &&
+                            gridPossibilities[j][1] = false;
+                        if (gridPossibilities[j][2] &&
                             currentBlade.movingDirection == Direction.Right)
-                            walls[j][2] = false;
-                        if (walls[j][3] &&
+                            gridPossibilities[j][2] = false;
+                        if (gridPossibilities[j][3] &&
                             currentBlade.movingDirection == Direction.Left)
-                            walls[j][3] = false;
+                            gridPossibilities[j][3] = false;
                     }
                     #endregion
                 }
@@ -257,53 +257,53 @@ namespace ST3
 
             // A gap at distance i rules out every greater distance in that direction, so the slide
             // path back to the player stays unbroken.
-            for (int i = 0; i < walls.Count - 1; i++)
+            for (int i = 0; i < gridPossibilities.Count - 1; i++)
             {
                 for (int j = 0; j < 4; j++)
                 {
-                    if (!walls[i][j])
-                        walls[i + 1][j] = false;
+                    if (!gridPossibilities[i][j])
+                        gridPossibilities[i + 1][j] = false;
                 }
             }
 
             List<Direction> newDirections = new List<Direction>();
-            int whoopsIForgotWhatThisVariableMeans = -1;
+            int maxDistance = -1;
             // Picks the farthest distance that has any valid direction. If none is found, the
             // direction stays None and placement is tried again on the next step.
-            for (int i = walls.Count - 1; i >= 0; i--)
+            for (int i = gridPossibilities.Count - 1; i >= 0; i--)
             {
                 for (int j = 0; j < 4; j++)
                 {
-                    if (walls[i][j])
+                    if (gridPossibilities[i][j])
                         newDirections.Add((Direction)j);
                 }
 
                 if (newDirections.Count > 0)
                 {
-                    whoopsIForgotWhatThisVariableMeans = i;
+                    maxDistance = i;
                     break;
                 }
             }
 
             movingDirection = Direction.None;
-            if (whoopsIForgotWhatThisVariableMeans > -1)
+            if (maxDistance > -1)
             {
                 int quickIndex = Game.Random(newDirections.Count);
                 movingDirection = newDirections[quickIndex];
                 switch (movingDirection)
                 {
-                    case Direction.Up: Location.Set(playerBox.min.X + 0, playerBox.min.Y + whoopsIForgotWhatThisVariableMeans * -SpriteObject.FULL); break;
-                    case Direction.Down: Location.Set(playerBox.min.X + 0, playerBox.min.Y + whoopsIForgotWhatThisVariableMeans * SpriteObject.FULL); break;
+                    case Direction.Up: Location.Set(playerBox.min.X + 0, playerBox.min.Y + maxDistance * -SpriteObject.FULL); break;
+                    case Direction.Down: Location.Set(playerBox.min.X + 0, playerBox.min.Y + maxDistance * SpriteObject.FULL); break;
                     case Direction.Left:
                         // A spot to the player's left moves right toward them, and one to the
                         // right moves left.
                         movingDirection = Direction.Right;
-                        Location.Set(playerBox.min.X + whoopsIForgotWhatThisVariableMeans * -SpriteObject.FULL, playerBox.min.Y + 0);
+                        Location.Set(playerBox.min.X + maxDistance * -SpriteObject.FULL, playerBox.min.Y + 0);
                         beginningTextureOffset = 1;
                         break;
                     case Direction.Right:
                         movingDirection = Direction.Left;
-                        Location.Set(playerBox.min.X + whoopsIForgotWhatThisVariableMeans * SpriteObject.FULL, playerBox.min.Y + 0);
+                        Location.Set(playerBox.min.X + maxDistance * SpriteObject.FULL, playerBox.min.Y + 0);
                         beginningTextureOffset = 0;
                         break;
                 }
