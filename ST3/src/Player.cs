@@ -415,11 +415,11 @@ namespace ST3
                 return;
             }
 
-            float num = 0f;
-            bool flag = false;
+            float moveDistance = 0f;
+            bool stepFinished = false;
 
             this.distanceMoved += this.desiredDistance * Game.elapsedTime;
-            num = this.desiredDistance * Game.elapsedTime;
+            moveDistance = this.desiredDistance * Game.elapsedTime;
 
             // In stencil mode the player is walked automatically through a passage. Collision is
             // ignored and the auto direction is used.
@@ -435,10 +435,10 @@ namespace ST3
             // counter resets.
             if (this.distanceMoved > this.desiredDistance)
             {
-                num -= this.distanceMoved - this.desiredDistance;
+                moveDistance -= this.distanceMoved - this.desiredDistance;
                 Game.flags.moving = false;
                 this.distanceMoved = 0f;
-                flag = true;
+                stepFinished = true;
             }
 
             // No movement happens into a blocking object, while on a tile, during a room
@@ -450,36 +450,36 @@ namespace ST3
                 switch (this.movingDirection)
                 {
                     case Direction.Up:
-                        this.Location.Y += num;
+                        this.Location.Y += moveDistance;
                         break;
                     case Direction.Down:
-                        this.Location.Y -= num;
+                        this.Location.Y -= moveDistance;
                         break;
                     case Direction.Left:
-                        this.Location.X -= num;
+                        this.Location.X -= moveDistance;
                         break;
                     case Direction.Right:
-                        this.Location.X += num;
+                        this.Location.X += moveDistance;
                         break;
                     case Direction.UpperLeft:
-                        this.Location.X -= num;
-                        this.Location.Y += num;
+                        this.Location.X -= moveDistance;
+                        this.Location.Y += moveDistance;
                         break;
                     case Direction.UpperRight:
-                        this.Location.X += num;
-                        this.Location.Y += num;
+                        this.Location.X += moveDistance;
+                        this.Location.Y += moveDistance;
                         break;
                     case Direction.LowerLeft:
-                        this.Location.X -= num;
-                        this.Location.Y -= num;
+                        this.Location.X -= moveDistance;
+                        this.Location.Y -= moveDistance;
                         break;
                     case Direction.LowerRight:
-                        this.Location.X += num;
-                        this.Location.Y -= num;
+                        this.Location.X += moveDistance;
+                        this.Location.Y -= moveDistance;
                         break;
                 }
             }
-            if (flag)
+            if (stepFinished)
             {
                 // Once the passage square is reached, auto-walking continues purely left or right
                 // so the player exits sideways.
