@@ -74,11 +74,11 @@ namespace ST3
                 catch
                 {
                     // Name of the problem room
-                    string l_str_problem = Game.areas[Game.currentArea].areaName + "/" +
+                    string problemRoomName = Game.areas[Game.currentArea].areaName + "/" +
                         Game.areas[Game.currentArea].rooms[Game.currentRoom].roomName;
 
                     // error loading the room trigger data
-                    MessageBox.Show("Error loading " + l_str_problem +
+                    MessageBox.Show("Error loading " + problemRoomName +
                         ".  This is likely the result of an invalid trigger.", "StarTropics III",
                         MessageBoxButtons.OK, MessageBoxIcon.Error);
                 }

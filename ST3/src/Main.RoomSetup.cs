@@ -613,72 +613,72 @@ namespace ST3
                 for (int i = 0; i < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.waterList.Count; i++)
                 {
                     // grounds
-                    Room.WaterNextToLand wNTL = new Room.WaterNextToLand();
+                    Room.WaterNextToLand waterNextToLand = new Room.WaterNextToLand();
                     // Each water tile gets a fresh record. Every land-type list below can set its
                     // up, down, left and right flags through checkForValidLocations.
-                    wNTL.waterIndex = i;
+                    waterNextToLand.waterIndex = i;
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList[j]);
+                        checkForValidLocations(ref waterNextToLand, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList[j]);
                     }
                     // invisibles
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.invisibleTileList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.invisibleTileList[j]);
+                        checkForValidLocations(ref waterNextToLand, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.invisibleTileList[j]);
                     }
                     // light switches
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList[j]);
+                        checkForValidLocations(ref waterNextToLand, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList[j]);
                     }
                     // stairs
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.stairsList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.stairsList[j]);
+                        checkForValidLocations(ref waterNextToLand, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.stairsList[j]);
                     }
                     // tiles
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList[j]);
+                        checkForValidLocations(ref waterNextToLand, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList[j]);
                     }
                     // triggered tiles
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList[j]);
+                        checkForValidLocations(ref waterNextToLand, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList[j]);
                     }
                     // trigger steps
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList[j]);
+                        checkForValidLocations(ref waterNextToLand, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList[j]);
                     }
                     // trigger switches
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList[j]);
+                        checkForValidLocations(ref waterNextToLand, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList[j]);
                     }
                     // treasure chests
-                    Room.WaterNextToLand wNTL2 = new Room.WaterNextToLand();
+                    Room.WaterNextToLand blockedSides = new Room.WaterNextToLand();
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.treasureChestList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL2, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.treasureChestList[j]);
+                        checkForValidLocations(ref blockedSides, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.treasureChestList[j]);
                     }
                     // doors
                     for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList.Count; j++)
                     {
-                        checkForValidLocations(ref wNTL2, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList[j]);
+                        checkForValidLocations(ref blockedSides, i, (STObject)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList[j]);
                     }
                     // Clearing runs after all land lists are scanned, so a blocked side stays
                     // blocked whatever order the lists were checked in.
-                    if (wNTL2.up) wNTL.up = false;
-                    if (wNTL2.down) wNTL.down = false;
-                    if (wNTL2.left) wNTL.left = false;
-                    if (wNTL2.right) wNTL.right = false;
+                    if (blockedSides.up) waterNextToLand.up = false;
+                    if (blockedSides.down) waterNextToLand.down = false;
+                    if (blockedSides.left) waterNextToLand.left = false;
+                    if (blockedSides.right) waterNextToLand.right = false;
 
                     // Only water with at least one usable land side is kept. A tile with none is
                     // dropped.
-                    if (wNTL.up || wNTL.down || wNTL.left || wNTL.right)
+                    if (waterNextToLand.up || waterNextToLand.down || waterNextToLand.left || waterNextToLand.right)
                     {
-                        Game.areas[Game.currentArea].rooms[Game.currentRoom].waterNextToLandList.Add(wNTL);
+                        Game.areas[Game.currentArea].rooms[Game.currentRoom].waterNextToLandList.Add(waterNextToLand);
                     }
                 }
                 // The error box shows only when no water tile at all has a usable side. It is a
