@@ -84,63 +84,63 @@ namespace ST3
 				// aimed at where the target's collision box is.
 				distance.X = Math.Abs(((int)this.Location.X - (int)this.Target.boundingBox.min.X));
 				distance.Y = Math.Abs(((int)this.Location.Y - (int)this.Target.boundingBox.min.Y));
-				List<Direction> priotiryDirection = new List<Direction>();
+				List<Direction> priorityDirections = new List<Direction>();
 				// Ties go to the X axis.
 				if (distance.Y <= distance.X)
 				{
 					//X is farther. So the direction for X is primary, then Y.
 					if (this.Target.boundingBox.min.X > this.Location.X)
-						priotiryDirection.Add(Direction.Right);
+						priorityDirections.Add(Direction.Right);
 					else
-						priotiryDirection.Add(Direction.Left);
+						priorityDirections.Add(Direction.Left);
 
 					if (this.Target.boundingBox.min.Y > this.Location.Y)
-						priotiryDirection.Add(Direction.Up);
+						priorityDirections.Add(Direction.Up);
 					else
-						priotiryDirection.Add(Direction.Down);
+						priorityDirections.Add(Direction.Down);
 				}
 				else
 				{
 					//Y is farther, so it's primary.
 					if (this.Target.boundingBox.min.Y > this.Location.Y)
-						priotiryDirection.Add(Direction.Up);
+						priorityDirections.Add(Direction.Up);
 					else
-						priotiryDirection.Add(Direction.Down);
+						priorityDirections.Add(Direction.Down);
 
 					//Then X.
 					if (this.Target.boundingBox.min.X > this.Location.X)
-						priotiryDirection.Add(Direction.Right);
+						priorityDirections.Add(Direction.Right);
 					else
-						priotiryDirection.Add(Direction.Left);
+						priorityDirections.Add(Direction.Left);
 				}
 
 				//It's now necessary to add to this list of priorityDirections the possibility of any of the 4 combinations of directions, but without invoking the current 2 directions in the list (from above), as well as their opposites. If we don't do this, then the enemy
 				//will make no attempts to go the other 2 directions or their opposites and will just stop doing anything. So let's add the other possible directions. In this case, we either add a diagonal direction then that direction's opposite direction, or we hit the
 				//situation where the above 2 directions are both the same direction, so we add that direction's opposite, since it's the only one not in the list since it's opposite hasn't been added, but wasn't added in the initial 2-direction list, then add the 4th
 				//direction.
-				if (priotiryDirection[0] == Direction.Up)
-					priotiryDirection.Add(Direction.Down);
-				else if (priotiryDirection[0] == Direction.Down)
-					priotiryDirection.Add(Direction.Up);
-				else if (priotiryDirection[0] == Direction.Left)
-					priotiryDirection.Add(Direction.Right);
+				if (priorityDirections[0] == Direction.Up)
+					priorityDirections.Add(Direction.Down);
+				else if (priorityDirections[0] == Direction.Down)
+					priorityDirections.Add(Direction.Up);
+				else if (priorityDirections[0] == Direction.Left)
+					priorityDirections.Add(Direction.Right);
 				else
-					priotiryDirection.Add(Direction.Left);
+					priorityDirections.Add(Direction.Left);
 
 				// Together with the step above, the list becomes primary, secondary, opposite of
 				// primary, opposite of secondary, which covers all four directions in order of
 				// preference.
-				if (priotiryDirection[1] == Direction.Up)
-					priotiryDirection.Add(Direction.Down);
-				else if (priotiryDirection[1] == Direction.Down)
-					priotiryDirection.Add(Direction.Up);
-				else if (priotiryDirection[1] == Direction.Left)
-					priotiryDirection.Add(Direction.Right);
+				if (priorityDirections[1] == Direction.Up)
+					priorityDirections.Add(Direction.Down);
+				else if (priorityDirections[1] == Direction.Down)
+					priorityDirections.Add(Direction.Up);
+				else if (priorityDirections[1] == Direction.Left)
+					priorityDirections.Add(Direction.Right);
 				else
-					priotiryDirection.Add(Direction.Left);
+					priorityDirections.Add(Direction.Left);
 
 				//Take the first priorityDirection and set it as movingDirection.
-				movingDirection = priotiryDirection[0];
+				movingDirection = priorityDirections[0];
 				// checkAllCollisions tests the current movingDirection, so the direction has to be
 				// set before each call.
 				this.checkAllCollisions();
@@ -148,10 +148,10 @@ namespace ST3
 				if (this.collision != Collision.None)
 				{
 					//There's a collision in that direction, so go through the other options.
-					for (int i = 1; i < priotiryDirection.Count; i++)
+					for (int i = 1; i < priorityDirections.Count; i++)
 					{
 						//Take the first priorityDirection and set it as movingDirection.
-						movingDirection = priotiryDirection[i];
+						movingDirection = priorityDirections[i];
 						this.checkAllCollisions();
 
 						if (this.collision == Collision.None)

@@ -89,7 +89,7 @@ namespace ST3
         public void move()
         {
             float movingDistance = 0;
-            bool goalRichedFlag = false;
+            bool goalReachedFlag = false;
 
             if (distanceMoved == 0)
             {
@@ -159,7 +159,7 @@ namespace ST3
                 // the sub as moving for the whole step.
                 Game.flags.moving = false;
                 this.distanceMoved = 0;
-                goalRichedFlag = true;
+                goalReachedFlag = true;
             }
 
             // The sub can pass over open tiles and water; any other collision type stops it from
@@ -187,7 +187,7 @@ namespace ST3
                 }
             }
 
-            if (goalRichedFlag)
+            if (goalReachedFlag)
             {
                 // in stencil mode, keep going around the corner
                 if (Game.stencilMode)

@@ -78,7 +78,7 @@ namespace ST3
 				distanceMoved += (this.desiredDistance * Game.elapsedTime) / 1.80f;
 				movementValue = 0;
 
-				//Switch between combatTextureOffset 0 and 2 after the Locationment has ended.
+				//Switch textureOffset between 0 and 2 after the movement has ended.
 				if (distanceMoved > 16 && changedTexture == false)
 				{
 					this.changedTexture = true;

@@ -121,7 +121,7 @@ namespace ST3
         public void move(int roomNum)
         {
             float movingDistance = 0;
-            bool goalRichedFlag = false;
+            bool goalReachedFlag = false;
 
             if (distanceMoved == 0)
             {
@@ -221,7 +221,7 @@ namespace ST3
                 // width of 16, a total of 17.5 after this frame trims the last move by 1.5.
                 movingDistance -= distanceMoved - desiredDistance;
 		        this.distanceMoved = 0;
-                goalRichedFlag = true;
+                goalReachedFlag = true;
             }
 
             if (isMoving)
@@ -251,7 +251,7 @@ namespace ST3
                     }
                 }
 
-                if (goalRichedFlag)
+                if (goalReachedFlag)
                 {
                     Direction OldDirection = this.movingDirection;
                     this.movingDirection = Direction.None;
@@ -343,7 +343,7 @@ namespace ST3
                             }
                             break;
                     }
-                }//endif goalRichedFlag
+                }//endif goalReachedFlag
             }//endif isMoving
         }
 
