@@ -229,8 +229,8 @@ namespace ST3LE
                 {
                     // The render handler reads this text back as the room index.
                     newRoomTab.roomOpenGL.Text = roomIndex.ToString();
-                    newRoomTab.roomOpenGL.TaoRenderScene += new EventHandler(this.openGLWinFormsControl1_TaoRenderScene);
-                    newRoomTab.roomOpenGL.TaoSetupContext += new EventHandler(this.openGLWinFormsControl1_TaoSetupContext);
+                    newRoomTab.roomOpenGL.TaoRenderScene += new EventHandler(this.roomOpenGL_TaoRenderScene);
+                    newRoomTab.roomOpenGL.TaoSetupContext += new EventHandler(this.roomOpenGL_TaoSetupContext);
                     newRoomTab.roomOpenGL.TaoInitializeContexts();
                     // Sharing the master context lets every room view use the textures loaded once
                     // into it.
@@ -274,7 +274,7 @@ namespace ST3LE
         /// Fires for each room that the room panel needs to be updated.<br/>
         /// In other words, this renders the room sprites, platform, etc for each tab.
         /// </summary>
-        private void openGLWinFormsControl1_TaoRenderScene(object sender, EventArgs e)
+        private void roomOpenGL_TaoRenderScene(object sender, EventArgs e)
         {
              // Each room control's Text holds its room index (set when the tab is built), so one
              // handler can draw every open room. A non-numeric Text would make Convert.ToInt32
@@ -331,7 +331,7 @@ namespace ST3LE
         /// <summary>
         /// Set up the OpenGL context.
         /// </summary>
-        private void openGLWinFormsControl1_TaoSetupContext(object sender, EventArgs e)
+        private void roomOpenGL_TaoSetupContext(object sender, EventArgs e)
         {
             // Clearing to the system control colour makes an empty room blend in with the
             // surrounding form. Alpha is 0.
@@ -434,8 +434,8 @@ namespace ST3LE
                         if (tempRoomIndex != -1)
                         {
                             newRoomTab.roomOpenGL.Text = tempRoomIndex.ToString();
-                            newRoomTab.roomOpenGL.TaoRenderScene += new EventHandler(this.openGLWinFormsControl1_TaoRenderScene);
-                            newRoomTab.roomOpenGL.TaoSetupContext += new EventHandler(this.openGLWinFormsControl1_TaoSetupContext);
+                            newRoomTab.roomOpenGL.TaoRenderScene += new EventHandler(this.roomOpenGL_TaoRenderScene);
+                            newRoomTab.roomOpenGL.TaoSetupContext += new EventHandler(this.roomOpenGL_TaoSetupContext);
                             newRoomTab.roomOpenGL.TaoInitializeContexts();
                             newRoomTab.roomOpenGL.ShareRenderContext(LevelEditorInfo.masterControl);
                             newRoomTab.roomOpenGL.TaoRenderEnabled = true;
@@ -2643,15 +2643,15 @@ namespace ST3LE
         private void helpContentsToolStripMenuItem_Click(object sender, EventArgs e)
         {
             // The help file is opened through the shell by its relative file name.
-            Process wut = new Process();
-            wut.StartInfo.FileName = "StarTropics III Help.chm";
+            Process helpViewer = new Process();
+            helpViewer.StartInfo.FileName = "StarTropics III Help.chm";
             if (Environment.OSVersion.Platform == PlatformID.Unix)
             {
                 // Mono opens no document through the shell: the file goes to the system's opener.
-                wut.StartInfo.Arguments = "\"" + wut.StartInfo.FileName + "\"";
-                wut.StartInfo.FileName = "xdg-open";
+                helpViewer.StartInfo.Arguments = "\"" + helpViewer.StartInfo.FileName + "\"";
+                helpViewer.StartInfo.FileName = "xdg-open";
             }
-            wut.Start();
+            helpViewer.Start();
         }
 
         /// <summary>
