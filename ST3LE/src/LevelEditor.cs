@@ -336,9 +336,9 @@ namespace ST3LE
             // Clearing to the system control colour makes an empty room blend in with the
             // surrounding form. Alpha is 0.
             Gl.glClearColor(
-                (float)SystemColors.Control.R / 255.0f,
-                (float)SystemColors.Control.G / 255.0f,
-                (float)SystemColors.Control.B / 255.0f,
+                SystemColors.Control.R / 255.0f,
+                SystemColors.Control.G / 255.0f,
+                SystemColors.Control.B / 255.0f,
                 0.0f);
             Gl.glClear(Gl.GL_COLOR_BUFFER_BIT | Gl.GL_DEPTH_BUFFER_BIT);
 
@@ -386,10 +386,10 @@ namespace ST3LE
             // lines. Vertical lines stop at 480, while horizontal lines span the full 1024.
             for (int t = 0x0; t <= 0x400; t += 32)
             {
-                Gl.glVertex2f((float)t, 0x0);
-                Gl.glVertex2f((float)t, 480);
-                Gl.glVertex2f(0x0, (float)t);
-                Gl.glVertex2f(0x400, (float)t);
+                Gl.glVertex2f(t, 0x0);
+                Gl.glVertex2f(t, 480);
+                Gl.glVertex2f(0x0, t);
+                Gl.glVertex2f(0x400, t);
             }
             Gl.glEnd();
             Gl.glEnable(Gl.GL_LIGHTING);
@@ -1795,8 +1795,7 @@ namespace ST3LE
                 return;
             }
 
-            DateTime now = DateTime.Now;
-            long time = now.ToFileTime();
+            long time = DateTime.Now.ToFileTime();
             // Add Project
             Game.customGameName = "project_" + time;
             roomPropertiesTab.propertyGrid1.SelectedObject = null;
@@ -2381,10 +2380,9 @@ namespace ST3LE
             }
 
             Process game = new Process();
-            System.Diagnostics.ProcessStartInfo gamePSI = game.StartInfo;
 
             // Arguments: the quoted project name, then the area index of the current room tab.
-            gamePSI.Arguments = "\"" + Game.customGameName + "\" "
+            game.StartInfo.Arguments = "\"" + Game.customGameName + "\" "
                 + LevelEditorInfo.currentRoomInTab.areaIndex;
 
             game.StartInfo.FileName = LevelEditor.St3Path;
@@ -2472,8 +2470,7 @@ namespace ST3LE
             int prevArea = Game.currentArea;
             string prevAreaName = Game.customAreaName;
 
-            DateTime now = DateTime.Now;
-            long time = now.ToFileTime();
+            long time = DateTime.Now.ToFileTime();
             // The new area name comes from the current file time, so repeated adds get different
             // names.
             Game.customAreaName = "area_" + time;
@@ -2530,8 +2527,7 @@ namespace ST3LE
             // The state follows the target area's type while the new room is created.
             Game.gameState = (GameState)Enum.Parse(typeof(GameState), Game.areas[Game.currentArea].areaProperties.AreaType.ToString());
 
-            DateTime now = DateTime.Now;
-            long time = now.ToFileTime();
+            long time = DateTime.Now.ToFileTime();
             string roomName = "room_" + time;
 
             Room room = new Room(roomName, Game.areas[Game.currentArea].areaName);
@@ -2564,8 +2560,7 @@ namespace ST3LE
 
         public void addNewCutsceneToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            DateTime now = DateTime.Now;
-            long time = now.ToFileTime();
+            long time = DateTime.Now.ToFileTime();
             string cutsceneName = "cutscene_" + time;
 
             Game.cutscenes.Add(new Cutscene(cutsceneName));
