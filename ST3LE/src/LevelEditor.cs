@@ -2052,7 +2052,7 @@ namespace ST3LE
             string itemArrayText = "";
 
             // Add the 448 object and item numbers
-            for (int i = 0; i < 448; i++)
+            for (int i = 0; i < Constants.MAX_TILES; i++)
             {
                 clipText += Game.areas[Game.currentArea].rooms[LevelEditorInfo.currentRoomInTab.roomIndex].objectArray[i].ToString() + " ";
                 itemArrayText += Game.areas[Game.currentArea].rooms[LevelEditorInfo.currentRoomInTab.roomIndex].itemArray[i].ToString() + " ";
@@ -2107,17 +2107,17 @@ namespace ST3LE
                 // CATCH EXCEPTIONS!!!
                 try
                 {
-                    ushort[] tempObjectArray = new ushort[448];
-                    ushort[] tempItemArray = new ushort[448];
+                    ushort[] tempObjectArray = new ushort[Constants.MAX_TILES];
+                    ushort[] tempItemArray = new ushort[Constants.MAX_TILES];
 
                     int i = 1;
-                    for (int ii = 0; ii < 448; ii++)
+                    for (int ii = 0; ii < Constants.MAX_TILES; ii++)
                     {
                         tempObjectArray[ii] = Convert.ToUInt16(splitText[i]);
                         i++;
                     }
 
-                    for (int ii = 0; ii < 448; ii++)
+                    for (int ii = 0; ii < Constants.MAX_TILES; ii++)
                     {
                         tempItemArray[ii] = Convert.ToUInt16(splitText[i]);
                         i++;
@@ -2240,9 +2240,9 @@ namespace ST3LE
         /// </summary>
         private void clearToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            ushort[] tempObjectArray = new ushort[448];
-            ushort[] tempItemArray = new ushort[448];
-            for (int i = 0; i < 448; i++)
+            ushort[] tempObjectArray = new ushort[Constants.MAX_TILES];
+            ushort[] tempItemArray = new ushort[Constants.MAX_TILES];
+            for (int i = 0; i < Constants.MAX_TILES; i++)
             {
                 tempObjectArray[i] = 0x0;
                 tempItemArray[i] = 0x0;
