@@ -166,7 +166,7 @@ namespace ST3LE
                             ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[index] = (ushort)LevelEditorInfo.objectClickedOn;
 
                             // update earthquake order list
-                            if (LevelEditorInfo.objectClickedOn == 186)
+                            if (LevelEditorInfo.objectClickedOn == (uint)SpriteValue.earthquake_tile)
                             {
                                 // The new entry's place in earthquakeTileOrder is the count of 186
                                 // tiles before this index in array order, so the list stays in the
@@ -177,13 +177,13 @@ namespace ST3LE
                                     if (j == index)
                                         break;
 
-                                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[j] == 186)
+                                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[j] == (ushort)SpriteValue.earthquake_tile)
                                         order++;
                                 }
 
                                 // The value stored is the current earthquakeTileList count plus
                                 // one, read before LoadRoom below rebuilds that list.
-                                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].earthquakeTileOrder.Insert(order, (int)ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dungeonObjects.earthquakeTileList.Count + 1);
+                                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].earthquakeTileOrder.Insert(order, ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dungeonObjects.earthquakeTileList.Count + 1);
                             }
 
                             ST3.Main.LoadRoom(roomIndex);
@@ -195,7 +195,7 @@ namespace ST3LE
                     {
                         // 185 and 749 are not written into itemArray; they go to the treasure
                         // chest list and the area trigger list in the else branch.
-                        if (LevelEditorInfo.itemClickedOn != 185 && LevelEditorInfo.itemClickedOn != 749)
+                        if (LevelEditorInfo.itemClickedOn != (uint)SpriteValue.treasure_chest && LevelEditorInfo.itemClickedOn != (uint)SpriteValue.area_trigger)
                         {
                             if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] != LevelEditorInfo.itemClickedOn)
                             {
@@ -206,7 +206,7 @@ namespace ST3LE
                                 if (LevelEditorInfo.itemClickedOn >= 900)
                                 {
                                     int order = 0;
-                                    for (int j = 0; j < 448; j++)
+                                    for (int j = 0; j < Constants.MAX_TILES; j++)
                                     {
                                         if (j == index)
                                             break;
@@ -226,7 +226,7 @@ namespace ST3LE
                         }
                         else
                         {
-                            if (LevelEditorInfo.itemClickedOn == 185)
+                            if (LevelEditorInfo.itemClickedOn == (uint)SpriteValue.treasure_chest)
                             {
                                 if (!ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].treasureChestLocations.Contains((ushort)index))
                                 {
@@ -240,7 +240,7 @@ namespace ST3LE
                                     ((Tao.Platform.Windows.Controls.OpenGLWinFormsControl)sender).Refresh();
                                 }
                             }
-                            else if (LevelEditorInfo.itemClickedOn == 749)
+                            else if (LevelEditorInfo.itemClickedOn == (uint)SpriteValue.area_trigger)
                             {
                                 // Only one trigger is allowed per tile; if one is already there
                                 // the name dialog is not shown.
@@ -306,7 +306,7 @@ namespace ST3LE
                         if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[index] != 0x00)
                         {
                             removeEarthquakeTile(index, roomIndex);
-                            ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[index] = (ushort)0x00;
+                            ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[index] = 0;
                             ST3.Main.LoadRoom(roomIndex);
                             LevelEditorInfo.UpdateTextures(roomIndex);
                             ((Tao.Platform.Windows.Controls.OpenGLWinFormsControl)sender).Refresh();
@@ -322,7 +322,7 @@ namespace ST3LE
                             if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] >= 900)
                             {
                                 int order = 0;
-                                for (int j = 0; j < 448; j++)
+                                for (int j = 0; j < Constants.MAX_TILES; j++)
                                 {
                                     if (j == index)
                                         break;
@@ -334,7 +334,7 @@ namespace ST3LE
                                 ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dialogList.RemoveAt(order);
                             }
 
-                            ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] = (ushort)0x00;
+                            ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] = 0;
                             ST3.Main.LoadRoom(roomIndex);
                             LevelEditorInfo.UpdateTextures(roomIndex);
                             ((Tao.Platform.Windows.Controls.OpenGLWinFormsControl)sender).Refresh();
@@ -399,7 +399,7 @@ namespace ST3LE
         // erases any earthquake tile explosions on this tile and updates the activation indexes
         private void removeEarthquakeTile(int index, int roomIndex)
         {
-            if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[index] == 186)
+            if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[index] == (ushort)SpriteValue.earthquake_tile)
             {
                 // find the order
                 int order = 0;
@@ -408,7 +408,7 @@ namespace ST3LE
                     if (j == index)
                         break;
 
-                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[j] == 186)
+                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].objectArray[j] == (ushort)SpriteValue.earthquake_tile)
                         order++;
                 }
 
