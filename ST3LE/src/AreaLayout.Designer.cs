@@ -112,7 +112,7 @@ namespace ST3LE
             this.MinimumSize = new System.Drawing.Size(926, 501);
             this.Name = "AreaLayout";
             this.Text = "StarTropics III - Area Layout";
-            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.Snap_FormClosed);
+            this.FormClosed += new System.Windows.Forms.FormClosedEventHandler(this.AreaLayout_FormClosed);
             this.Resize += new System.EventHandler(this.scrollBar_ValueChanged);
             this.tableLayoutPanel1.ResumeLayout(false);
             this.panelContainer.ResumeLayout(false);

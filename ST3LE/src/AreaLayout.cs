@@ -26,47 +26,47 @@ namespace ST3LE
                 mapGrid.Size = new Size(12800, 11600);
             for (int i = 0; i < ST3.Game.areas[ST3.Game.currentArea].rooms.Count; i++)
             {
-                Tao.Platform.Windows.Controls.OpenGLWinFormsControl setup = new Tao.Platform.Windows.Controls.OpenGLWinFormsControl();
+                Tao.Platform.Windows.Controls.OpenGLWinFormsControl roomPreview = new Tao.Platform.Windows.Controls.OpenGLWinFormsControl();
                 // The room's index is stored in Text. The render, context setup and mouse-up
                 // handlers parse it back to find the room, so Text must stay a plain integer.
-                setup.Text = i.ToString();
+                roomPreview.Text = i.ToString();
                 if (ST3.Game.areas[ST3.Game.currentArea].areaProperties.AreaType == ST3.Area.AreaType.Dungeon)
                 {
                     if (ST3.Game.areas[ST3.Game.currentArea].rooms[i].dungeonProperties.Width == ST3.Room.DungeonProperties.RoomWidth_.Normal)
-                        setup.Size = new Size(roomSize.Width, roomSize.Height);
+                        roomPreview.Size = new Size(roomSize.Width, roomSize.Height);
                     else
-                        setup.Size = new Size(roomSize.Width * 2, roomSize.Height);
+                        roomPreview.Size = new Size(roomSize.Width * 2, roomSize.Height);
                 }
                 else
                 {
-                    setup.Size = new Size(128, 116);
+                    roomPreview.Size = new Size(128, 116);
                     // Overworld and village previews overwrite roomSize, so the grid placement,
                     // scroll steps and drop snapping below all use 128x116 cells instead of the
                     // dungeon 128x92.
-                    roomSize = setup.Size;
+                    roomSize = roomPreview.Size;
                 }
-                setup.TaoSetupContext += new EventHandler(openGLWinFormsControl1_TaoSetupContext);
-                setup.TaoRenderScene += new EventHandler(openGLWinFormsControl1_TaoRenderScene);
-                setup.MouseUp += new MouseEventHandler(openGLcontrols_MouseUp);
-                setup.MouseMove += new MouseEventHandler(openGLcontrols_MouseMove);
-                setup.TaoInitializeContexts();
-                setup.TaoRenderEnabled = true;
+                roomPreview.TaoSetupContext += new EventHandler(roomPreview_TaoSetupContext);
+                roomPreview.TaoRenderScene += new EventHandler(roomPreview_TaoRenderScene);
+                roomPreview.MouseUp += new MouseEventHandler(openGLcontrols_MouseUp);
+                roomPreview.MouseMove += new MouseEventHandler(openGLcontrols_MouseMove);
+                roomPreview.TaoInitializeContexts();
+                roomPreview.TaoRenderEnabled = true;
                 // All previews share the master control's render context, so textures loaded there
                 // can be drawn here.
-                setup.ShareRenderContext(LevelEditorInfo.masterControl);
+                roomPreview.ShareRenderContext(LevelEditorInfo.masterControl);
                 // A map coordinate of (-1, -1) means the room is not placed on the grid, so it
                 // goes to the side list.
                 if (ST3.Game.areas[ST3.Game.currentArea].rooms[i].mapCoordinates.X == -1 && ST3.Game.areas[ST3.Game.currentArea].rooms[i].mapCoordinates.Y == -1)//if outside snapping grid
-                    flowLayoutPanel1.Controls.Add(setup);
+                    flowLayoutPanel1.Controls.Add(roomPreview);
                 else
                 {
                     // Grid cells become pixels by multiplying by the cell size. For example, cell
                     // (3, 2) with 128x92 cells lands at (384, 184).
-                    setup.Location = new Point(ST3.Game.areas[ST3.Game.currentArea].rooms[i].mapCoordinates.X * roomSize.Width,
+                    roomPreview.Location = new Point(ST3.Game.areas[ST3.Game.currentArea].rooms[i].mapCoordinates.X * roomSize.Width,
                         ST3.Game.areas[ST3.Game.currentArea].rooms[i].mapCoordinates.Y * roomSize.Height);
-                    mapGrid.Controls.Add(setup);
+                    mapGrid.Controls.Add(roomPreview);
                 }
-                toolTip1.SetToolTip(setup, ST3.Game.areas[ST3.Game.currentArea].rooms[i].roomName);
+                toolTip1.SetToolTip(roomPreview, ST3.Game.areas[ST3.Game.currentArea].rooms[i].roomName);
             }
 
             vsb.ValueChanged += new EventHandler(scrollBar_ValueChanged);
@@ -91,7 +91,7 @@ namespace ST3LE
             HscrollBarPanel.Controls.Add(hsb);
         }
 
-        private void openGLWinFormsControl1_TaoRenderScene(object sender, EventArgs e)
+        private void roomPreview_TaoRenderScene(object sender, EventArgs e)
         {
             int i = Convert.ToInt32((sender as Tao.Platform.Windows.Controls.OpenGLWinFormsControl).Text);
             Gl.glClear(Gl.GL_COLOR_BUFFER_BIT | Gl.GL_DEPTH_BUFFER_BIT);
@@ -123,7 +123,7 @@ namespace ST3LE
             Gl.glPopMatrix();
         }
 
-        private void openGLWinFormsControl1_TaoSetupContext(object sender, EventArgs e)
+        private void roomPreview_TaoSetupContext(object sender, EventArgs e)
         {
             Gl.glClearColor(0, 0, 0, 0);
             Gl.glClear(Gl.GL_COLOR_BUFFER_BIT | Gl.GL_DEPTH_BUFFER_BIT);
@@ -145,8 +145,8 @@ namespace ST3LE
             Gl.glBlendFunc(Gl.GL_SRC_ALPHA, Gl.GL_ONE_MINUS_SRC_ALPHA);
             Gl.glEnable(Gl.GL_LIGHTING);
             Gl.glEnable(Gl.GL_LIGHT0);
-            float[] lightningVal = { 1.0f, 1.0f, 1.0f, 1.0f };
-            Gl.glLightModelfv(Gl.GL_LIGHT_MODEL_AMBIENT, lightningVal);
+            float[] ambientLight = { 1.0f, 1.0f, 1.0f, 1.0f };
+            Gl.glLightModelfv(Gl.GL_LIGHT_MODEL_AMBIENT, ambientLight);
             Gl.glEnable(Gl.GL_TEXTURE_2D);
         }
         private void UpdateOpenGLControls()
@@ -229,7 +229,7 @@ namespace ST3LE
             Rectangle draggedRoomRect = new Rectangle(draggedRoom.Location.X + hScrollBarValue,
                 draggedRoom.Location.Y + vScrollBarValue,
                 draggedRoom.Width, roomSize.Height);
-            Rectangle plainRoomRect = new Rectangle(panelContainer.Location.X + hScrollBarValue,
+            Rectangle visibleMapRect = new Rectangle(panelContainer.Location.X + hScrollBarValue,
                 panelContainer.Location.Y + vScrollBarValue,
                 panelContainer.Size.Width, panelContainer.Size.Height);
             foreach (Control tempControl in mapGrid.Controls)
@@ -247,16 +247,16 @@ namespace ST3LE
                         // If a drop lands on another room, the dragged room goes back to the side
                         // list and loses its placement and neighbours.
                         draggedRoom.Parent = flowLayoutPanel1;
-                        int origX = Convert.ToInt32((sender as Tao.Platform.Windows.Controls.OpenGLWinFormsControl).Text);
-                        ST3.Game.areas[ST3.Game.currentArea].rooms[origX].mapCoordinates = new Point(-1, -1);
-                        ST3.Game.areas[ST3.Game.currentArea].rooms[origX].adjacentRooms = new ST3.Room.AdjacentRooms();
+                        int roomIndex = Convert.ToInt32((sender as Tao.Platform.Windows.Controls.OpenGLWinFormsControl).Text);
+                        ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].mapCoordinates = new Point(-1, -1);
+                        ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].adjacentRooms = new ST3.Room.AdjacentRooms();
                         return;
                     }
                 }
             }
             // The room must lie wholly inside the visible map area to be placed. A partial drop
             // sends it to the side list.
-            if (plainRoomRect.Contains(draggedRoomRect))
+            if (visibleMapRect.Contains(draggedRoomRect))
             {
                 draggedRoom.Parent = mapGrid;
                 // Adding half a cell before dividing rounds to the nearest cell. For example, x =
@@ -264,19 +264,19 @@ namespace ST3LE
                 int tempX = (draggedRoom.Location.X + hScrollBarValue + roomSize.Width / 2) / roomSize.Width,
                     tempY = (draggedRoom.Location.Y + vScrollBarValue + roomSize.Height / 2) / roomSize.Height;
                 draggedRoom.Location = new Point(tempX * roomSize.Width, tempY * roomSize.Height);
-                int origX = Convert.ToInt32((sender as Tao.Platform.Windows.Controls.OpenGLWinFormsControl).Text);
-                ST3.Game.areas[ST3.Game.currentArea].rooms[origX].mapCoordinates = new Point(tempX, tempY);
+                int roomIndex = Convert.ToInt32((sender as Tao.Platform.Windows.Controls.OpenGLWinFormsControl).Text);
+                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].mapCoordinates = new Point(tempX, tempY);
             }
             else
             {
                 draggedRoom.Parent = flowLayoutPanel1;
-                int origX = Convert.ToInt32((sender as Tao.Platform.Windows.Controls.OpenGLWinFormsControl).Text);
-                ST3.Game.areas[ST3.Game.currentArea].rooms[origX].mapCoordinates = new Point(-1, -1);
+                int roomIndex = Convert.ToInt32((sender as Tao.Platform.Windows.Controls.OpenGLWinFormsControl).Text);
+                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].mapCoordinates = new Point(-1, -1);
                 // The neighbour data is reset because the room is no longer on the grid.
-                ST3.Game.areas[ST3.Game.currentArea].rooms[origX].adjacentRooms = new ST3.Room.AdjacentRooms();
+                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].adjacentRooms = new ST3.Room.AdjacentRooms();
             }
         }
-        private void Snap_FormClosed(object sender, FormClosedEventArgs e)
+        private void AreaLayout_FormClosed(object sender, FormClosedEventArgs e)
         {
             // Neighbours are rebuilt from the final grid coordinates before saving, so the saved
             // adjacency matches the layout.
