@@ -46,8 +46,8 @@ namespace ST3LE
             //
             // Setup the tao OpenGL control.
             //
-            this.openGLcontrol.TaoSetupContext += new System.EventHandler(this.openGLWinFormsControl1_TaoSetupContext);
-            this.openGLcontrol.TaoRenderScene += new System.EventHandler(this.openGLWinFormsControl1_TaoRenderScene);
+            this.openGLcontrol.TaoSetupContext += new System.EventHandler(this.openGLcontrol_TaoSetupContext);
+            this.openGLcontrol.TaoRenderScene += new System.EventHandler(this.openGLcontrol_TaoRenderScene);
             this.openGLcontrol.TaoInitializeContexts();
             this.openGLcontrol.TaoRenderEnabled = true;
             // Sharing with the master control's render context lets this preview use the textures
@@ -72,7 +72,7 @@ namespace ST3LE
             base.OnInvalidated(e);
         }
 
-        void openGLWinFormsControl1_TaoRenderScene(object sender, EventArgs e)
+        void openGLcontrol_TaoRenderScene(object sender, EventArgs e)
         {
             // Clear.
             Gl.glClear(Gl.GL_COLOR_BUFFER_BIT | Gl.GL_DEPTH_BUFFER_BIT);
@@ -93,7 +93,7 @@ namespace ST3LE
         /// </summary>
         /// <param name="sender">The sender.</param>
         /// <param name="e">The event args.</param>
-        private void openGLWinFormsControl1_TaoSetupContext(object sender, EventArgs e)
+        private void openGLcontrol_TaoSetupContext(object sender, EventArgs e)
         {
             // Clear.
             Gl.glClearColor(0.0f, 0.0f, 0.0f, 0.0f);
@@ -138,7 +138,7 @@ namespace ST3LE
             OnMouseMove(e);
         }
 
-        private void label1_Click(object sender, EventArgs e)
+        private void fileNameLabel_Click(object sender, EventArgs e)
         {
             OnClick(e);
         }

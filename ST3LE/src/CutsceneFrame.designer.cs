@@ -69,7 +69,7 @@ namespace ST3LE
             this.fileNameLabel.TabIndex = 6;
             this.fileNameLabel.Text = "filename";
             this.fileNameLabel.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
-            this.fileNameLabel.Click += new System.EventHandler(this.label1_Click);
+            this.fileNameLabel.Click += new System.EventHandler(this.fileNameLabel_Click);
             // 
             // openGLcontrol
             // 
