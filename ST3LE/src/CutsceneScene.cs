@@ -67,20 +67,20 @@ namespace ST3LE
             // Setup flow layout panel for double buffering.
             //
             System.Type type = this.flowLayoutPanel1.GetType();
-            System.Reflection.MethodInfo method1 = type.GetMethod("SetStyle",
+            System.Reflection.MethodInfo setStyle = type.GetMethod("SetStyle",
                 System.Reflection.BindingFlags.NonPublic |
                 System.Reflection.BindingFlags.Instance);
-            if (null != method1)
+            if (null != setStyle)
             {
-                method1.Invoke(this.flowLayoutPanel1, new object[] { System.Windows.Forms.ControlStyles.DoubleBuffer, true });
+                setStyle.Invoke(this.flowLayoutPanel1, new object[] { System.Windows.Forms.ControlStyles.DoubleBuffer, true });
             }
 
-            System.Reflection.MethodInfo method2 = type.GetMethod("UpdateStyles",
+            System.Reflection.MethodInfo updateStyles = type.GetMethod("UpdateStyles",
                 System.Reflection.BindingFlags.NonPublic |
                 System.Reflection.BindingFlags.Instance);
-            if (null != method2)
+            if (null != updateStyles)
             {
-                method2.Invoke(this.flowLayoutPanel1, null);
+                updateStyles.Invoke(this.flowLayoutPanel1, null);
             }
 
             this.CutsceneIndex = cutsceneIndex;
@@ -185,11 +185,11 @@ namespace ST3LE
         {
             if (e.Data.GetDataPresent(typeof(CutsceneFrame)))
             {
-                CutsceneFrame ctrl = sender as CutsceneFrame;
-                CutsceneFrame ctrl2 = e.Data.GetData(typeof(CutsceneFrame)) as CutsceneFrame;
+                CutsceneFrame targetFrame = sender as CutsceneFrame;
+                CutsceneFrame draggedFrame = e.Data.GetData(typeof(CutsceneFrame)) as CutsceneFrame;
 
                 // Ensure other frame is from same parent.
-                if (ctrl2.Parent != ctrl.Parent)
+                if (draggedFrame.Parent != targetFrame.Parent)
                 {
                     e.Effect = DragDropEffects.None;
                     return;
@@ -199,22 +199,22 @@ namespace ST3LE
 
                 // Both indices are read before the move, because SetChildIndex shifts the
                 // positions of the other controls.
-                int index = this.flowLayoutPanel1.Controls.IndexOf(ctrl);
-                int index2 = this.flowLayoutPanel1.Controls.IndexOf(ctrl2);
+                int targetIndex = this.flowLayoutPanel1.Controls.IndexOf(targetFrame);
+                int draggedIndex = this.flowLayoutPanel1.Controls.IndexOf(draggedFrame);
                 
                 this.flowLayoutPanel1.SuspendLayout();
                 // The dragged control takes the hovered control's slot, and the frame list is
                 // moved the same way below so the two orders stay matched; for example, with four
                 // frames, dragging index 3 over index 1 gives the order 0,3,1,2 in both.
-                this.flowLayoutPanel1.Controls.SetChildIndex(ctrl2, index);
+                this.flowLayoutPanel1.Controls.SetChildIndex(draggedFrame, targetIndex);
                 this.flowLayoutPanel1.ResumeLayout();
 
                 //
                 // Update the engine with the new frame index.
                 //
-                ST3.Frame frame = ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].frames[index2];
-                ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].frames.RemoveAt(index2);
-                ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].frames.Insert(index, frame);
+                ST3.Frame frame = ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].frames[draggedIndex];
+                ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].frames.RemoveAt(draggedIndex);
+                ST3.Game.cutscenes[this.CutsceneIndex].scenes[this.SceneIndex].frames.Insert(targetIndex, frame);
 
                 // Update all the frame indices.
                 int i = 0;
