@@ -312,13 +312,13 @@ namespace ST3LE
 				int right = DragDropNode.Bounds.Right;
 
 				// create the bitmap to show the header
-				Bitmap headerBitmap2 = CreateHeaderBitmap(right - left);
+				Bitmap markerBitmap = CreateDropMarkerBitmap(right - left);
 
 				// draw the header into the DC
-				e.Graphics.DrawImage(headerBitmap2, new Point(left, rect1.Bottom));
+				e.Graphics.DrawImage(markerBitmap, new Point(left, rect1.Bottom));
 
 				// free allocated memory
-				headerBitmap2.Dispose();
+				markerBitmap.Dispose();
 			}
 
 			base.OnPaint(e);
@@ -343,7 +343,7 @@ namespace ST3LE
 		/// <summary>
 		/// Creates the bitmap of the line that marks where the drag node will be dropped.
 		/// </summary>
-		private Bitmap CreateHeaderBitmap(int width)
+		private Bitmap CreateDropMarkerBitmap(int width)
 		{
 			// The caller owns the returned bitmap and must dispose it.
 			Bitmap bitmap = null;
@@ -380,14 +380,14 @@ namespace ST3LE
 				bitmap_graphics.FillRectangle(brush, vLeft1);
 
 				// vertical right
-				Rectangle vty = new Rectangle(lineRect.Right - 3, lineRect.Top - 1, 1, lineRect.Height + 2);
-				bitmap_graphics.FillRectangle(brush, vty);
+				Rectangle vRight = new Rectangle(lineRect.Right - 3, lineRect.Top - 1, 1, lineRect.Height + 2);
+				bitmap_graphics.FillRectangle(brush, vRight);
 
-				vty = new Rectangle(lineRect.Right - 2, lineRect.Top - 2, 1, lineRect.Height + 4);
-				bitmap_graphics.FillRectangle(brush, vty);
+				vRight = new Rectangle(lineRect.Right - 2, lineRect.Top - 2, 1, lineRect.Height + 4);
+				bitmap_graphics.FillRectangle(brush, vRight);
 
-				vty = new Rectangle(lineRect.Right - 1, lineRect.Top - 3, 1, lineRect.Height + 6);
-				bitmap_graphics.FillRectangle(brush, vty);
+				vRight = new Rectangle(lineRect.Right - 1, lineRect.Top - 3, 1, lineRect.Height + 6);
+				bitmap_graphics.FillRectangle(brush, vRight);
 
 				// make the background color transparent
 				bitmap.MakeTransparent(background);
