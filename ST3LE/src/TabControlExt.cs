@@ -335,17 +335,16 @@ namespace ST3LE
 
 		private Rectangle GetCloseButtonRect(TabPage tab)
 		{
-			int mOffset = TabPages.IndexOf(tab);
-			return GetCloseButtonRect(mOffset);
+			return GetCloseButtonRect(TabPages.IndexOf(tab));
 		}
 
 		private Rectangle GetCloseButtonRect(int tabIndex)
 		{
-			Rectangle mRect = GetTabRect(tabIndex);
+			Rectangle tabRect = GetTabRect(tabIndex);
 			// The button sits CloseButtonLocation.X pixels left of the tab's right edge at a fixed
 			// Y; with an 80-wide tab at X 100, it spans X 162 to 176.
 			Rectangle closeButtonRect = new Rectangle(
-				mRect.X + mRect.Width - CloseButtonLocation.X,
+				tabRect.X + tabRect.Width - CloseButtonLocation.X,
 				CloseButtonLocation.Y,
 				CloseButtonSize.Width,
 				CloseButtonSize.Height);
@@ -419,8 +418,8 @@ namespace ST3LE
 
 			// Reordering
 			if (AllowDragReorder && e.Button == MouseButtons.Left && CloseButtonDownOnTab == null) {
-				Point screenPoint = new Point(e.X,e.Y);
-				TabPage hoverTab = GetTabPage(screenPoint);
+				Point clientPoint = new Point(e.X,e.Y);
+				TabPage hoverTab = GetTabPage(clientPoint);
 				if (hoverTab != null) {
 					// DoDragDrop blocks until the drag ends; OnDragOver handles the reordering
 					// while it runs.
