@@ -573,17 +573,17 @@ namespace ST3LE
 				return;
 			}
 
-			int item = -1;
+			int cutsceneIndex = -1;
 
 			// Find the index for the cutscene node that's about to get removed
 			for (int i = 0; i < Game.cutscenes.Count; i++)
 			{
 				if (Game.cutscenes[i].CutsceneName == node.Text)
 				{
-					item = i;
+					cutsceneIndex = i;
 
 					// Remove the cutscene from the Game
-					Game.cutscenes.RemoveAt(item);
+					Game.cutscenes.RemoveAt(cutsceneIndex);
 					break;
 				}
 			}
@@ -597,12 +597,12 @@ namespace ST3LE
 				if (cutsceneTabPage != null)
 				{
 					// If this tab is for the cutscene being deleted, remove it
-					if (cutsceneTabPage.CutsceneIndex == item)
+					if (cutsceneTabPage.CutsceneIndex == cutsceneIndex)
 					{
 						tabPage.Dispose();
 					}
 					// If this item being deleted has an index less than this one, decrement it by 1
-					else if (cutsceneTabPage.CutsceneIndex > item)
+					else if (cutsceneTabPage.CutsceneIndex > cutsceneIndex)
 					{
 						cutsceneTabPage.CutsceneIndex --;
 					}
@@ -641,11 +641,11 @@ namespace ST3LE
 		private void explorerTree_DragDrop(object sender, DragEventArgs e)
 		{
 			// Save/Remove the node that was just dragged
-			TreeNode tempNode = explorerTree.SelectedNode;
-			int draggedLevel = tempNode.Level;
-			int draggedIndex = tempNode.Index;
+			TreeNode draggedNode = explorerTree.SelectedNode;
+			int draggedLevel = draggedNode.Level;
+			int draggedIndex = draggedNode.Index;
 			int draggedParentIndex = explorerTree.SelectedNode.Parent.Index;
-			tempNode.Parent.Nodes.Remove(tempNode);
+			draggedNode.Parent.Nodes.Remove(draggedNode);
 
 			// Insert the dragged node right after the destination
 			int newIndex = explorerTree.DragDropNode.Index + 1;
@@ -657,11 +657,11 @@ namespace ST3LE
 				if (draggedLevel == 1)
 					newIndex = 1;
 
-				explorerTree.DragDropNode.Nodes.Insert(newIndex, tempNode);
+				explorerTree.DragDropNode.Nodes.Insert(newIndex, draggedNode);
 			}
 			else
 			{
-				explorerTree.DragDropNode.Parent.Nodes.Insert(newIndex, tempNode);
+				explorerTree.DragDropNode.Parent.Nodes.Insert(newIndex, draggedNode);
 			}
 
 			RoomTab currentTab = null;
@@ -726,14 +726,14 @@ namespace ST3LE
 				// Alter the XML
 				XmlNode areasNodes = Project.GetAreasXmlNode();
 
-				XmlNode temp = areasNodes.ChildNodes[draggedIndex];
+				XmlNode draggedAreaNode = areasNodes.ChildNodes[draggedIndex];
 				if (draggedIndex > newIndex)
 				{		
-					areasNodes.InsertBefore(temp, areasNodes.ChildNodes[newIndex]);
+					areasNodes.InsertBefore(draggedAreaNode, areasNodes.ChildNodes[newIndex]);
 				}
 				else
 				{
-					areasNodes.InsertAfter(temp, areasNodes.ChildNodes[newIndex]);
+					areasNodes.InsertAfter(draggedAreaNode, areasNodes.ChildNodes[newIndex]);
 				}
 
 				Project.Save();
@@ -800,14 +800,14 @@ namespace ST3LE
 					// Alter the XML
 					XmlNode cutsceneNodes = Project.GetCutscenesXmlNode();
 
-					XmlNode temp2 = cutsceneNodes.ChildNodes[draggedIndex];
+					XmlNode draggedCutsceneNode = cutsceneNodes.ChildNodes[draggedIndex];
 					if (draggedIndex > newIndex)
 					{		
-						cutsceneNodes.InsertBefore(temp2, cutsceneNodes.ChildNodes[newIndex]);
+						cutsceneNodes.InsertBefore(draggedCutsceneNode, cutsceneNodes.ChildNodes[newIndex]);
 					}
 					else
 					{
-						cutsceneNodes.InsertAfter(temp2, cutsceneNodes.ChildNodes[newIndex]);
+						cutsceneNodes.InsertAfter(draggedCutsceneNode, cutsceneNodes.ChildNodes[newIndex]);
 					}
 
 					Project.Save();
@@ -860,14 +860,14 @@ namespace ST3LE
 				// Alter the XML
 				XmlNode roomsNodes = Project.GetRoomsXmlNode(Game.areas[draggedParentIndex].areaName);
 
-				XmlNode temp = roomsNodes.ChildNodes[draggedIndex];
+				XmlNode draggedRoomNode = roomsNodes.ChildNodes[draggedIndex];
 				if (draggedIndex > newIndex)
 				{		
-					roomsNodes.InsertBefore(temp, roomsNodes.ChildNodes[newIndex]);
+					roomsNodes.InsertBefore(draggedRoomNode, roomsNodes.ChildNodes[newIndex]);
 				}
 				else
 				{
-					roomsNodes.InsertAfter(temp, roomsNodes.ChildNodes[newIndex]);
+					roomsNodes.InsertAfter(draggedRoomNode, roomsNodes.ChildNodes[newIndex]);
 				}
 
 				// Updates rooms that connect to this one
