@@ -246,7 +246,7 @@ namespace ST3LE
 				return;
 			}
 
-			AreaTrigger tempTrigger = GetActiveAreaTrigger();
+			AreaTrigger activeTrigger = GetActiveAreaTrigger();
 
 			// populate the combobox and set the current area to the destination area of the current trigger
 			for (int a = 0; a < Game.areas.Count; a++)
@@ -256,7 +256,7 @@ namespace ST3LE
 				if (Game.areas[a].areaProperties.AreaType.ToString() != GameState.Cutscene.ToString())
 				{
 					this.areaComboBox.Items.Add(Game.areas[a].areaName);
-					if (Game.areas[a].areaName == tempTrigger.destinationAreaName)
+					if (Game.areas[a].areaName == activeTrigger.destinationAreaName)
 					{	// this is the current area for this trigger
 						this.areaComboBox.SelectedIndex = this.areaComboBox.Items.Count - 1;
 						this.destinationLabel.Enabled = true;
@@ -269,7 +269,7 @@ namespace ST3LE
 							for (int j = 0; j < Game.areas[a].rooms[r].areaTriggers.Count; j++)
 							{
 								this.destinationTriggerComboBox.Items.Add(Game.areas[a].rooms[r].areaTriggers[j].triggerName);
-								if (Game.areas[a].rooms[r].areaTriggers[j].triggerName == tempTrigger.destinationTrigger)
+								if (Game.areas[a].rooms[r].areaTriggers[j].triggerName == activeTrigger.destinationTrigger)
 								{
 									this.destinationTriggerComboBox.SelectedIndex = c;
 								}
@@ -288,22 +288,22 @@ namespace ST3LE
 			}
 			// IndexOf returns -1 when the name is not listed, and SelectedIndex = -1 leaves
 			// nothing selected.
-			this.cutsceneComboBox.SelectedIndex = this.cutsceneComboBox.Items.IndexOf(tempTrigger.cutsceneName);
+			this.cutsceneComboBox.SelectedIndex = this.cutsceneComboBox.Items.IndexOf(activeTrigger.cutsceneName);
 			
 			// determine the state of the radio buttons
-			if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Area)
+			if (activeTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Area)
 			{
 				this.areaRadioButton.Checked = true;
 				// Called directly because setting Checked to a value it already has raises no
 				// event, and the other controls still need showing or hiding.
 				areaTriggerTypeRadioButton_CheckedChanged(this.areaRadioButton, null);
 			}
-			else if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Cutscene)
+			else if (activeTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Cutscene)
 			{
 				this.cutsceneRadioButton.Checked = true;
 				areaTriggerTypeRadioButton_CheckedChanged(this.cutsceneRadioButton, null);
 			}				
-			else if (tempTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Continue)
+			else if (activeTrigger.areaTriggerType == AreaTrigger.AreaTriggerType.Continue)
 			{
 				this.continueRadioButton.Checked = true;
 				areaTriggerTypeRadioButton_CheckedChanged(this.continueRadioButton, null);
@@ -542,8 +542,8 @@ namespace ST3LE
 					areaTriggerType = AreaTrigger.AreaTriggerType.Continue;
 				}
 
-				AreaTrigger	tempTrigger = GetActiveAreaTrigger();
-				tempTrigger.areaTriggerType = areaTriggerType;
+				AreaTrigger	activeTrigger = GetActiveAreaTrigger();
+				activeTrigger.areaTriggerType = areaTriggerType;
 				
 				this.areaNameLabel.Visible		= this.areaRadioButton.Checked;
 				this.areaComboBox.Visible		= this.areaRadioButton.Checked;
@@ -559,35 +559,35 @@ namespace ST3LE
 		// called when an area is selected from the AreaComboBox
 		private void areaComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			AreaTrigger	tempTrigger						= GetActiveAreaTrigger();
+			AreaTrigger	activeTrigger						= GetActiveAreaTrigger();
 
 			// Returns early when the name is unchanged, so setting the same area again does not
 			// wipe its destination trigger or cutscene name.
-			if (tempTrigger.destinationAreaName == this.areaComboBox.Text)
+			if (activeTrigger.destinationAreaName == this.areaComboBox.Text)
 			{	// area hasn't changed
 				return;
 			}
 
 			if (LevelEditorInfo.currentRoomInTab != null)
 			{
-				tempTrigger.originatingAreaName				= Game.areas[LevelEditorInfo.currentRoomInTab.areaIndex].areaName;
+				activeTrigger.originatingAreaName				= Game.areas[LevelEditorInfo.currentRoomInTab.areaIndex].areaName;
 			}
 			else
 			{
 				// A cutscene has no originating area, so the name is stored empty.
-				tempTrigger.originatingAreaName				= "";
+				activeTrigger.originatingAreaName				= "";
 			}
 			// A new destination area makes the old destination trigger and cutscene name
 			// meaningless, so both are cleared.
-			tempTrigger.destinationTrigger				= "";
-			tempTrigger.cutsceneName					= "";
+			activeTrigger.destinationTrigger				= "";
+			activeTrigger.cutsceneName					= "";
 			this.SetCurrentTabModified(true);
 
 			for (int a = 0; a < Game.areas.Count; a++)
 			{
 				if (Game.areas[a].areaName == this.areaComboBox.Text)
 				{
-					tempTrigger.destinationAreaName = this.areaComboBox.Text;
+					activeTrigger.destinationAreaName = this.areaComboBox.Text;
 					this.destinationTriggerComboBox.Items.Clear();
 					bool isCutsceneArea = (Game.areas[a].areaProperties.AreaType.ToString() == GameState.Cutscene.ToString());
 					this.destinationLabel.Enabled = !isCutsceneArea;
@@ -613,29 +613,29 @@ namespace ST3LE
 		private void destinationTriggerComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{	// set the currently active area trigger's destination trigger
 			this.SetCurrentTabModified(true);
-			AreaTrigger	tempTrigger					= GetActiveAreaTrigger();
-			tempTrigger.destinationTrigger			= this.destinationTriggerComboBox.Text;
+			AreaTrigger	activeTrigger					= GetActiveAreaTrigger();
+			activeTrigger.destinationTrigger			= this.destinationTriggerComboBox.Text;
 		}
 
 		// called when the destination cutscene combobox index is changed after making sure this is not the initialization
 		private void cutsceneComboBox_SelectedIndexChanged(object sender, EventArgs e)
 		{	// set the currently active area trigger's cutscene name
-			AreaTrigger	tempTrigger				= GetActiveAreaTrigger();
+			AreaTrigger	activeTrigger				= GetActiveAreaTrigger();
 			if (LevelEditorInfo.currentRoomInTab != null)
 			{
-				tempTrigger.originatingAreaName		= Game.areas[LevelEditorInfo.currentRoomInTab.areaIndex].areaName;
+				activeTrigger.originatingAreaName		= Game.areas[LevelEditorInfo.currentRoomInTab.areaIndex].areaName;
 			}
 			else
 			{
-				tempTrigger.originatingAreaName		= "";
+				activeTrigger.originatingAreaName		= "";
 			}
 			// Choosing a cutscene clears the area destination, so a trigger holds either an area
 			// route or a cutscene name.
-			tempTrigger.destinationAreaName		= "";
-			tempTrigger.destinationTrigger		= "";
+			activeTrigger.destinationAreaName		= "";
+			activeTrigger.destinationTrigger		= "";
 			this.SetCurrentTabModified(true);
 
-			tempTrigger.cutsceneName			= this.cutsceneComboBox.Text;
+			activeTrigger.cutsceneName			= this.cutsceneComboBox.Text;
 		}
 
 		// called when a row is deleted - removes the trigger in the list
