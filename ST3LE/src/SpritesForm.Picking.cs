@@ -436,8 +436,8 @@ namespace ST3LE
 
             // Only the width and height are set. Viewport x and y stay 0, which matches the
             // full-control projection set up in the context setup.
-            viewport[2] = ((OpenGLWinFormsControl)objectsOpenGL).Width;
-            viewport[3] = ((OpenGLWinFormsControl)objectsOpenGL).Height;
+            viewport[2] = objectsOpenGL.Width;
+            viewport[3] = objectsOpenGL.Height;
 
             // Window Y counts down from the top, while GL Y counts up from the bottom. For
             // example, a click at Y = 50 in a 600-high control picks at GL Y = 550. The pick
@@ -469,12 +469,12 @@ namespace ST3LE
         /// <summary>
         /// Among the hits, the name with the smallest minimum depth is kept, which is the record
         /// nearest the viewer. Each record is read as count, min depth, max depth and one name. If
-        /// no record has names, choosenName stays 0.
+        /// no record has names, chosenName stays 0.
         /// </summary>
         private void processHits(int hits, uint[] buffer)
         {
             int i = 0;
-            uint choosenName = 0;
+            uint chosenName = 0;
             uint smallestZ = uint.MaxValue;
 
             for (int hitCount = 0; hitCount < hits; hitCount++)
@@ -485,7 +485,7 @@ namespace ST3LE
                     if (buffer[i] < smallestZ)
                     {
                         smallestZ = buffer[i];
-                        choosenName = buffer[i + 2];
+                        chosenName = buffer[i + 2];
                     }
                 }
                 i += 3;
@@ -493,7 +493,7 @@ namespace ST3LE
             // update the picked location
             if (LevelEditorInfo.activePanel == Panels.Objects)
             {
-                LevelEditorInfo.objectClickedOn = choosenName;
+                LevelEditorInfo.objectClickedOn = chosenName;
                 // Integer division snaps the click to the 38-wide column. For example, X = 100
                 // gives 100 / 38 * 38 = 76.
                 objectPickedLocation.X = cursorLocation.X / 38 * 38;
@@ -505,42 +505,42 @@ namespace ST3LE
             }
             else if (LevelEditorInfo.activePanel == Panels.Items)
             {
-                LevelEditorInfo.itemClickedOn = choosenName;
+                LevelEditorInfo.itemClickedOn = chosenName;
                 itemPickedLocation.X = cursorLocation.X / 38 * 38;
                 itemPickedLocation.Y = ((itemsOpenGL.Height - cursorLocation.Y) / 44) * 44 + 8;
                 itemsOpenGL.Refresh();
             }
             else if (LevelEditorInfo.activePanel == Panels.Enemies)
             {
-                LevelEditorInfo.enemyClickedOn = choosenName;
+                LevelEditorInfo.enemyClickedOn = chosenName;
                 // Enemies are found by matching spriteValue against the picked name. With no
                 // break, the last match wins. With no match, the previous highlight stays.
-                for (int i2 = 0; i2 < enemiesTabAllEnemies.enemyList.Count; i2++)
+                for (int enemyIndex = 0; enemyIndex < enemiesTabAllEnemies.enemyList.Count; enemyIndex++)
                 {
-                    if ((uint)enemiesTabAllEnemies.enemyList[i2].spriteValue == LevelEditorInfo.enemyClickedOn)
+                    if ((uint)enemiesTabAllEnemies.enemyList[enemyIndex].spriteValue == LevelEditorInfo.enemyClickedOn)
                     {
                         // The -4 offset follows the header's enemy formula of 44 * y - 4, 38 * x -
                         // 4.
-                        enemyPickedLocation.X = enemiesTabAllEnemies.enemyList[i2].boundingBox.min.X - 4;
-                        enemyPickedLocation.Y = enemiesTabAllEnemies.enemyList[i2].boundingBox.min.Y - 4;
+                        enemyPickedLocation.X = enemiesTabAllEnemies.enemyList[enemyIndex].boundingBox.min.X - 4;
+                        enemyPickedLocation.Y = enemiesTabAllEnemies.enemyList[enemyIndex].boundingBox.min.Y - 4;
 
                         // Boxes are 40 units for one cell and 70 units for two cells, per axis.
-                        if (enemiesTabAllEnemies.enemyList[i2] is Enemy1x1)
+                        if (enemiesTabAllEnemies.enemyList[enemyIndex] is Enemy1x1)
                         {
                             enemyHighlighterSize.X = 40;
                             enemyHighlighterSize.Y = 40;
                         }
-                        else if (enemiesTabAllEnemies.enemyList[i2] is Enemy1x2)
+                        else if (enemiesTabAllEnemies.enemyList[enemyIndex] is Enemy1x2)
                         {
                             enemyHighlighterSize.X = 40;
                             enemyHighlighterSize.Y = 70;
                         }
-                        else if (enemiesTabAllEnemies.enemyList[i2] is Enemy2x1)
+                        else if (enemiesTabAllEnemies.enemyList[enemyIndex] is Enemy2x1)
                         {
                             enemyHighlighterSize.X = 70;
                             enemyHighlighterSize.Y = 40;
                         }
-                        else if (enemiesTabAllEnemies.enemyList[i2] is Enemy2x2)
+                        else if (enemiesTabAllEnemies.enemyList[enemyIndex] is Enemy2x2)
                         {
                             enemyHighlighterSize.X = 70;
                             enemyHighlighterSize.Y = 70;
