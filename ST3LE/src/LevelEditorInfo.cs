@@ -27,9 +27,9 @@ namespace ST3LE
         public static Panels activePanel = Panels.Objects;
 
         /// <summary>The sprite values last picked in the palettes (dungeon defaults).</summary>
-        public static uint objectClickedOn = 20;
-        public static uint itemClickedOn = 0x98;
-        public static uint enemyClickedOn = 0x82;
+        public static uint objectClickedOn = (uint)SpriteValue.ground_normal;
+        public static uint itemClickedOn = (uint)SpriteValue.heart_double;
+        public static uint enemyClickedOn = (uint)SpriteValue.jelly;
 
         public static ObjectSelectionMode objectSelectionMode = ObjectSelectionMode.None;
         public static Trigger tempTrigger = new Trigger();

@@ -595,9 +595,9 @@ namespace ST3LE
             switch (Game.gameState)
             {
                 case GameState.Dungeon:
-                    LevelEditorInfo.objectClickedOn = 20;
-                    LevelEditorInfo.itemClickedOn = 0x98;
-                    LevelEditorInfo.enemyClickedOn = 0x82;
+                    LevelEditorInfo.objectClickedOn = (uint)SpriteValue.ground_normal;
+                    LevelEditorInfo.itemClickedOn = (uint)SpriteValue.heart_double;
+                    LevelEditorInfo.enemyClickedOn = (uint)SpriteValue.jelly;
 
                     objectPickedLocation.Set(0, 492);
                     itemPickedLocation.Set(0, 580);
@@ -605,15 +605,15 @@ namespace ST3LE
 
                     break;
                 case GameState.Overworld:
-                    LevelEditorInfo.objectClickedOn = 500;
+                    LevelEditorInfo.objectClickedOn = (uint)SpriteValue.overworld_water_normal;
                     objectPickedLocation.Set(0, 580);
-                    LevelEditorInfo.itemClickedOn = 620;
+                    LevelEditorInfo.itemClickedOn = (uint)SpriteValue.overworld_village;
                     itemPickedLocation.Set(0, 580);
                     break;
                 case GameState.Village:
-                    LevelEditorInfo.objectClickedOn = 750;
+                    LevelEditorInfo.objectClickedOn = (uint)SpriteValue.village_ground_normal;
                     objectPickedLocation.Set(0, 580);
-                    LevelEditorInfo.itemClickedOn = 796;
+                    LevelEditorInfo.itemClickedOn = (uint)SpriteValue.village_fire;
                     itemPickedLocation.Set(0, 580);
 
                     break;
