@@ -111,11 +111,11 @@ namespace ST3LE
                     continue;
                 }
 
-                XmlNode projectNode = Project.ProjectXml.ImportNode(areaNode, true);
-                Project.GetAreasXmlNode().AppendChild(projectNode);
+                XmlNode importedAreaNode = Project.ProjectXml.ImportNode(areaNode, true);
+                Project.GetAreasXmlNode().AppendChild(importedAreaNode);
 
                 Area area = new Area();
-                area.Load(projectNode);
+                area.Load(importedAreaNode);
                 Game.areas.Add(area);
                 Game.currentArea = Game.areas.Count - 1;
                 Game.customAreaName = areaName;
