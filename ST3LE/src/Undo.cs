@@ -16,8 +16,7 @@ namespace ST3LE
         /// </summary>
         public void addUndoState(ushort[] objectArray, ushort[] itemArray, ref List<ushort> treasureChestLocations, ref List<int> earthquakeTileOrder)
         {
-            var l = new UndoList((ushort[])objectArray.Clone(), (ushort[])itemArray.Clone(), ref treasureChestLocations, ref earthquakeTileOrder);
-            undoList.Add(l);
+            undoList.Add(new UndoList((ushort[])objectArray.Clone(), (ushort[])itemArray.Clone(), ref treasureChestLocations, ref earthquakeTileOrder));
         }
         public UndoList undo()
         {
