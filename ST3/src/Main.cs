@@ -43,7 +43,7 @@ namespace ST3
           {
             // The bottom of the player's box at 455 means the player is on the top edge of the
             // room.
-            if ((double) Game.ActivePlayer.boundingBox.max.Y == 455.0)
+            if (Game.ActivePlayer.boundingBox.max.Y == 455.0)
             {
               // In a dungeon entered through an area trigger, walking out of the starting or
               // ending room through a side that points back to that same room leaves the dungeon
@@ -74,7 +74,7 @@ namespace ST3
               Game.roomTransitioning = true;
               Game.roomTransitioningDirection = Direction.Up;
             }
-            else if ((double) Game.ActivePlayer.boundingBox.max.Y == 135.0)
+            else if (Game.ActivePlayer.boundingBox.max.Y == 135.0)
             {
               if (Game.lastAreaTriggered != null)
               {
@@ -94,7 +94,7 @@ namespace ST3
               Game.roomTransitioning = true;
               Game.roomTransitioningDirection = Direction.Down;
             }
-            else if ((double) Game.ActivePlayer.boundingBox.max.X == 31.0)
+            else if (Game.ActivePlayer.boundingBox.max.X == 31.0)
             {
               if (Game.lastAreaTriggered != null)
               {
@@ -119,7 +119,7 @@ namespace ST3
               // The right edge depends on the room width: Width is in 32-pixel tiles, so a room 16
               // tiles wide has its edge at 16 * 32 - 1 = 511. Any other position is not on an edge
               // and nothing happens.
-              if ((double) Game.ActivePlayer.boundingBox.max.X != (double) ((int) Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width * 32 - 1))
+              if (Game.ActivePlayer.boundingBox.max.X != ((int) Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width * 32 - 1))
                 return;
               if (Game.lastAreaTriggered != null)
               {
@@ -167,7 +167,7 @@ namespace ST3
           // roomTransitionDistance grows each frame until it reaches transitionLength, so a scroll
           // takes about five time units whatever the frame rate: with elapsedTime 0.05, a vertical
           // step is 384 * 0.05 / 5 = 3.84 pixels.
-          if ((double) Game.roomTransitionDistance < (double) transitionLength)
+          if (Game.roomTransitionDistance < transitionLength)
           {
             switch (Game.roomTransitioningDirection)
             {
@@ -203,7 +203,7 @@ namespace ST3
               case Direction.Right:
                 // Leaving a wide room to the right, the player is shifted back 512 pixels once, on
                 // the first frame only, to match the screen coordinates the scroll is drawn in.
-                if ((double) Game.roomTransitionDistance == 0.0 && Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width == Room.DungeonProperties.RoomWidth_.Wide)
+                if (Game.roomTransitionDistance == 0.0 && Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.Width == Room.DungeonProperties.RoomWidth_.Wide)
                   Game.ActivePlayer.Location.X -= 512f;
                 Game.roomTransitionDistance += (float) transitionLength * Game.elapsedTime / 5f;
                 if (!Game.stencilMode)
@@ -222,15 +222,15 @@ namespace ST3
             // three frames of the facing direction every 96 pixels.
             if (Game.stencilMode)
             {
-              if ((double) Game.roomTransitionDistanceMoved <= 24.0)
+              if (Game.roomTransitionDistanceMoved <= 24.0)
                 Game.ActivePlayer.textureOffset = ((int) Game.ActivePlayer.FacingDirection) * 3;
-              else if ((double) Game.roomTransitionDistanceMoved > 24.0 && (double) Game.roomTransitionDistanceMoved <= 48.0)
+              else if (Game.roomTransitionDistanceMoved > 24.0 && Game.roomTransitionDistanceMoved <= 48.0)
                 Game.ActivePlayer.textureOffset = ((int) Game.ActivePlayer.FacingDirection) * 3 + 1;
-              else if ((double) Game.roomTransitionDistanceMoved > 48.0 && (double) Game.roomTransitionDistanceMoved <= 72.0)
+              else if (Game.roomTransitionDistanceMoved > 48.0 && Game.roomTransitionDistanceMoved <= 72.0)
                 Game.ActivePlayer.textureOffset = ((int) Game.ActivePlayer.FacingDirection) * 3 + 2;
               else
                 Game.ActivePlayer.textureOffset = ((int) Game.ActivePlayer.FacingDirection) * 3 + 1;
-              if ((double) Game.roomTransitionDistanceMoved > 96.0)
+              if (Game.roomTransitionDistanceMoved > 96.0)
                 Game.roomTransitionDistanceMoved = 0.0f;
             }
           }
@@ -302,7 +302,7 @@ namespace ST3
             // progress runs from 0 to 1 over CameraTransitionTime; at or past 1 the pan ends and
             // normal drawing resumes next frame.
             float progress = Game.CameraTransitionElapsedTime / Game.CameraTransitionTime;
-            if ((double) progress < 1.0)
+            if (progress < 1.0)
             {
               // The matrix pushed here and in the wide-room branch below is not popped in this
               // method, so the matching pop has to happen after the frame is drawn.
@@ -327,12 +327,12 @@ namespace ST3
             // A wide room is 1024 pixels, twice the screen; the camera follows the player between
             // X 224 and 736 and stays clamped at either end, so X 480 shifts the view by 256
             // pixels.
-            if ((double) Game.ActivePlayer.Location.X >= 224.0 && (double) Game.ActivePlayer.Location.X <= 736.0)
+            if (Game.ActivePlayer.Location.X >= 224.0 && Game.ActivePlayer.Location.X <= 736.0)
             {
               float x = Game.ActivePlayer.Location.X - 224f;
               Gl.glTranslatef(x * -1f, 0.0f, 0.0f);
             }
-            else if ((double) Game.ActivePlayer.Location.X > 736.0)
+            else if (Game.ActivePlayer.Location.X > 736.0)
               Gl.glTranslatef(-512f, 0.0f, 0.0f);
           }
           Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.draw(Game.currentRoom);
@@ -342,7 +342,7 @@ namespace ST3
           Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonEnemies.nextFrame();
           if (Game.explodingWalls.Count > 0)
             TriggerActions.wallExplosionTriggerAction();
-          if ((double) InventoryManager.Health > 0.0)
+          if (InventoryManager.Health > 0.0)
           {
             if (!Game.ActivePlayer.isAttacking && !Game.ActivePlayer.isFrozen)
             {
@@ -385,7 +385,7 @@ namespace ST3
                 Game.ActivePlayer.movingDirection = Direction.LowerRight;
               foreach (Player allPlayer in Game.AllPlayers)
               {
-                if ((double) allPlayer.stallTime < 0.400000005960464)
+                if (allPlayer.stallTime < 0.4f)
                 {
                   allPlayer.stallTime += Game.elapsedTime;
                   if (!allPlayer.isFrozen)
@@ -418,13 +418,13 @@ namespace ST3
                 return;
               // Object collisions are checked only between tile steps or on the frame a jump
               // lands.
-              if ((double) Game.ActivePlayer.distanceMoved == 0.0 || Game.flags.previousFrameJumping && !Game.flags.jumping)
+              if (Game.ActivePlayer.distanceMoved == 0.0 || Game.flags.previousFrameJumping && !Game.flags.jumping)
                 Game.ActivePlayer.checkForObjectCollisions();
               bool toggleTriggered = false;
               // A queued character toggle fires only while the player is standing between tiles
               // and the toggle weapon is selected, acting as an attack press; queues are cleared
               // either way.
-              if ((double) Game.ActivePlayer.distanceMoved == 0.0)
+              if (Game.ActivePlayer.distanceMoved == 0.0)
               {
                 if (Game.MicaToggleQueued && InventoryManager.Weapons[InventoryManager.WeaponSelected] == WeaponType.MicaToggle)
                 {
@@ -448,7 +448,7 @@ namespace ST3
               else
               {
                 // A fadeTime of 6 or more means the fade-in is far enough along for play to begin.
-                if ((double) Game.fadeTime >= 6.0)
+                if (Game.fadeTime >= 6.0)
                 {
                   if (!Game.flags.jumping)
                     Game.ActivePlayer.checkForEnemyCollisions();
@@ -461,7 +461,7 @@ namespace ST3
                   WeaponManager.Update();
                   // A triggered toggle stops movement for this frame, while stencil mode always
                   // moves the player.
-                  if (Game.flags.moving && !Game.flags.jumping && (!Game.flags.attacking && !Game.ActivePlayer.isFrozen) && (double) Game.fadeTime >= (double) Game.fadeLength && !toggleTriggered || Game.stencilMode)
+                  if (Game.flags.moving && !Game.flags.jumping && (!Game.flags.attacking && !Game.ActivePlayer.isFrozen) && Game.fadeTime >= Game.fadeLength && !toggleTriggered || Game.stencilMode)
                     Game.ActivePlayer.move();
                   Game.flags.previousFrameJumping = Game.flags.jumping;
                   if (Game.flags.jumping && !Game.stencilMode)
@@ -509,7 +509,7 @@ namespace ST3
         /// </summary>
         private static void ResetDungeon()
         {
-          if ((double) InventoryManager.Health > 0.0)
+          if (InventoryManager.Health > 0.0)
           {
             Game.areas[Game.currentArea].SetActivePlayer();
             Game.areas[Game.currentArea].rooms[Game.currentRoom].reset();
@@ -571,7 +571,7 @@ namespace ST3
         {
           if (subC.onDock && subC.Location.Equals(mikeOW.Location, 0.0f, 0.0f))
           {
-            if ((double) changeCounter < 0.75)
+            if (changeCounter < 0.75)
             {
               changeCounter += Game.elapsedTime;
               mikeOW.movingDirection = Direction.None;
@@ -582,7 +582,7 @@ namespace ST3
               Game.inControl = subC;
               Game.changeMusic = Game.ChangeMusic.SubCMusic;
             }
-            if ((double) changeCounter >= 0.75)
+            if (changeCounter >= 0.75)
             {
               if (ST3.Main.controls.directionsPressed == Controller.Masks.Up)
                 subC.facingDirection = Direction.Up;
@@ -649,7 +649,7 @@ namespace ST3
                 subC.movingDirection = Direction.Right;
               Game.flags.moving = true;
             }
-            if ((double) subC.distanceMoved == 0.0)
+            if (subC.distanceMoved == 0.0)
               subC.checkForObjectCollisions();
             if (Game.flags.moving || Game.stencilMode)
             {
@@ -674,7 +674,7 @@ namespace ST3
         /// </summary>
         public void VillageLogic()
         {
-          if ((double) Game.fadeTime >= 6.0)
+          if (Game.fadeTime >= 6.0)
           {
             if (!Game.chatWindow.chatWindowActive)
             {
