@@ -306,37 +306,37 @@ namespace ST3
                     {
                         if (CheckIfNextToObject(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.groundList[j], i + 1))
                         {
-                            validMoves[(int)i] = true;
+                            validMoves[i] = true;
                             break;
                         }
                     }
-                    if (validMoves[(int)i] == false)
+                    if (validMoves[i] == false)
                     {
                         for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList.Count; j++)
                         {
                             if (CheckIfNextToObject(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.tileList[j], i + 1))
                             {
-                                validMoves[(int)i] = true;
+                                validMoves[i] = true;
                                 break;
                             }
                         }
                     }
 
                     //Checks step tiles because blocks push into those
-                    if (validMoves[(int)i] == false)
+                    if (validMoves[i] == false)
                     {
                         for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList.Count; j++)
                         {
                             if (CheckIfNextToObject(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerStepList[j], i + 1))
                             {
-                                validMoves[(int)i] = true;
+                                validMoves[i] = true;
                                 break;
                             }
                         }
                     }
 
                     //Checks switch tiles, if enabled
-                    if (validMoves[(int)i] == false)
+                    if (validMoves[i] == false)
                     {
                         for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList.Count; j++)
                         {
@@ -344,7 +344,7 @@ namespace ST3
                             {
                                 if (CheckIfNextToObject(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggerSwitchList[j], i + 1))
                                 {
-                                    validMoves[(int)i] = true;
+                                    validMoves[i] = true;
                                     break;
                                 }
                             }
@@ -352,7 +352,7 @@ namespace ST3
                     }
 
                     //Checks sinking tiles which are invalid after being triggered
-                    if (validMoves[(int)i] == false)
+                    if (validMoves[i] == false)
                     {
                         for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.sinkingTileList.Count; j++)
                         {
@@ -360,7 +360,7 @@ namespace ST3
                             {
                                 if (CheckIfNextToObject(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.sinkingTileList[j], i + 1))
                                 {
-                                    validMoves[(int)i] = true;
+                                    validMoves[i] = true;
                                     break;
                                 }
                             }
@@ -368,20 +368,20 @@ namespace ST3
                     }
 
                     //Checks lightswitch tiles
-                    if (validMoves[(int)i] == false)
+                    if (validMoves[i] == false)
                     {
                         for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList.Count; j++)
                         {
                             if (CheckIfNextToObject(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.lightSwitchList[j], i + 1))
                             {
-                                validMoves[(int)i] = true;
+                                validMoves[i] = true;
                                 break;
                             }
                         }
                     }
 
                     //Checks triggered tiles, if enabled
-                    if (validMoves[(int)i] == false)
+                    if (validMoves[i] == false)
                     {
                         for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList.Count; j++)
                         {
@@ -389,7 +389,7 @@ namespace ST3
                             {
                                 if (CheckIfNextToObject(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.triggeredTileList[j], i + 1))
                                 {
-                                    validMoves[(int)i] = true;
+                                    validMoves[i] = true;
                                     break;
                                 }
                             }
@@ -397,13 +397,13 @@ namespace ST3
                     }
 
                     //Checks invisible collision tiles
-                    if (validMoves[(int)i] == false)
+                    if (validMoves[i] == false)
                     {
                         for (int j = 0; j < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.invisibleTileList.Count; j++)
                         {
                             if (CheckIfNextToObject(Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.invisibleTileList[j], i + 1))
                             {
-                                validMoves[(int)i] = true;
+                                validMoves[i] = true;
                                 break;
                             }
                         }
@@ -508,7 +508,7 @@ namespace ST3
                     for (int i = 0; i < 4; i++)
                     {
                         // Leaves out the blocked direction, so at most three directions are tried.
-                        if ((int)i != (int)movingDirection)
+                        if (i != (int)movingDirection)
                         {
                             validMoves.Add((Direction)i);
                         }
