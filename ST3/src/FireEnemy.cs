@@ -185,9 +185,9 @@ namespace ST3
 			// Four frames from columns 8 to 11, each one tile wide and two tiles tall.
 			for( int i = 0; i < 4; i++ ) {
 				texels[i].s[0] = (float)( ( i + 8 ) * 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[0] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)( ( i + 8 ) * 16 + 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 32 ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[1] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 32 ) / (float)Constants.enemyTextureSize.Height;
 			} // for
 		} // setupTextureCoordinates()
 

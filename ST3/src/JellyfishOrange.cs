@@ -242,9 +242,9 @@ namespace ST3
 				// Every entry uses only the two frames in columns 10 and 11, so the direction does
 				// not change the sprite.
 				texels[i].s[0] = (float)( ( ( i % 2 ) + 10 ) * 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[0] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)( ( ( i % 2 ) + 10 ) * 16 + 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 16 ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[1] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 16 ) / (float)Constants.enemyTextureSize.Height;
 			} // for
 		} // setupTextureCoordinates()
 

@@ -190,9 +190,9 @@ namespace ST3
 			for( int i = 0; i < 8; i++ ) {
 				// Two frames from columns 8 and 9, the same for every direction.
 				texels[i].s[0] = (float)( ( ( i % 2 ) + 8 ) * 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[0] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)( ( ( i % 2 ) + 8 ) * 16 + 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 16 ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[1] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 16 ) / (float)Constants.enemyTextureSize.Height;
 			} // for
 		} // setupTextureCoordinates()
 

@@ -230,9 +230,9 @@ namespace ST3
 			// Load the coordinates of each texture.
 			for( int i = 0; i < 8; i++ ) {
 				texels[i].s[0] = (float)( i * 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[0] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)( i * 16 + 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 16 ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[1] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 16 ) / (float)Constants.enemyTextureSize.Height;
 			} // for
 		} // setupTextureCoordinates()
 

@@ -318,20 +318,20 @@ namespace ST3
             this.texels[0].s[0] = (float) 0 / Constants.projectileTextureSize.Width;
             // Row chosen from textureValue in 8-texel steps from the sheet bottom; the two frames
             // sit side by side at s = 0 and 8.
-            this.texels[0].t[0] = (float) ((int)Constants.projectileTextureSize.Height - (int)textureValue * 8) / Constants.projectileTextureSize.Height;
+            this.texels[0].t[0] = (float) (Constants.projectileTextureSize.Height - (int)textureValue * 8) / Constants.projectileTextureSize.Height;
 
             // Ending x,y
             this.texels[0].s[1] = (float) (0 + 8) / Constants.projectileTextureSize.Width;
-            this.texels[0].t[1] = (float) ((int)Constants.projectileTextureSize.Height - (int)textureValue * 8 + 8) / Constants.projectileTextureSize.Height;
+            this.texels[0].t[1] = (float) (Constants.projectileTextureSize.Height - (int)textureValue * 8 + 8) / Constants.projectileTextureSize.Height;
 
 
             // Texture coord two
             this.texels[1].s[0] = (float) (0 + 8) / Constants.projectileTextureSize.Width;
-            this.texels[1].t[0] = (float) ((int)Constants.projectileTextureSize.Height - (int)textureValue * 8) / Constants.projectileTextureSize.Height;
+            this.texels[1].t[0] = (float) (Constants.projectileTextureSize.Height - (int)textureValue * 8) / Constants.projectileTextureSize.Height;
 
             // Ending x,y
             this.texels[1].s[1] = (float) (0 + 16) / Constants.projectileTextureSize.Width;
-            this.texels[1].t[1] = (float) ((int)Constants.projectileTextureSize.Height - (int)textureValue * 8 + 8) / Constants.projectileTextureSize.Height;
+            this.texels[1].t[1] = (float) (Constants.projectileTextureSize.Height - (int)textureValue * 8 + 8) / Constants.projectileTextureSize.Height;
         }
 
         /// <summary>

@@ -225,11 +225,11 @@ namespace ST3
             {
                 // Starting x,y
                 this.texels[i].s[0] = (float) (i + 8) * 32 / Constants.enemyTextureSize.Width;
-                this.texels[i].t[0] = (float) ((int)Constants.enemyTextureSize.Height - (int)textureValue * 16) / Constants.enemyTextureSize.Height;
+                this.texels[i].t[0] = (float) (Constants.enemyTextureSize.Height - (int)textureValue * 16) / Constants.enemyTextureSize.Height;
 
                 // Ending x,y
                 this.texels[i].s[1] = (float) ((i + 8) * 32 + 32) / Constants.enemyTextureSize.Width;
-                this.texels[i].t[1] = (float) ((int)Constants.enemyTextureSize.Height - (int)textureValue * 16 + 32) / Constants.enemyTextureSize.Height;
+                this.texels[i].t[1] = (float) (Constants.enemyTextureSize.Height - (int)textureValue * 16 + 32) / Constants.enemyTextureSize.Height;
             }
         }
     }

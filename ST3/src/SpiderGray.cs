@@ -344,9 +344,9 @@ namespace ST3
 			for( int i = 0; i < 8; i++ ) {
 				// Eight 16-pixel frames along the row chosen by textureValue.
 				texels[i].s[0] = (float)( i * 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[0] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[0] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) ) / (float)Constants.enemyTextureSize.Height;
 				texels[i].s[1] = (float)( i * 16 + 16 ) / Constants.enemyTextureSize.Width;
-				texels[i].t[1] = ( (int)Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 16 ) / (float)Constants.enemyTextureSize.Height;
+				texels[i].t[1] = ( Constants.enemyTextureSize.Height - ( (int)textureValue * 16 ) + 16 ) / (float)Constants.enemyTextureSize.Height;
 			} // for
 		} // setupTextureCoordinates()
 
