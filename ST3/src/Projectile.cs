@@ -216,10 +216,10 @@ namespace ST3
         protected bool move()
         {
             // How far here are we trying to move??
-            distanceMoved.X += (float)(desiredDistance.X * Game.elapsedTime / speed);
-            movementValue.X = (float)(desiredDistance.X * Game.elapsedTime / speed);
-            distanceMoved.Y += (float)(desiredDistance.Y * Game.elapsedTime / speed);
-            movementValue.Y = (float)(desiredDistance.Y * Game.elapsedTime / speed);
+            distanceMoved.X += desiredDistance.X * Game.elapsedTime / speed;
+            movementValue.X = desiredDistance.X * Game.elapsedTime / speed;
+            distanceMoved.Y += desiredDistance.Y * Game.elapsedTime / speed;
+            movementValue.Y = desiredDistance.Y * Game.elapsedTime / speed;
 
             // Then fix
             if ((Math.Abs(distanceMoved.X) > Math.Abs(desiredDistance.X)) || (Math.Abs(distanceMoved.Y) > Math.Abs(desiredDistance.Y)))
