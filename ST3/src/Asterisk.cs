@@ -36,10 +36,10 @@ namespace ST3
             // Each frame moves 0.14 × elapsedTime of the full attack distance. Assuming
             // elapsedTime is in seconds, the full 512 takes about 7.1 s. weaponMovementValue holds
             // only this frame's step.
-            distanceAttacked.X += (attackDistance.X * 0.14f * (float)Game.elapsedTime);
-            weaponMovementValue.X = (attackDistance.X * 0.14f * (float)Game.elapsedTime);
-            distanceAttacked.Y += (attackDistance.Y * 0.14f * (float)Game.elapsedTime);
-            weaponMovementValue.Y = (attackDistance.Y * 0.14f * (float)Game.elapsedTime);
+            distanceAttacked.X += (attackDistance.X * 0.14f * Game.elapsedTime);
+            weaponMovementValue.X = (attackDistance.X * 0.14f * Game.elapsedTime);
+            distanceAttacked.Y += (attackDistance.Y * 0.14f * Game.elapsedTime);
+            weaponMovementValue.Y = (attackDistance.Y * 0.14f * Game.elapsedTime);
 
             if (jumpAttack)
             {
@@ -48,7 +48,7 @@ namespace ST3
                 if (Game.ActivePlayer.FacingDirection != Direction.Up
                     && Game.ActivePlayer.FacingDirection != Direction.Down)
                 {
-                    weaponOffset.Y = (float)(weaponOffset.Y - (2.24f * (float)Game.elapsedTime));
+                    weaponOffset.Y = weaponOffset.Y - (2.24f * Game.elapsedTime);
                 }
             }
 

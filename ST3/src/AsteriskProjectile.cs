@@ -36,10 +36,10 @@ namespace ST3
         {
             // Moves 1.18 × elapsedTime of the attack distance per frame, roughly 8.4 times the
             // speed of the Asterisk.
-            distanceAttacked.X += (attackDistance.X * 1.18f * (float)Game.elapsedTime);
-            weaponMovementValue.X = (attackDistance.X * 1.18f * (float)Game.elapsedTime);
-            distanceAttacked.Y += (attackDistance.Y * 1.18f * (float)Game.elapsedTime);
-            weaponMovementValue.Y = (attackDistance.Y * 1.18f * (float)Game.elapsedTime);
+            distanceAttacked.X += (attackDistance.X * 1.18f * Game.elapsedTime);
+            weaponMovementValue.X = (attackDistance.X * 1.18f * Game.elapsedTime);
+            distanceAttacked.Y += (attackDistance.Y * 1.18f * Game.elapsedTime);
+            weaponMovementValue.Y = (attackDistance.Y * 1.18f * Game.elapsedTime);
 
             if (Math.Abs(distanceAttacked.X) > Math.Abs(attackDistance.X) ||
                 Math.Abs(distanceAttacked.Y) > Math.Abs(attackDistance.Y))

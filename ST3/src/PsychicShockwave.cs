@@ -54,7 +54,7 @@ namespace ST3
                 if (Game.ActivePlayer.FacingDirection != Direction.Up
                     && Game.ActivePlayer.FacingDirection != Direction.Down)
                 {
-                    weaponOffset.Y = (float)(weaponOffset.Y - 16.0f * (current - last));
+                    weaponOffset.Y = weaponOffset.Y - 16.0f * (current - last);
                 }
             }
 
