@@ -69,7 +69,7 @@ namespace ST3
                 {
                     // While idle distanceMoved runs only as a 3.5 second timer and the creature
                     // does not move.
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)3.500;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)3.500;
 
                     // The direction faces the nearest axis toward each player in turn; the first
                     // player who is lined up and not jumping starts the attack, and the loop stops
@@ -160,8 +160,8 @@ namespace ST3
                     if (squareCount != 3)
                     {
                         // One square every 0.65 seconds during the attack.
-                        distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)0.650;
-                        movementValue = (float)desiredDistance * Game.elapsedTime / (float)0.650;
+                        distanceMoved += desiredDistance * Game.elapsedTime / (float)0.650;
+                        movementValue = desiredDistance * Game.elapsedTime / (float)0.650;
                         if (distanceMoved > desiredDistance)
                         {
                             movementValue -= distanceMoved - desiredDistance;

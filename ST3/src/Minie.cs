@@ -78,10 +78,10 @@ namespace ST3
                 }
                 
 
-				distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)0.700;
+				distanceMoved += desiredDistance * Game.elapsedTime / (float)0.700;
                 if (!inWall)
                 {
-                    movementValue = (float)desiredDistance * Game.elapsedTime / (float)0.700;
+                    movementValue = desiredDistance * Game.elapsedTime / (float)0.700;
                 }
                 else
                 {

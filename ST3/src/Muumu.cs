@@ -56,8 +56,8 @@ namespace ST3
 
                     
 				// One square every 2.5 seconds.
-				distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)2.500;
-                movementValue = (float)desiredDistance * Game.elapsedTime / (float)2.500;
+				distanceMoved += desiredDistance * Game.elapsedTime / (float)2.500;
+                movementValue = desiredDistance * Game.elapsedTime / (float)2.500;
 				if (distanceMoved > desiredDistance)
                 {
                     movementValue -= distanceMoved - desiredDistance;

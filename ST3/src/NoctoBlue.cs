@@ -78,17 +78,17 @@ namespace ST3
                 {
                     // Square times: 1.5 s normal, 2.5 s slowing and 5 s hovering, with no movement
                     // while hovering.
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)(1.500);
-                    movementValue = (float)desiredDistance * Game.elapsedTime / (float)(1.500);
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)(1.500);
+                    movementValue = desiredDistance * Game.elapsedTime / (float)(1.500);
                 }
                 else if (speed == State.SlowingDown)
                 {
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)2.500;
-                    movementValue = (float)desiredDistance * Game.elapsedTime / (float)2.500;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)2.500;
+                    movementValue = desiredDistance * Game.elapsedTime / (float)2.500;
                 }
                 else        // Stopped
                 {
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)5.000;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)5.000;
                     movementValue = 0.0f;
                 }
 

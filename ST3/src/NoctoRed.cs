@@ -85,17 +85,17 @@ namespace ST3
                 {
                     // Square times: 1.125 s normal, 1.875 s slowing and 3.75 s hovering, where
                     // movementValue is zero so only the timer runs.
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)1.125;
-                    movementValue = (float)desiredDistance * Game.elapsedTime / (float)1.125;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)1.125;
+                    movementValue = desiredDistance * Game.elapsedTime / (float)1.125;
                 }
                 else if (speed == State.SlowingDown)
                 {
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)1.875;
-                    movementValue = (float)desiredDistance * Game.elapsedTime / (float)1.875;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)1.875;
+                    movementValue = desiredDistance * Game.elapsedTime / (float)1.875;
                 }
                 else        // Stopped
                 {
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)(3.75);
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)(3.75);
                     movementValue = 0.0f;
                 }
 

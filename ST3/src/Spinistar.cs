@@ -79,8 +79,8 @@ namespace ST3
                 if (wallStallAmount == 7)
                 {
                     // One square takes 0.65 seconds, so the dash is the fastest phase.
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)(0.650);
-                    movementValue = (float)desiredDistance * Game.elapsedTime / (float)(0.650);
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)(0.650);
+                    movementValue = desiredDistance * Game.elapsedTime / (float)(0.650);
                     if (distanceMoved > desiredDistance)
                     {
                         if (movementValue != 0.0f)
@@ -129,19 +129,19 @@ namespace ST3
                 // Stall a bit to not get stuck
                 if (wallStallAmount < 2)
                 {
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)4.500;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)4.500;
                 }
                 else if (wallStallAmount == 2)
                 {
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)1.700;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)1.700;
                 }
                 else if (wallStallAmount <= 4)
                 {
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)1.700;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)1.700;
                 }
                 else if (wallStallAmount >= 5 && wallStallAmount <= 6)
                 {
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)(0.850);
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)(0.850);
                 }
 
                 if (distanceMoved > desiredDistance)

@@ -79,8 +79,8 @@ namespace ST3
                 if (!wallStall)
                 {
                     // One square every 0.8 seconds while moving.
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)0.8;
-                    movementValue = (float)desiredDistance * Game.elapsedTime / (float)0.8;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)0.8;
+                    movementValue = desiredDistance * Game.elapsedTime / (float)0.8;
                     if (distanceMoved > desiredDistance)
                     {
                         if (movementValue != 0.0f)
@@ -110,7 +110,7 @@ namespace ST3
                 else
                 {
                     // While stalled only the timer advances; the position is not changed.
-                    distanceMoved += (float)desiredDistance * Game.elapsedTime / (float)1.0;
+                    distanceMoved += desiredDistance * Game.elapsedTime / (float)1.0;
                     if (distanceMoved > desiredDistance)
                     {
                         distanceMoved = 0.0f;
