@@ -163,28 +163,28 @@ namespace ST3
             {
                 texels[i].s[0] = ((float)i * 16) / 1024;
                 texels[i].t[0] = 3f / 4f;
-                texels[i].s[1] = (float)((float)i * 16 + 16) / 1024;
+                texels[i].s[1] = ((float)i * 16 + 16) / 1024;
                 texels[i].t[1] = 1f;
             }
             for (uint i = 0; i < 24; i++)
             {
                 texels[i + 24].s[0] = ((float)i * 16) / 1024;
                 texels[i + 24].t[0] = 2f / 4f;
-                texels[i + 24].s[1] = (float)((float)i * 16 + 16) / 1024;
+                texels[i + 24].s[1] = ((float)i * 16 + 16) / 1024;
                 texels[i + 24].t[1] = 3f / 4f;
             }
             for (uint i = 0; i < 24; i++)
             {
                 texels[i + 24 * 2].s[0] = ((float)i * 16) / 1024;
                 texels[i + 24 * 2].t[0] = 1f / 4f;
-                texels[i + 24 * 2].s[1] = (float)((float)i * 16 + 16) / 1024;
+                texels[i + 24 * 2].s[1] = ((float)i * 16 + 16) / 1024;
                 texels[i + 24 * 2].t[1] = 2f / 4f;
             }
             for (uint i = 0; i < 27; i++)
             {
                 texels[i + 24 * 3].s[0] = ((float)i * 16) / 1024;
                 texels[i + 24 * 3].t[0] = 0f;
-                texels[i + 24 * 3].s[1] = (float)((float)i * 16 + 16) / 1024;
+                texels[i + 24 * 3].s[1] = ((float)i * 16 + 16) / 1024;
                 texels[i + 24 * 3].t[1] = 1f / 4f;
             }
             texels[99].s[0] = 27f * 16 / 1024;
@@ -804,7 +804,7 @@ namespace ST3
                     {
                         // Only the three-square jump (96 px) exceeds 64, so only it gets the
                         // long-jump sound.
-                        playLongJumpSFX = (Math.Abs(this.jumpDistance.X) > (float)64 || Math.Abs(this.jumpDistance.Y) > (float)64);
+                        playLongJumpSFX = (Math.Abs(this.jumpDistance.X) > 64 || Math.Abs(this.jumpDistance.Y) > 64);
                     }
                 }
                 if (playLongJumpSFX)
