@@ -258,7 +258,7 @@ namespace ST3
 							// matches, the room does not change.
 							if (warp == Game.areas[Game.currentArea].rooms[j].roomName)
 							{
-								Game.currentRoom = (int)j;
+								Game.currentRoom = j;
 								Game.changeMusic = Game.ChangeMusic.RoomChange;
 
 								Game.currentTexture = (uint)Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet;

@@ -195,7 +195,7 @@ namespace ST3
             //shadow
             if (Game.areas.Count > 0 &&
                 Game.currentRoom < Constants.MAX_ROOMS &&
-                Game.areas[Game.currentArea].rooms[(int)Game.currentRoom].dungeonProperties.TileSet >= Room.DungeonProperties.TileSet_.Cave_Brown)
+                Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonProperties.TileSet >= Room.DungeonProperties.TileSet_.Cave_Brown)
             {
                 texels[4].s[0] = 160f / Constants.objectTextureSize.Width;
                 texels[4].t[0] = 64f / Constants.objectTextureSize.Height;
