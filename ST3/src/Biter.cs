@@ -33,8 +33,7 @@ namespace ST3
             giveHeart = 0.04f;
             giveStar = 0.2f;
 
-            int num = Game.Random(4);
-            movingDirection = (Direction)num;
+            movingDirection = (Direction)Game.Random(4);
         }
 
         public override void reset()
@@ -43,8 +42,7 @@ namespace ST3
 
             Health = 2;
 
-            int num = Game.Random(4);
-            movingDirection = (Direction)num;
+            movingDirection = (Direction)Game.Random(4);
             state = State.Moving;
         }
 

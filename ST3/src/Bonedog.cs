@@ -38,8 +38,7 @@ namespace ST3
 
             // Game.Random(4) is cast straight to Direction, so the first four Direction values
             // must be the four walking directions.
-            int num = Game.Random(4);
-            movingDirection = (Direction)num;
+            movingDirection = (Direction)Game.Random(4);
         }
 
         public override void reset()
@@ -48,8 +47,7 @@ namespace ST3
 
             Health = 2;
 
-            int num = Game.Random(4);
-            movingDirection = (Direction)num;
+            movingDirection = (Direction)Game.Random(4);
             state = State.Moving;
         }
 

@@ -754,9 +754,8 @@ namespace ST3
             collisionType = Collision.Enemy_One_Heart;
             giveHeart = 0.04f;
             giveStar = 0.2f;
-            int rng = Game.Random(4);
             // The cast assumes the values 0 to 3 are the four cardinal directions.
-            movingDirection = (Direction)rng;
+            movingDirection = (Direction)Game.Random(4);
         }
 
         public override void reset()
@@ -764,8 +763,7 @@ namespace ST3
             base.reset();
 
             Health = 2;
-            int rng = Game.Random(4);
-            movingDirection = (Direction)rng;
+            movingDirection = (Direction)Game.Random(4);
 
             state = State.Moving;
         }
@@ -1193,8 +1191,7 @@ namespace ST3
             collisionType = Collision.Enemy_Two_Hearts;
             giveHeart = 0.04f;
             giveStar = 0.20f;
-            int rng = Game.Random(4);
-            movingDirection = (Direction)rng;
+            movingDirection = (Direction)Game.Random(4);
 
             state = State.Moving;
 
@@ -1208,8 +1205,7 @@ namespace ST3
             base.reset();
 
             Health = 2;
-            int rng = Game.Random(4);
-            movingDirection = (Direction)rng;
+            movingDirection = (Direction)Game.Random(4);
 
             state = State.Moving;
             halfwayBackedUp = false;

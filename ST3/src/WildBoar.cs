@@ -37,8 +37,7 @@ namespace ST3
             giveStar = 0.2f;
 
             // Set a random initial moving direction of the enemy.
-            int dir = Game.Random(4);
-            this.movingDirection = (Direction)dir;
+            this.movingDirection = (Direction)Game.Random(4);
 
         }
         #endregion
@@ -48,8 +47,7 @@ namespace ST3
         {
             base.reset();
             Health = 2;
-            int dir = Game.Random(4);
-            this.movingDirection = (Direction)dir;
+            this.movingDirection = (Direction)Game.Random(4);
 
             state = State.Moving;
         }
