@@ -18,8 +18,7 @@ namespace ST3
             {
                 strings.Add(r.roomName);
             }
-            TypeConverter.StandardValuesCollection vals = new TypeConverter.StandardValuesCollection(strings);
-            return vals;
+            return new TypeConverter.StandardValuesCollection(strings);
         }
 
         public override bool GetStandardValuesSupported(ITypeDescriptorContext context) { return true; }

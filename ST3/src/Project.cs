@@ -201,8 +201,7 @@ namespace ST3
 
         public static XmlNode GetAreasXmlNode()
         {
-            XmlNode areasXml = Xml.FindNodeByName(ProjectXml.DocumentElement, "Areas");
-            return areasXml;
+            return Xml.FindNodeByName(ProjectXml.DocumentElement, "Areas");
         }
 
         /// <summary>
@@ -227,9 +226,7 @@ namespace ST3
         {
             XmlNode areaXml = GetAreaXmlNode(areaName);
             // Returns the Rooms child of the named area.
-            XmlNode roomsXml = Xml.FindNodeByName(areaXml, "Rooms");
-
-            return roomsXml;
+            return Xml.FindNodeByName(areaXml, "Rooms");
         }
 
         /// <summary>
@@ -252,8 +249,7 @@ namespace ST3
 
         public static XmlNode GetCutscenesXmlNode()
         {
-            XmlNode cutscenesXml = Xml.FindNodeByName(ProjectXml.DocumentElement, "Cutscenes");
-            return cutscenesXml;
+            return Xml.FindNodeByName(ProjectXml.DocumentElement, "Cutscenes");
         }
 
         /// <summary>
