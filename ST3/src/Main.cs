@@ -723,7 +723,6 @@ namespace ST3
         public static void PerformDungeonTrigger(bool startingRoom)
         {
             int index = 0;
-            string str;
             if (startingRoom)
             {
                 if (Game.areas[Game.currentArea].dungeonAreaTriggers[1] == Game.lastAreaTriggered)
@@ -735,8 +734,7 @@ namespace ST3
                 // closes.
                 if (Game.areas[Game.currentArea].dungeonAreaTriggers[1] == null)
                 {
-                    str = Game.areas[Game.currentArea].areaName;
-                    MessageBox.Show("There is no exit trigger for dungeon '" + str + "'", "StarTropics III", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show("There is no exit trigger for dungeon '" + Game.areas[Game.currentArea].areaName + "'", "StarTropics III", MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     Application.Exit();
                     return;
                 }
