@@ -17,7 +17,7 @@ namespace ST3
 		public bool isDiving;
 		public float distanceMoved;
 		public float textureDistance;
-		float desiredDistance = 32.0f;
+		float desiredDistance = Constants.characterWidth;
 		public PointF destinationLocation = new PointF(0.0f, 0.0f);
 		float diveTime;
 
@@ -42,8 +42,8 @@ namespace ST3
 		
 		public void reset()
 		{
-			Location = new PointF(256.0f, 216.0f);
-			destinationLocation.Set(256.0f, 216.0f);
+			Location = new PointF(Constants.startingLocationX, Constants.startingLocationY);
+			destinationLocation.Set(Constants.startingLocationX, Constants.startingLocationY);
 			textureOffset = 1;
 			collision = Collision.None;
 			distanceMoved = 0.0f;
@@ -86,14 +86,14 @@ namespace ST3
 				bool foundObjectCollision = false;
 
 				//left
-				if (Location.X == 0 && movingDirection == Direction.Left)
+				if (Location.X == Constants.leftXLocation && movingDirection == Direction.Left)
 				{
 					if (Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.left != -1)
 					{
 						// Mike is placed one tile past the right edge of the new room, so the
 						// collision check looks at the tile he will step onto. He is not moved
 						// back, so the step left carries him into the room.
-						Location.X = 480 + 32;
+						Location.X = Constants.rightXLocation + Constants.characterWidth;
 						Game.currentRoom = Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.left;
 					}
 					updateBoundingBox();
@@ -102,11 +102,11 @@ namespace ST3
 				}
 
 				//bottom
-				if (Location.Y == 32 - 8 && movingDirection == Direction.Down)
+				if (Location.Y == Constants.bottomYLocation && movingDirection == Direction.Down)
 				{
 					if (Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.down != -1)
 					{
-						Location.Y = 480 - 8;
+						Location.Y = Constants.topYLocation + Constants.characterWidth;
 						Game.currentRoom = Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.down;
 					}
 					updateBoundingBox();
@@ -115,7 +115,7 @@ namespace ST3
 				}
 
 				//right
-				if (Location.X == 15.0f * 32 && movingDirection == Direction.Right)
+				if (Location.X == Constants.rightXLocation && movingDirection == Direction.Right)
 				{
 					int tempRoom = Game.currentRoom;
 
@@ -124,19 +124,19 @@ namespace ST3
 						// For the right and top edges, the neighbouring room is only probed. The
 						// room and position are restored afterwards, and the room change happens
 						// once the step ends, when Location reaches 16*32 or 15*32-8.
-						Location.X = -32.0f;
+						Location.X = Constants.leftXLocation - Constants.characterWidth;
 						Game.currentRoom = Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.right;
 					}
 					updateBoundingBox();
 					foundObjectCollision = checkForObjectCollisions();
 					Game.currentRoom = tempRoom;
-					Location.X = 15.0f * 32;
+					Location.X = Constants.rightXLocation;
 					updateBoundingBox();
 					hitScreenBoundary = true;
 				}
 
 				//top
-				if (Location.Y == 14 * 32 - 8 && movingDirection == Direction.Up)
+				if (Location.Y == Constants.topYLocation && movingDirection == Direction.Up)
 				{
 					int tempRoom = Game.currentRoom;
 
@@ -151,7 +151,7 @@ namespace ST3
 					boundingBox.min.Y = -8;
 					foundObjectCollision = checkForObjectCollisions();
 					Game.currentRoom = tempRoom;
-					Location.Y = 14 * 32 - 8;
+					Location.Y = Constants.topYLocation;
 					updateBoundingBox();
 					hitScreenBoundary = true;
 				}
@@ -335,9 +335,9 @@ namespace ST3
 				}
 
 				//Handle any room changing issues.
-				if (Location.X == 16.0f * 32)
+				if (Location.X == Constants.rightXLocation + Constants.characterWidth)
 				{
-					Location.X = 0.0f;
+					Location.X = Constants.leftXLocation;
 					Game.currentRoom = Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.right;
 
 					updateBoundingBox();
@@ -346,9 +346,9 @@ namespace ST3
 
 				// Matches the top-edge destination rewrite in reverse. Mike is moved to the bottom
 				// row of the room above.
-				if (Location.Y == 15.0f * 32 - 8)
+				if (Location.Y == Constants.topYLocation + Constants.characterWidth)
 				{
-					Location.Y = 32 - 8;
+					Location.Y = Constants.bottomYLocation;
 					Game.currentRoom = Game.areas[Game.currentArea].rooms[Game.currentRoom].adjacentRooms.up;
 					updateBoundingBox();
 					checkForObjectCollisions();
@@ -368,19 +368,19 @@ namespace ST3
 				
 				// The dive sequence plays frames 8 to 11 and back down over 4.2 seconds, 0.6
 				// seconds each. When it ends, isDiving is cleared.
-				if (diveTime < 0.6f)
+				if (diveTime < Constants.diveStepOne)
 					textureOffset = 8;
-				else if (diveTime < 1.2f)
+				else if (diveTime < Constants.diveStepTwo)
 					textureOffset = 9;
-				else if (diveTime < 1.8f)
+				else if (diveTime < Constants.diveStepThree)
 					textureOffset = 10;
-				else if (diveTime < 2.4f)
+				else if (diveTime < Constants.diveStepFour)
 					textureOffset = 11;
-				else if (diveTime < 3.0f)
+				else if (diveTime < Constants.diveStepFive)
 					textureOffset = 10;
-				else if (diveTime < 3.6f)
+				else if (diveTime < Constants.diveStepSix)
 					textureOffset = 9;
-				else if (diveTime < 4.2f)
+				else if (diveTime < Constants.diveStepSeven)
 					textureOffset = 8;
 				else
 				{
