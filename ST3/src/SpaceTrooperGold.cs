@@ -47,8 +47,8 @@ namespace ST3
 			shotFired[0] = shotFired[1] = shotFired[2] = false;
 			// The Y bounds are set here because updateBoundingBox skips them while moving
 			// sideways.
-			boundingBox.min.Y = (int)(Location.Y + 0.1f);
-			boundingBox.max.Y = (int)(Location.Y + 31 + 0.1f);
+			boundingBox.min.Y = (int)(Location.Y + Constants.FLOAT_TO_INT_OFFSET);
+			boundingBox.max.Y = (int)(Location.Y + Constants.BOUNDING_BOX_ENEMY_HEIGHT + Constants.FLOAT_TO_INT_OFFSET);
 		}
 		
 		protected override void move()
@@ -262,8 +262,8 @@ namespace ST3
 						// Adding 0.1 before truncating absorbs small float drift. For example,
 						// 63.95 becomes 64.05 and truncates to 64. A drift of more than 0.1 below
 						// a whole number would still round down to the lower one.
-						Location.X = (int)(Location.X + 0.1f);
-						Location.Y = (int)(Location.Y + 0.1f);
+						Location.X = (int)(Location.X + Constants.FLOAT_TO_INT_OFFSET);
+						Location.Y = (int)(Location.Y + Constants.FLOAT_TO_INT_OFFSET);
 						snapToGrid();
 						state = State.Stall;
 						// Only whole squares count toward squaresToMove. A jump counts as one
@@ -305,8 +305,8 @@ namespace ST3
 						if ( movingDirection == Direction.Left || movingDirection == Direction.Right )
 							Location.Y = startingJumpLocationY;
 						distanceMoved = 0;
-						Location.X = (int)(Location.X + 0.1f);
-						Location.Y = (int)(Location.Y + 0.1f);
+						Location.X = (int)(Location.X + Constants.FLOAT_TO_INT_OFFSET);
+						Location.Y = (int)(Location.Y + Constants.FLOAT_TO_INT_OFFSET);
 						snapToGrid();
 						state = State.Stall;
 						squaresMoved += 1;
@@ -564,7 +564,7 @@ namespace ST3
 			if ( collision != Collision.None && collision != Collision.Water )
 			{
 				List<Direction> listOfDirections = new List<Direction>();
-				for ( int i = 0; i < 4; i++ )		// 4 directions
+				for ( int i = 0; i < Constants.FOUR_DIRECTIONS; i++ )		// 4 directions
 					if ( i != (int)movingDirection )
 						listOfDirections.Add((Direction)i);
 				int directionIndex = Game.Random(listOfDirections.Count);
@@ -625,14 +625,14 @@ namespace ST3
 		
 		public override void updateBoundingBox()
 		{
-			boundingBox.min.X = (int)(Location.X + 0.1f);
-			boundingBox.max.X = (int)(Location.X + 31 + 0.1f);
+			boundingBox.min.X = (int)(Location.X + Constants.FLOAT_TO_INT_OFFSET);
+			boundingBox.max.X = (int)(Location.X + Constants.BOUNDING_BOX_ENEMY_WIDTH + Constants.FLOAT_TO_INT_OFFSET);
 			// During sideways moves the Y bounds are kept, so the jump arc does not shift the box
 			// off the grid row. reset sets the Y bounds again directly.
 			if ( movingDirection != Direction.Left && movingDirection != Direction.Right )
 			{
-				boundingBox.min.Y = (int)(Location.Y + 0.1f);
-				boundingBox.max.Y = (int)(Location.Y + 31 + 0.1f);
+				boundingBox.min.Y = (int)(Location.Y + Constants.FLOAT_TO_INT_OFFSET);
+				boundingBox.max.Y = (int)(Location.Y + Constants.BOUNDING_BOX_ENEMY_HEIGHT + Constants.FLOAT_TO_INT_OFFSET);
 			}
 		}
 		#endregion

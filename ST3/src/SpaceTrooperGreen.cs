@@ -70,10 +70,10 @@ namespace ST3
             shotFired[0] = shotFired[1] = shotFired[2] = false;
 
             // we want to fiddle around with his bounding box, unlike most standard enemies
-            this.boundingBox.min.Y = (int)(this.Location.Y + 0.1f);
+            this.boundingBox.min.Y = (int)(this.Location.Y + Constants.FLOAT_TO_INT_OFFSET);
             // The +31 makes a 32-pixel inclusive box. The +0.1 before truncating absorbs float
             // error, so 63.9999 becomes 64 instead of 63.
-            this.boundingBox.max.Y = (int)(this.Location.Y + 31 + 0.1f);
+            this.boundingBox.max.Y = (int)(this.Location.Y + Constants.BOUNDING_BOX_ENEMY_HEIGHT + Constants.FLOAT_TO_INT_OFFSET);
         }
 
         /// <summary>
@@ -261,8 +261,8 @@ namespace ST3
                         this.distanceMoved = 0f;
                         // Truncates to whole pixels before snapping, with +0.1 so values just
                         // under an integer round up.
-                        this.Location.X = (int)(this.Location.X + 0.1f);
-                        this.Location.Y = (int)(this.Location.Y + 0.1f);
+                        this.Location.X = (int)(this.Location.X + Constants.FLOAT_TO_INT_OFFSET);
+                        this.Location.Y = (int)(this.Location.Y + Constants.FLOAT_TO_INT_OFFSET);
                         this.snapToGrid();
                         this.state = State.Stall;
                         // Counts the tile even when a blocked collision kept the trooper in place.
@@ -310,8 +310,8 @@ namespace ST3
                         if (this.movingDirection == Direction.Left || this.movingDirection == Direction.Right)
                             this.Location.Y = this.startingJumpLocationY;
                         this.distanceMoved = 0f;
-                        this.Location.X = (int)(this.Location.X + 0.1f);
-                        this.Location.Y = (int)(this.Location.Y + 0.1f);
+                        this.Location.X = (int)(this.Location.X + Constants.FLOAT_TO_INT_OFFSET);
+                        this.Location.Y = (int)(this.Location.Y + Constants.FLOAT_TO_INT_OFFSET);
                         this.snapToGrid();
                         this.state = State.Stall;
                         this.squaresMoved++;
@@ -523,7 +523,7 @@ namespace ST3
 
                 // The direction values 0 to 3 are the four moves, so the current direction is left
                 // out of the retry list.
-                for (int i = 0; i < 4; i++)
+                for (int i = 0; i < Constants.FOUR_DIRECTIONS; i++)
                     if (i != (int)this.movingDirection)
                         alternateDirs.Add((Direction)i);
                 int randomIndex = Game.Random(alternateDirs.Count);
@@ -592,14 +592,14 @@ namespace ST3
         /// </summary>
         public override void updateBoundingBox()
         {
-            this.boundingBox.min.X = (int)(this.Location.X + 0.1f);
-            this.boundingBox.max.X = (int)(this.Location.X + 31 + 0.1f);
+            this.boundingBox.min.X = (int)(this.Location.X + Constants.FLOAT_TO_INT_OFFSET);
+            this.boundingBox.max.X = (int)(this.Location.X + Constants.BOUNDING_BOX_ENEMY_WIDTH + Constants.FLOAT_TO_INT_OFFSET);
 
             // make falling work smoother
             if (movingDirection != Direction.Left && movingDirection != Direction.Right)
             {
-                this.boundingBox.min.Y = (int)(this.Location.Y + 0.1f);
-                this.boundingBox.max.Y = (int)(this.Location.Y + 31 + 0.1f);
+                this.boundingBox.min.Y = (int)(this.Location.Y + Constants.FLOAT_TO_INT_OFFSET);
+                this.boundingBox.max.Y = (int)(this.Location.Y + Constants.BOUNDING_BOX_ENEMY_HEIGHT + Constants.FLOAT_TO_INT_OFFSET);
             }
         }
     }
