@@ -414,8 +414,8 @@ namespace ST3
 
             // Same tile-aligned box around the target, with +8 in Y, that startingSpot uses.
             Sprite.BoundingBox bb = new Sprite.BoundingBox();
-            bb.min.Set((int)(Target.boundingBox.min.X / 32) * 32, (int)(Target.boundingBox.min.Y / 32) * 32 + 8);
-            bb.max.Set((int)((Target.boundingBox.max.X + 1) / 32) * 32 - 1, (int)(Target.boundingBox.max.Y / 32) * 32 + 8 - 1);
+            bb.min.Set((int)(Target.boundingBox.min.X / SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y / SpriteObject.FULL) * SpriteObject.FULL + 8);
+            bb.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
 
             int i7 = 0;
             for (i7 = 0; i7 < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList.Count; i7++)
@@ -427,11 +427,11 @@ namespace ST3
                     // An enabled door at an offset clears that spot. Distance 0 is skipped.
                     for (int i8 = startingSpot.Count - 1; i8 >= 1; i8--)
                     {
-                        if (startingSpot[i8][0] && bb.Equals(door.boundingBox, i8 * 32, 0))
+                        if (startingSpot[i8][0] && bb.Equals(door.boundingBox, i8 * SpriteObject.FULL, 0))
                         {
                             startingSpot[i8][0] = false;
                         }
-                        if (startingSpot[i8][1] && bb.Equals(door.boundingBox, i8 * -32, 0))
+                        if (startingSpot[i8][1] && bb.Equals(door.boundingBox, i8 * -SpriteObject.FULL, 0))
                         {
                             startingSpot[i8][1] = false;
                         }
@@ -514,11 +514,11 @@ namespace ST3
                 {
                     case Direction.Left:
                         movingDirection = Direction.Right;
-                        Location.Set(bb.min.X + rowIndex * -32, bb.min.Y + 0);
+                        Location.Set(bb.min.X + rowIndex * -SpriteObject.FULL, bb.min.Y + 0);
                         break;
                     case Direction.Right:
                         movingDirection = Direction.Left;
-                        Location.Set(bb.min.X + rowIndex * 32, bb.min.Y + 0);
+                        Location.Set(bb.min.X + rowIndex * SpriteObject.FULL, bb.min.Y + 0);
                         break;
                 }
 
@@ -537,16 +537,16 @@ namespace ST3
         {
             Sprite.BoundingBox bb = new Sprite.BoundingBox();
             
-            bb.min.Set((int)(Target.boundingBox.min.X/32) * 32, (int)(Target.boundingBox.min.Y/32) * 32 + 8);
-            bb.max.Set((int)((Target.boundingBox.max.X + 1) / 32) * 32 - 1, (int)(Target.boundingBox.max.Y / 32) * 32 + 8 - 1);
+            bb.min.Set((int)(Target.boundingBox.min.X/SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y/SpriteObject.FULL) * SpriteObject.FULL + 8);
+            bb.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
             
             for (int row = list.Count - 1; row >= 0; row--)
             {
-                if (!list[row][0] && bb.Equals(stObject.boundingBox, row * 32, 0))
+                if (!list[row][0] && bb.Equals(stObject.boundingBox, row * SpriteObject.FULL, 0))
                 {
                     list[row][0] = true;
                 }
-                if (!list[row][1] && bb.Equals(stObject.boundingBox, row * -32, 0))
+                if (!list[row][1] && bb.Equals(stObject.boundingBox, row * -SpriteObject.FULL, 0))
                 {
                     list[row][1] = true;
                 }
