@@ -383,15 +383,15 @@ namespace ST3
                 Game.ActivePlayer.movingDirection = Direction.LowerLeft;
               else if (ST3.Main.controls.directionsPressed == Controller.Masks.LowerRight)
                 Game.ActivePlayer.movingDirection = Direction.LowerRight;
-              foreach (Player allPlayer in Game.AllPlayers)
+              foreach (Player player in Game.AllPlayers)
               {
-                if (allPlayer.stallTime < 0.4f)
+                if (player.stallTime < 0.4f)
                 {
-                  allPlayer.stallTime += Game.elapsedTime;
-                  if (!allPlayer.isFrozen)
-                    allPlayer.textureOffset = ((int) allPlayer.FacingDirection) * 3;
+                  player.stallTime += Game.elapsedTime;
+                  if (!player.isFrozen)
+                    player.textureOffset = ((int) player.FacingDirection) * 3;
                 }
-                else if (allPlayer == Game.ActivePlayer)
+                else if (player == Game.ActivePlayer)
                   Game.flags.moving = true;
               }
             }
@@ -412,8 +412,8 @@ namespace ST3
               // detected; the rest of the frame is skipped for the new player.
               Player activePlayer = Game.ActivePlayer;
               InventoryManager.Update();
-              foreach (Player allPlayer in Game.AllPlayers)
-                allPlayer.updateFrozenAndFlashTimes();
+              foreach (Player player in Game.AllPlayers)
+                player.updateFrozenAndFlashTimes();
               if (activePlayer != Game.ActivePlayer)
                 return;
               // Object collisions are checked only between tile steps or on the frame a jump
@@ -498,8 +498,8 @@ namespace ST3
           {
             if (Game.currentMusicPlaying != AudioPlayer.music.death)
               Game.changeMusic = Game.ChangeMusic.DeathMusic;
-            foreach (Player allPlayer in Game.AllPlayers)
-              allPlayer.death();
+            foreach (Player player in Game.AllPlayers)
+              player.death();
           }
         }
 
@@ -528,8 +528,8 @@ namespace ST3
               ++Game.currentRoom;
             }
             Game.currentRoom = Game.lastCheckpoint;
-            foreach (Player allPlayer in Game.AllPlayers)
-              allPlayer.reset();
+            foreach (Player player in Game.AllPlayers)
+              player.reset();
             ST3.Main.ResetGameInfo(false);
           }
         }
@@ -745,13 +745,13 @@ namespace ST3
             // A temporary trigger names the destination area and its trigger; ignoreAreaTriggers
             // stops the arrival trigger firing again at once.
             AreaTrigger areaTrigger = new AreaTrigger(new PointF(0f, 0f), TextureValue.none, SpriteValue.area_trigger);
-            int indexByName = Game.FindAreaIndexByName(Game.areas[Game.currentArea].dungeonAreaTriggers[index].originatingAreaName);
-            if (indexByName == -1)
+            int originatingAreaIndex = Game.FindAreaIndexByName(Game.areas[Game.currentArea].dungeonAreaTriggers[index].originatingAreaName);
+            if (originatingAreaIndex == -1)
             {
                 MessageBox.Show("A trigger that leads in or out of this dungeon is corrupt.  Please remove it and remake it.");
                 return;
             }
-            areaTrigger.destinationAreaName = Game.areas[indexByName].areaName;
+            areaTrigger.destinationAreaName = Game.areas[originatingAreaIndex].areaName;
             areaTrigger.destinationTrigger = Game.areas[Game.currentArea].dungeonAreaTriggers[index].triggerName;
             Game.areaTriggerEntered = areaTrigger;
             Game.fadeTime = 0f;

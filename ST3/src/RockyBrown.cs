@@ -413,9 +413,9 @@ namespace ST3
             }
 
             // Same tile-aligned box around the target, with +8 in Y, that startingSpot uses.
-            Sprite.BoundingBox bb = new Sprite.BoundingBox();
-            bb.min.Set((int)(Target.boundingBox.min.X / SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y / SpriteObject.FULL) * SpriteObject.FULL + 8);
-            bb.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
+            Sprite.BoundingBox targetBoundingBox = new Sprite.BoundingBox();
+            targetBoundingBox.min.Set((int)(Target.boundingBox.min.X / SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y / SpriteObject.FULL) * SpriteObject.FULL + 8);
+            targetBoundingBox.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
 
             int i7 = 0;
             for (i7 = 0; i7 < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList.Count; i7++)
@@ -427,11 +427,11 @@ namespace ST3
                     // An enabled door at an offset clears that spot. Distance 0 is skipped.
                     for (int i8 = startingSpot.Count - 1; i8 >= 1; i8--)
                     {
-                        if (startingSpot[i8][0] && bb.Equals(door.boundingBox, i8 * SpriteObject.FULL, 0))
+                        if (startingSpot[i8][0] && targetBoundingBox.Equals(door.boundingBox, i8 * SpriteObject.FULL, 0))
                         {
                             startingSpot[i8][0] = false;
                         }
-                        if (startingSpot[i8][1] && bb.Equals(door.boundingBox, i8 * -SpriteObject.FULL, 0))
+                        if (startingSpot[i8][1] && targetBoundingBox.Equals(door.boundingBox, i8 * -SpriteObject.FULL, 0))
                         {
                             startingSpot[i8][1] = false;
                         }
@@ -450,7 +450,7 @@ namespace ST3
                     {
                         // Another live RockyBrown on this row clears every spot, so only one
                         // slides along a row at a time.
-                        if (rockyBrown.Location.Y == bb.min.Y)
+                        if (rockyBrown.Location.Y == targetBoundingBox.min.Y)
                         {
                             for (int i10 = startingSpot.Count - 1; i10 >= 0; i10--)
                             {
@@ -514,11 +514,11 @@ namespace ST3
                 {
                     case Direction.Left:
                         movingDirection = Direction.Right;
-                        Location.Set(bb.min.X + rowIndex * -SpriteObject.FULL, bb.min.Y + 0);
+                        Location.Set(targetBoundingBox.min.X + rowIndex * -SpriteObject.FULL, targetBoundingBox.min.Y + 0);
                         break;
                     case Direction.Right:
                         movingDirection = Direction.Left;
-                        Location.Set(bb.min.X + rowIndex * SpriteObject.FULL, bb.min.Y + 0);
+                        Location.Set(targetBoundingBox.min.X + rowIndex * SpriteObject.FULL, targetBoundingBox.min.Y + 0);
                         break;
                 }
 
@@ -535,18 +535,18 @@ namespace ST3
         /// </summary>
         private void startingSpot(STObject stObject, ref List<bool[]> list)
         {
-            Sprite.BoundingBox bb = new Sprite.BoundingBox();
+            Sprite.BoundingBox targetBoundingBox = new Sprite.BoundingBox();
             
-            bb.min.Set((int)(Target.boundingBox.min.X/SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y/SpriteObject.FULL) * SpriteObject.FULL + 8);
-            bb.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
+            targetBoundingBox.min.Set((int)(Target.boundingBox.min.X/SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y/SpriteObject.FULL) * SpriteObject.FULL + 8);
+            targetBoundingBox.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
             
             for (int row = list.Count - 1; row >= 0; row--)
             {
-                if (!list[row][0] && bb.Equals(stObject.boundingBox, row * SpriteObject.FULL, 0))
+                if (!list[row][0] && targetBoundingBox.Equals(stObject.boundingBox, row * SpriteObject.FULL, 0))
                 {
                     list[row][0] = true;
                 }
-                if (!list[row][1] && bb.Equals(stObject.boundingBox, row * -SpriteObject.FULL, 0))
+                if (!list[row][1] && targetBoundingBox.Equals(stObject.boundingBox, row * -SpriteObject.FULL, 0))
                 {
                     list[row][1] = true;
                 }

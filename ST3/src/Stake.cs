@@ -208,11 +208,11 @@ namespace ST3
             }
 
             //Reference box aligned to the grid square of the target
-            Sprite.BoundingBox test = new Sprite.BoundingBox();
+            Sprite.BoundingBox targetBoundingBox = new Sprite.BoundingBox();
             // Snaps the target to its grid square, with an 8-pixel offset on Y for the box of this
             // two-tall enemy.
-            test.min.Set((int)(Target.boundingBox.min.X / SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y / SpriteObject.FULL) * SpriteObject.FULL + 8);
-            test.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
+            targetBoundingBox.min.Set((int)(Target.boundingBox.min.X / SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y / SpriteObject.FULL) * SpriteObject.FULL + 8);
+            targetBoundingBox.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
 
             //Checks doors, if found, sets corresponding squares as invalid
             for (int i = 0; i < Game.areas[Game.currentArea].rooms[Game.currentRoom].dungeonObjects.doorList.Count; i++)
@@ -225,22 +225,22 @@ namespace ST3
                     // door.
                     for (int j = gridPossibilities.Count - 1; j >= 1; j--)
                     {
-                        if (gridPossibilities[j][0] == true && test.Equals(tempDoor.boundingBox, 0, j * SpriteObject.FULL))
+                        if (gridPossibilities[j][0] == true && targetBoundingBox.Equals(tempDoor.boundingBox, 0, j * SpriteObject.FULL))
                         {
                             gridPossibilities[j][0] = false;
                         }
 
-                        if (gridPossibilities[j][1] == true && test.Equals(tempDoor.boundingBox, 0, j * -SpriteObject.FULL))
+                        if (gridPossibilities[j][1] == true && targetBoundingBox.Equals(tempDoor.boundingBox, 0, j * -SpriteObject.FULL))
                         {
                             gridPossibilities[j][1] = false;
                         }
 
-                        if (gridPossibilities[j][2] == true && test.Equals(tempDoor.boundingBox, j * SpriteObject.FULL, 0))
+                        if (gridPossibilities[j][2] == true && targetBoundingBox.Equals(tempDoor.boundingBox, j * SpriteObject.FULL, 0))
                         {
                             gridPossibilities[j][2] = false;
                         }
 
-                        if (gridPossibilities[j][3] == true && test.Equals(tempDoor.boundingBox, j * -SpriteObject.FULL, 0))
+                        if (gridPossibilities[j][3] == true && targetBoundingBox.Equals(tempDoor.boundingBox, j * -SpriteObject.FULL, 0))
                         {
                             gridPossibilities[j][3] = false;
                         }
@@ -337,19 +337,19 @@ namespace ST3
                 int num = Game.Random(finalArray.Count);
                 movingDirection = finalArray[num];
 
-                //For up and down directions, use test min location and spawn to that distance, otherwise reverse the enemy's direction
+                //For up and down directions, use targetBoundingBox min location and spawn to that distance, otherwise reverse the enemy's direction
                 switch (movingDirection)
                 {
-                    case Direction.Up: Location.Set(test.min.X + 0, test.min.Y + maxDistance * -SpriteObject.FULL); break;
-                    case Direction.Down: Location.Set(test.min.X + 0, test.min.Y + maxDistance * SpriteObject.FULL); break;
+                    case Direction.Up: Location.Set(targetBoundingBox.min.X + 0, targetBoundingBox.min.Y + maxDistance * -SpriteObject.FULL); break;
+                    case Direction.Down: Location.Set(targetBoundingBox.min.X + 0, targetBoundingBox.min.Y + maxDistance * SpriteObject.FULL); break;
                     // A Stake placed on the left is given a rightward direction so it moves toward
                     // the target; up and down are kept as chosen.
                     case Direction.Left:
                         movingDirection = Direction.Right;
-                        Location.Set(test.min.X + maxDistance * -SpriteObject.FULL, test.min.Y + 0); break;
+                        Location.Set(targetBoundingBox.min.X + maxDistance * -SpriteObject.FULL, targetBoundingBox.min.Y + 0); break;
                     case Direction.Right:
                         movingDirection = Direction.Left;
-                        Location.Set(test.min.X + maxDistance * SpriteObject.FULL, test.min.Y + 0); break;
+                        Location.Set(targetBoundingBox.min.X + maxDistance * SpriteObject.FULL, targetBoundingBox.min.Y + 0); break;
                 }
 
                 updateBoundingBox();
@@ -366,19 +366,19 @@ namespace ST3
         private void startingSpot(STObject stObject, ref List<bool[]> list)
         {
             //Reference box aligned to the grid square of the target
-            Sprite.BoundingBox test = new Sprite.BoundingBox();
-            test.min.Set((int)(Target.boundingBox.min.X / SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y / SpriteObject.FULL) * SpriteObject.FULL + 8);
-            test.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
+            Sprite.BoundingBox targetBoundingBox = new Sprite.BoundingBox();
+            targetBoundingBox.min.Set((int)(Target.boundingBox.min.X / SpriteObject.FULL) * SpriteObject.FULL, (int)(Target.boundingBox.min.Y / SpriteObject.FULL) * SpriteObject.FULL + 8);
+            targetBoundingBox.max.Set((int)((Target.boundingBox.max.X + 1) / SpriteObject.FULL) * SpriteObject.FULL - 1, (int)(Target.boundingBox.max.Y / SpriteObject.FULL) * SpriteObject.FULL + 8 - 1);
 
             //Set's objects according to near our bounding box
             for (int i = list.Count - 1; i >= 0; i--)
             {
                 // Any floor-type object at the matching offset marks that distance and direction
                 // as open; a true mark is never cleared here.
-                if (list[i][0] == false && test.Equals(stObject.boundingBox, 0, i * SpriteObject.FULL)) { list[i][0] = true; }
-                if (list[i][1] == false && test.Equals(stObject.boundingBox, 0, i * -SpriteObject.FULL)) { list[i][1] = true; }
-                if (list[i][2] == false && test.Equals(stObject.boundingBox, i * SpriteObject.FULL, 0)) { list[i][2] = true; }
-                if (list[i][3] == false && test.Equals(stObject.boundingBox, i * -SpriteObject.FULL, 0)) { list[i][3] = true; }
+                if (list[i][0] == false && targetBoundingBox.Equals(stObject.boundingBox, 0, i * SpriteObject.FULL)) { list[i][0] = true; }
+                if (list[i][1] == false && targetBoundingBox.Equals(stObject.boundingBox, 0, i * -SpriteObject.FULL)) { list[i][1] = true; }
+                if (list[i][2] == false && targetBoundingBox.Equals(stObject.boundingBox, i * SpriteObject.FULL, 0)) { list[i][2] = true; }
+                if (list[i][3] == false && targetBoundingBox.Equals(stObject.boundingBox, i * -SpriteObject.FULL, 0)) { list[i][3] = true; }
             }
         }
 
