@@ -683,13 +683,13 @@ namespace ST3
                 if (boundingBox.Equals(stObject.boundingBox, 0f, 0f))
                 {
                     onTile = true;
-                }
 
-                // onWater is set only when this same object is the one the enemy overlaps. Water
-                // that is merely next to the enemy does not set it.
-                if (boundingBox.Equals(stObject.boundingBox, 0f, 0f) && (stObject is Water))
-                {
-                    onWater = true;
+                    // onWater is set only when this same object is the one the enemy overlaps.
+                    // Water that is merely next to the enemy does not set it.
+                    if (stObject is Water)
+                    {
+                        onWater = true;
+                    }
                 }
             }
         }
