@@ -205,16 +205,7 @@ namespace ST3LE
                                 // if it's a talking sprite being placed, update the dialog group
                                 if (LevelEditorInfo.itemClickedOn >= 900)
                                 {
-                                    int order = 0;
-                                    for (int j = 0; j < Constants.MAX_TILES; j++)
-                                    {
-                                        if (j == index)
-                                            break;
-
-                                        if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[j] >= 900)
-                                            order++;
-                                    }
-
+                                    int order = dialogGroupIndex(index, roomIndex);
                                     ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dialogList.Insert(order, new List<ChatWindowText>());
                                     ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dialogList[order].Add(new ChatWindowText());
                                 }
@@ -318,21 +309,7 @@ namespace ST3LE
                         //ERASE
                         if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] != 0x00)
                         {
-                            // text sprite? remove pointer from dialog group list
-                            if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] >= 900)
-                            {
-                                int order = 0;
-                                for (int j = 0; j < Constants.MAX_TILES; j++)
-                                {
-                                    if (j == index)
-                                        break;
-
-                                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[j] >= 900)
-                                        order++;
-                                }
-
-                                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dialogList.RemoveAt(order);
-                            }
+                            removeDialogGroup(index, roomIndex);
 
                             ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] = 0;
                             ST3.Main.LoadRoom(roomIndex);
@@ -384,16 +361,19 @@ namespace ST3LE
         private void removeDialogGroup(int index, int roomIndex)
         {
             if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[index] >= 900)
-            {
-                int order = 0;
-                for (int j = 0; j < index; j++)
-                {
-                    if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[j] >= 900)
-                        order++;
-                }
+                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dialogList.RemoveAt(dialogGroupIndex(index, roomIndex));
+        }
 
-                ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].dialogList.RemoveAt(order);
+        // the dialog group of a talking sprite on this tile: the count of talking sprites before it
+        private int dialogGroupIndex(int index, int roomIndex)
+        {
+            int order = 0;
+            for (int j = 0; j < index; j++)
+            {
+                if (ST3.Game.areas[ST3.Game.currentArea].rooms[roomIndex].itemArray[j] >= 900)
+                    order++;
             }
+            return order;
         }
 
         // erases any earthquake tile explosions on this tile and updates the activation indexes
