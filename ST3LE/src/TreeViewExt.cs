@@ -279,11 +279,11 @@ namespace ST3LE
 						{
 							if (g != null)
 								g.Dispose();
-						}
 
-						// EndPaint validates the region. base.WndProc is skipped because the paint
-						// has been fully handled.
-						Win32.EndPaint(m.HWnd, ref ps);
+							// EndPaint validates the region, even when the drawing threw. base.WndProc
+							// is skipped because the paint has been fully handled.
+							Win32.EndPaint(m.HWnd, ref ps);
+						}
 						return;
 				}
 

@@ -173,13 +173,13 @@ namespace ST3LE.Tests
                 lines[0].Text = "Hello, Mike";
                 Field<ComboBox>(sprites, "speechTypeComboBox").SelectedItem = "Robot";
                 Field<Button>(sprites, "addPageButton").PerformClick();
-                lines[0].Text = "Good luck";
+                lines[0].Text = "Good \"luck\" & more";
                 Assert.True(LevelEditorInfo.currentRoomInTab.modified);
 
                 SaveAndReload(editor);
                 Room saved = Game.areas[0].rooms[0];
                 Assert.Equal("", saved.dialogList[0][0].line[0]);
-                Assert.Equal(new[] { "Hello, Mike", "Good luck" }, saved.dialogList[1].Select(page => page.line[0]).ToArray());
+                Assert.Equal(new[] { "Hello, Mike", "Good \"luck\" & more" }, saved.dialogList[1].Select(page => page.line[0]).ToArray());
                 Assert.Equal(ChatWindow.SpeechType.Robot, saved.dialogList[1][0].speechType);
             }
             finally
